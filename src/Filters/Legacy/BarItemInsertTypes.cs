@@ -1,0 +1,8 @@
+namespace Quest.Schema.Common.UI.Filters.Legacy
+{
+    public enum BarItemInsertTypes
+    {
+        After,
+        Before
+    }
+}

@@ -1,0 +1,53 @@
+using Quest.Schema.Common.Interfaces.Model.Pair.Multi;
+using Quest.Shared.Changing;
+
+namespace Quest.Schema.Common.UI.ModelViewers.Pair.Panels
+{
+	partial class PairScriptPanel
+	{
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		#region Component Designer generated code
+
+		/// <summary> 
+		/// Required method for Designer support - do not modify 
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+            this.SuspendLayout();
+            // 
+            // PairScriptPanel
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Name = "PairScriptPanel";
+            this.Size = new System.Drawing.Size(786, 434);
+            this.ResumeLayout(false);
+		}
+
+		#endregion Component Designer generated code
+
+		#region Private fields
+		private ScriptsCompareViewer m_scriptsViewer;
+		private ChangeHolder<int> m_targetIndexHolder;
+		private IMultiPairModelViewManager m_multiPairManager;
+		#endregion Private fields
+	}
+}

@@ -1,0 +1,11 @@
+using Quest.Schema.Common.UI.ModelViewers.Panels;
+
+namespace Quest.Schema.Common.UI.ModelViewers.Single.Panels
+{
+    public sealed class SingleModelPropertiesPanel : PropertiesPanel
+    {
+        public SingleModelPropertiesPanel() : 
+            base(new ModelTreeViewer())
+        { }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Quest.Schema.Common.UI.ModelViewers
+{
+    public enum TreeViewerViews
+    {
+        Both,
+        Tree,
+        Properties
+    }
+}

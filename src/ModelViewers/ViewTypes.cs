@@ -1,0 +1,8 @@
+namespace Quest.Schema.Common.UI.ModelViewers
+{
+    public enum ViewTypes
+    {
+        PlainView,
+        TreeView
+    }
+}

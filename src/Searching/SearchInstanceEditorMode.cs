@@ -1,0 +1,8 @@
+namespace Quest.Schema.Common.UI.Searching
+{
+    public enum SearchInstanceEditorMode
+    {
+        SimpleSearch,
+        AdvancedSearch
+    }
+}

@@ -1,0 +1,8 @@
+namespace Quest.Schema.Common.UI.TextViewer
+{
+    public enum FindReplaceFormViewType
+    {
+        FindAndReplace,
+        OnlyFind
+    }
+}
