@@ -18,7 +18,6 @@ using DevExpress.XtraTabbedMdi;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using ImageHost = Quest.Common.Forms.Localization.ImageHost;
-using WPFElementHost = System.Windows.Forms.Integration.ElementHost;
 
 namespace Quest.Schema.Common.UI
 {
@@ -92,10 +91,9 @@ namespace Quest.Schema.Common.UI
                     continue;
                 }
 
-                var host = item as WPFElementHost;
-                if (host != null)
+                if (SchemaBaseWPFControl.IsElementHost(item))
                 {
-                    SchemaBaseWPFControl.Activate(platform, host.Child);
+                    SchemaBaseWPFControl.ActivateHost(platform, item);
                 }
 
                 var control = item as Control;

@@ -113,10 +113,13 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer.Interfaces
 		Modified = 2,
 		Different = 4,
 		Ignored = 8,
+		Correspondence = 16,
 		OffsetBlock = 32,
 		Region = 64,
 		StartOffset = 128,
 		StopOffset = 256,
+		NotCalcCorrespond = 512,
+		Unidirectional = 1024,
 	}
 
 	public  interface ICNSOffsetBlocks : 
@@ -173,6 +176,11 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer.Interfaces
 		void ClearBlocksFirst();
 		void ClearBlocksSecond();
 		void ClearBlocks(object oDocument);
+	}
+	
+	public  interface IComparedDocsSE : 
+		Quest.Schema.Common.UI.TextViewer.CodeComparer.Interfaces.IComparedDocs
+	{
 	}
 	
 	public  interface IComparedDocs : System.IDisposable

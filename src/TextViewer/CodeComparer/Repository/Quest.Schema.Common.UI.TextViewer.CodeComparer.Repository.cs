@@ -5,6 +5,17 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer.Repository
 	[System.SerializableAttribute]
 	public delegate void EventHandlerAdv(object sender, EventArgsAdv e);
 
+	[System.SerializableAttribute]
+	public class EventArgsAdv : System.EventArgs
+	{
+		public EventArgsAdv(object tag)
+		{
+			Tag = tag;
+		}
+
+		public object Tag { get; private set; }
+	}
+
 		
 	public enum LookAndFeelExStyle : int
 	{

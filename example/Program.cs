@@ -1,0 +1,28 @@
+using System;
+using System.Windows.Forms;
+using Quest.Schema.Common.Interfaces;
+
+namespace Quest.Schema.Common.UI.Example
+{
+    /// <summary>
+    /// The start: does the host's part for the library's controls
+    /// </summary>
+    static class Program
+    {
+        /// <summary>
+        /// The platform whose services the example registers; not the enum's default, so that activation runs
+        /// </summary>
+        internal const ProviderPlatforms Platform = ProviderPlatforms.SqlServer;
+
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            var form = new MainForm();
+            SchemaBaseControl.Activate(Platform, form);
+            Application.Run(form);
+        }
+    }
+}

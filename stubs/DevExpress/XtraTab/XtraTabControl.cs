@@ -1,0 +1,21 @@
+// Stand-in for DevExpress.XtraTab and DevExpress.XtraTabbedMdi (DevExpress WinForms): tab controls.
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraTab
+{
+    public class XtraTabControl : TabControl
+    {
+    }
+
+    public class XtraTabPage : TabPage
+    {
+    }
+}
+
+namespace DevExpress.XtraTabbedMdi
+{
+    public class XtraTabbedMdiManager : Component
+    {
+    }
+}

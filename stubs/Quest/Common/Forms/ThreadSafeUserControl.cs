@@ -1,0 +1,22 @@
+// Stand-in for Quest.Common.Forms.Controls (the maker's forms library): a user control whose
+// methods can be run safely from any thread.
+using System;
+using DevExpress.XtraEditors;
+
+namespace Quest.Common.Forms.Controls
+{
+    public class ThreadSafeUserControl : XtraUserControl
+    {
+        /// <summary>
+        /// Runs the method on the control's thread, with its arguments.
+        /// </summary>
+        public object MethodSafeRun(Delegate method, params object[] args)
+        {
+            if (InvokeRequired)
+            {
+                return Invoke(method, args);
+            }
+            return method.DynamicInvoke(args);
+        }
+    }
+}

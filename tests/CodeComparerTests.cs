@@ -1,0 +1,71 @@
+using Quest.Schema.Common.UI.TextViewer.CodeComparer;
+using Quest.Schema.Common.UI.TextViewer.CodeComparer.Repository;
+using Xunit;
+
+namespace Quest.Schema.Common.UI.Tests
+{
+    public class CodeComparerTests
+    {
+        [Fact]
+        public void WagnerAlignsTwoSequences()
+        {
+            string first = "ABCDEF";
+            string second = "ABXDEFG";
+            int[] matchedFirst;
+            int[] matchedSecond;
+
+            int distance = StrCompareByWagner.Compare(ref first, ref second, 1, out matchedFirst, out matchedSecond);
+
+            Assert.Equal(2, distance);
+            Assert.Equal(new[] { 0, 1, 3, 4, 5 }, matchedFirst);
+            Assert.Equal(new[] { 0, 1, 3, 4, 5 }, matchedSecond);
+        }
+
+        [Fact]
+        public void WagnerComparesItemsOfSeveralBytes()
+        {
+            byte[] first = { 1, 0, 2, 0, 3, 0 };
+            byte[] second = { 2, 0, 3, 0 };
+            int[] matchedFirst;
+            int[] matchedSecond;
+
+            int distance = StrCompareByWagner.Compare(ref first, ref second, 2, out matchedFirst, out matchedSecond);
+
+            Assert.Equal(1, distance);
+            Assert.Equal(new[] { 1, 2 }, matchedFirst);
+            Assert.Equal(new[] { 0, 1 }, matchedSecond);
+        }
+
+        [Fact]
+        public void OffsetBlocksAreOrderedAndFoundByTheirEndOffset()
+        {
+            var blocks = new CNSOffsetBlocks();
+            var middle = blocks.AddBlock(10, "middle");
+            var first = blocks.AddBlock(4, "first");
+            var last = blocks.AddBlock(20, "last");
+
+            Assert.Null(blocks.AddBlock(10, "again"));
+            Assert.Same(middle, blocks.GetBlockOfOffset(10));
+            Assert.Equal(0, first.GetStartOffset());
+            Assert.Equal(5, middle.GetStartOffset());
+            Assert.Equal(10, middle.GetEndOffset());
+            Assert.Same(middle, blocks.GetPreviousBlock(20));
+            Assert.Null(blocks.GetPreviousBlock(4));
+            Assert.Equal(20, last.GetEndOffset());
+        }
+
+        [Fact]
+        public void SearchGivesTheIndexOrTheComplementOfTheInsertionPoint()
+        {
+            var list = new SortedListAdv();
+            list.Add(4, "a");
+            list.Add(10, "b");
+            list.Add(20, "c");
+
+            Assert.Equal(1, list.Search(0, -1, 10));
+            Assert.Equal(-3, list.Search(0, -1, 15));
+            Assert.Equal(-2, list.Search(2, 1, 10));
+            Assert.Equal(10, list.KeyOfValue("b", 0));
+        }
+    }
+}
