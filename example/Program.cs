@@ -21,6 +21,7 @@ namespace Quest.Schema.Common.UI.Example
             Application.SetCompatibleTextRenderingDefault(false);
 
             var form = new MainForm();
+            form.AddPage("Script", ScriptPage.Create());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }

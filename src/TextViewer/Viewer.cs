@@ -203,7 +203,7 @@ namespace Quest.Schema.Common.UI.TextViewer
        /// Gets syntax editor
        /// </summary>
         [Browsable(false)]
-        public SyntaxEditor Editor
+        public ActiproSoftware.SyntaxEditor.SyntaxEditor Editor
         {
             get { return syntaxEditor; }
         }
@@ -270,8 +270,8 @@ namespace Quest.Schema.Common.UI.TextViewer
             int lineStart;
             int lineEnd;
             var startPosition = syntaxEditor.Document.OffsetToPosition(location.Offset);
-            lineStart = startPosition.Line;
-            lineEnd = syntaxEditor.Document.OffsetToPosition(location.Offset + location.Length).Line;
+            lineStart = startPosition.Line + 1;
+            lineEnd = syntaxEditor.Document.OffsetToPosition(location.Offset + location.Length).Line + 1;
             HighLightLinesMessage(lineStart, lineEnd, color);
         }
 

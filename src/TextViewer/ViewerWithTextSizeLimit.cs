@@ -133,8 +133,8 @@ namespace Quest.Schema.Common.UI.TextViewer
         public void Initialize(ICallBack callback, params object[] args)
         {
             string script = ((ScriptTextStorage) args[0]).Value;
-            if (callback.IsAborted) return;
             CallBack.InitCallBack(ref callback);
+            if (callback.IsAborted) return;
             MethodSafeRun(new ProcessDelegate(SetText), script);
             callback.EndProcess();
         }

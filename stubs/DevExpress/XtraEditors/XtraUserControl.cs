@@ -1,13 +1,75 @@
 // Stand-in for DevExpress.XtraEditors (DevExpress WinForms): the skinned user control and split container.
+using System;
 using System.Windows.Forms;
+using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors
 {
     public class XtraUserControl : UserControl
     {
+        readonly AppearanceObject m_appearance = new AppearanceObject();
+
+        public AppearanceObject Appearance
+        {
+            get { return m_appearance; }
+        }
+
+        protected override void OnCreateControl()
+        {
+            if (m_appearance.Options.UseBackColor)
+            {
+                BackColor = m_appearance.BackColor;
+            }
+            base.OnCreateControl();
+        }
+    }
+
+    public enum SplitPanelVisibility
+    {
+        Both,
+        Panel1,
+        Panel2
     }
 
     public class SplitContainerControl : SplitContainer
     {
+        readonly AppearanceObject m_appearance = new AppearanceObject();
+
+        public AppearanceObject Appearance
+        {
+            get { return m_appearance; }
+        }
+
+        /// <summary>
+        /// Which panels are shown; the other one is collapsed.
+        /// </summary>
+        public SplitPanelVisibility PanelVisibility
+        {
+            get
+            {
+                return Panel1Collapsed ? SplitPanelVisibility.Panel2 : Panel2Collapsed ? SplitPanelVisibility.Panel1 : SplitPanelVisibility.Both;
+            }
+            set
+            {
+                Panel1Collapsed = value == SplitPanelVisibility.Panel2;
+                Panel2Collapsed = value == SplitPanelVisibility.Panel1;
+            }
+        }
+
+        public int SplitterPosition
+        {
+            get { return SplitterDistance; }
+            set { SplitterDistance = Math.Max(Panel1MinSize, Math.Min(value, (Orientation == Orientation.Vertical ? Width : Height) - Panel2MinSize - SplitterWidth)); }
+        }
+
+        protected override void OnCreateControl()
+        {
+            if (m_appearance.Options.UseBackColor)
+            {
+                Panel1.BackColor = m_appearance.BackColor;
+                Panel2.BackColor = m_appearance.BackColor;
+            }
+            base.OnCreateControl();
+        }
     }
 }

@@ -2,6 +2,7 @@
 // methods can be run safely from any thread.
 using System;
 using DevExpress.XtraEditors;
+using Quest.Shared.Processing;
 
 namespace Quest.Common.Forms.Controls
 {
@@ -17,6 +18,14 @@ namespace Quest.Common.Forms.Controls
                 return Invoke(method, args);
             }
             return method.DynamicInvoke(args);
+        }
+
+        /// <summary>
+        /// Runs the process on the control's thread, handing it the arguments.
+        /// </summary>
+        public void MethodSafeRun(ProcessDelegate method, params object[] args)
+        {
+            MethodSafeRun((Delegate)method, new object[] { args });
         }
     }
 }

@@ -1,0 +1,326 @@
+// Stand-in for ActiproSoftware.SyntaxEditor (Actipro SyntaxEditor): the editor control, built on a
+// RichTextBox that shows and edits the text of its Document. Mono's RichTextBox paints no text back
+// colours, so a highlighted span is shown in bold in its style's back colour.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ActiproSoftware.SyntaxEditor
+{
+    public enum WordWrapType
+    {
+        None,
+        Word,
+        WordToken,
+        Character
+    }
+
+    public enum SyntaxEditorSplitType
+    {
+        None,
+        DualHorizontal,
+        DualVertical,
+        FourWay
+    }
+
+    public class SelectionEventArgs : EventArgs
+    {
+        internal SelectionEventArgs(Position displayCaretDocumentPosition, int displayCaretCharacterColumn)
+        {
+            DisplayCaretDocumentPosition = displayCaretDocumentPosition;
+            DisplayCaretCharacterColumn = displayCaretCharacterColumn;
+        }
+
+        /// <summary>One-based line and character of the caret.</summary>
+        public Position DisplayCaretDocumentPosition { get; private set; }
+
+        /// <summary>One-based column of the caret, tabs expanded.</summary>
+        public int DisplayCaretCharacterColumn { get; private set; }
+    }
+
+    public delegate void SelectionEventHandler(object sender, SelectionEventArgs e);
+
+    public class SyntaxEditor : UserControl
+    {
+        const int TabSize = 4;
+
+        readonly RichTextBox m_textBox;
+        readonly Panel m_lineNumberMargin;
+        readonly EditorView m_view;
+        Document m_document;
+        WordWrapType m_wordWrap = WordWrapType.None;
+        int m_paintingSuspended;
+        bool m_updating;
+
+        public SyntaxEditor()
+        {
+            m_textBox = new RichTextBox
+            {
+                Dock = DockStyle.Fill,
+                BorderStyle = BorderStyle.None,
+                HideSelection = false,
+                DetectUrls = false,
+                AcceptsTab = true,
+                WordWrap = false
+            };
+            m_lineNumberMargin = new Panel { Dock = DockStyle.Left, Width = 40, Visible = false };
+            m_lineNumberMargin.Paint += lineNumberMargin_Paint;
+            Controls.Add(m_textBox);
+            Controls.Add(m_lineNumberMargin);
+            m_textBox.TextChanged += textBox_TextChanged;
+            m_textBox.SelectionChanged += textBox_SelectionChanged;
+            m_textBox.KeyDown += (sender, e) => OnKeyDown(e);
+            m_textBox.KeyPress += (sender, e) => OnKeyPress(e);
+            m_textBox.VScroll += (sender, e) => m_lineNumberMargin.Invalidate();
+            m_textBox.HandleCreated += (sender, e) => BeginInvoke(new MethodInvoker(ShowIndicators));
+            m_view = new EditorView(this);
+            Document = new Document();
+        }
+
+        #region Properties
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Document Document
+        {
+            get { return m_document; }
+            set
+            {
+                if (m_document != null)
+                {
+                    m_document.TextChanged -= document_TextChanged;
+                    m_document.ViewChanged -= document_ViewChanged;
+                }
+                m_document = value ?? new Document();
+                m_document.TextChanged += document_TextChanged;
+                m_document.ViewChanged += document_ViewChanged;
+                ShowText();
+            }
+        }
+
+        public override string Text
+        {
+            get { return m_document.Text; }
+            set { m_document.Text = value; }
+        }
+
+        public WordWrapType WordWrap
+        {
+            get { return m_wordWrap; }
+            set
+            {
+                m_wordWrap = value;
+                m_textBox.WordWrap = value != WordWrapType.None;
+            }
+        }
+
+        public bool LineNumberMarginVisible
+        {
+            get { return m_lineNumberMargin.Visible; }
+            set { m_lineNumberMargin.Visible = value; }
+        }
+
+        /// <summary>
+        /// The width of the line number margin; 0 leaves the default width.
+        /// </summary>
+        public int LineNumberMarginWidth
+        {
+            get { return m_lineNumberMargin.Width; }
+            set
+            {
+                if (value > 0)
+                {
+                    m_lineNumberMargin.Width = value;
+                }
+            }
+        }
+
+        public bool IndicatorMarginVisible { get; set; }
+
+        public SyntaxEditorSplitType SplitType { get; set; }
+
+        public bool DefaultContextMenuEnabled { get; set; }
+
+        public bool VerticalScrollBarHintEnabled { get; set; }
+
+        public EditorView SelectedView
+        {
+            get { return m_view; }
+        }
+
+        public override ContextMenuStrip ContextMenuStrip
+        {
+            get { return m_textBox.ContextMenuStrip; }
+            set { m_textBox.ContextMenuStrip = value; }
+        }
+
+        #endregion
+
+        public void SuspendPainting()
+        {
+            m_paintingSuspended++;
+        }
+
+        public void ResumePainting()
+        {
+            if (m_paintingSuspended > 0 && --m_paintingSuspended == 0)
+            {
+                ShowIndicators();
+            }
+        }
+
+        public event SelectionEventHandler SelectionChanged;
+
+        #region Offsets
+
+        /// <summary>
+        /// The text box's character index of a document offset (the box may keep line ends in another form).
+        /// </summary>
+        internal int OffsetToBoxIndex(int offset)
+        {
+            var position = m_document.OffsetToPosition(Math.Max(0, Math.Min(offset, m_document.Length)));
+            return m_textBox.GetFirstCharIndexFromLine(position.Line) + position.Character;
+        }
+
+        internal int BoxIndexToOffset(int index)
+        {
+            int line = m_textBox.GetLineFromCharIndex(index);
+            return m_document.PositionToOffset(new Position(line, index - m_textBox.GetFirstCharIndexFromLine(line)));
+        }
+
+        internal int SelectionStartOffset
+        {
+            get { return BoxIndexToOffset(m_textBox.SelectionStart); }
+        }
+
+        internal int SelectionEndOffset
+        {
+            get { return BoxIndexToOffset(m_textBox.SelectionStart + m_textBox.SelectionLength); }
+        }
+
+        internal void Select(int offset, int length)
+        {
+            int start = OffsetToBoxIndex(offset);
+            m_textBox.Select(start, OffsetToBoxIndex(offset + length) - start);
+            m_textBox.ScrollToCaret();
+        }
+
+        #endregion
+
+        #region Showing the document
+
+        void ShowText()
+        {
+            if (m_textBox.Text != m_document.Text)
+            {
+                m_updating = true;
+                m_textBox.Text = m_document.Text;
+                m_updating = false;
+            }
+            m_textBox.ReadOnly = m_document.ReadOnly;
+            ShowIndicators();
+            m_lineNumberMargin.Invalidate();
+        }
+
+        /// <summary>
+        /// Paints the spans of the highlighting indicators, layer over layer.
+        /// </summary>
+        void ShowIndicators()
+        {
+            if (m_paintingSuspended > 0 || !m_textBox.IsHandleCreated)
+            {
+                return;
+            }
+            m_updating = true;
+            int start = m_textBox.SelectionStart;
+            int length = m_textBox.SelectionLength;
+            m_textBox.SelectAll();
+            m_textBox.SelectionColor = m_textBox.ForeColor;
+            m_textBox.SelectionBackColor = m_textBox.BackColor;
+            m_textBox.SelectionFont = m_textBox.Font;
+            foreach (var layer in m_document.SpanIndicatorLayers)
+            {
+                foreach (var indicator in layer)
+                {
+                    var highlighting = indicator as HighlightingStyleSpanIndicator;
+                    if (highlighting == null)
+                    {
+                        continue;
+                    }
+                    var style = highlighting.HighlightingStyle;
+                    int boxStart = OffsetToBoxIndex(indicator.TextRange.StartOffset);
+                    m_textBox.Select(boxStart, OffsetToBoxIndex(indicator.TextRange.EndOffset) - boxStart);
+                    m_textBox.SelectionBackColor = style.BackColor;
+                    m_textBox.SelectionColor = style.BackColor.IsEmpty ? style.ForeColor : style.BackColor;
+                    m_textBox.SelectionFont = new Font(m_textBox.Font, FontStyle.Bold);
+                }
+            }
+            m_textBox.Select(start, length);
+            m_updating = false;
+        }
+
+        void lineNumberMargin_Paint(object sender, PaintEventArgs e)
+        {
+            int first = m_textBox.GetLineFromCharIndex(m_textBox.GetCharIndexFromPosition(new Point(1, 1)));
+            for (int line = first; line < m_document.Lines.Count; line++)
+            {
+                int y = m_textBox.GetPositionFromCharIndex(m_textBox.GetFirstCharIndexFromLine(line)).Y;
+                if (y > m_textBox.Height)
+                {
+                    break;
+                }
+                TextRenderer.DrawText(e.Graphics, (line + 1).ToString(), Font, new Rectangle(0, y, m_lineNumberMargin.Width - 4, Font.Height), Color.Teal, TextFormatFlags.Right);
+            }
+        }
+
+        #endregion
+
+        #region Event handlers
+
+        void document_TextChanged(object sender, DocumentModificationEventArgs e)
+        {
+            if (!m_updating)
+            {
+                ShowText();
+            }
+            OnTextChanged(EventArgs.Empty);
+        }
+
+        void document_ViewChanged(object sender, EventArgs e)
+        {
+            m_textBox.ReadOnly = m_document.ReadOnly;
+            ShowIndicators();
+        }
+
+        void textBox_TextChanged(object sender, EventArgs e)
+        {
+            if (m_updating)
+            {
+                return;
+            }
+            m_updating = true;
+            m_document.SetText(m_textBox.Text, false);
+            m_updating = false;
+            m_lineNumberMargin.Invalidate();
+        }
+
+        void textBox_SelectionChanged(object sender, EventArgs e)
+        {
+            var handler = SelectionChanged;
+            if (m_updating || handler == null)
+            {
+                return;
+            }
+            var position = m_document.OffsetToPosition(SelectionEndOffset);
+            int line = m_document.Lines[position.Line].StartOffset;
+            int column = 0;
+            for (int i = 0; i < position.Character; i++)
+            {
+                column = m_document.Text[line + i] == '\t' ? (column / TabSize + 1) * TabSize : column + 1;
+            }
+            handler(this, new SelectionEventArgs(new Position(position.Line + 1, position.Character + 1), column + 1));
+        }
+
+        #endregion
+    }
+}

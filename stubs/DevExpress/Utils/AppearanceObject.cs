@@ -1,0 +1,64 @@
+// Stand-in for DevExpress.Utils (DevExpress WinForms): appearance settings of a control.
+using System;
+using System.Drawing;
+
+namespace DevExpress.Utils
+{
+    public enum HorzAlignment
+    {
+        Default,
+        Near,
+        Center,
+        Far
+    }
+
+    public enum VertAlignment
+    {
+        Default,
+        Top,
+        Center,
+        Bottom
+    }
+
+    public class AppearanceOptions
+    {
+        public bool UseBackColor { get; set; }
+    }
+
+    public class TextOptions
+    {
+        public HorzAlignment HAlignment { get; set; }
+
+        public VertAlignment VAlignment { get; set; }
+    }
+
+    /// <summary>
+    /// Colours and text layout that a control applies to itself.
+    /// </summary>
+    public class AppearanceObject
+    {
+        readonly AppearanceOptions m_options = new AppearanceOptions();
+        readonly TextOptions m_textOptions = new TextOptions();
+        Color m_backColor;
+
+        public Color BackColor
+        {
+            get { return m_backColor; }
+            set
+            {
+                m_backColor = value;
+                m_options.UseBackColor = true;
+            }
+        }
+
+        public AppearanceOptions Options
+        {
+            get { return m_options; }
+        }
+
+        public TextOptions TextOptions
+        {
+            get { return m_textOptions; }
+        }
+    }
+}
