@@ -20,8 +20,11 @@ namespace Quest.Schema.Common.UI.Example
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
+            GlobalServices.Register(Platform, new ExampleScripterService());
+
             var form = new MainForm();
             form.AddPage("Script", ScriptPage.Create());
+            form.AddPage("Template", TemplatePage.Create());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }

@@ -69,7 +69,7 @@ namespace Quest.Schema.Common.UI.TextViewer.Scripter
                     }
                 }
             }
-            else if ((e.KeyData & (Keys.Control | Keys.Space)) == (Keys.Control | Keys.Space))
+            else if (e.KeyData == (Keys.Control | Keys.Space))
             {
                 char lastChar = '\0';
                 if (Editor.Caret.Offset > 0)

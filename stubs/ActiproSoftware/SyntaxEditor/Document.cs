@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace ActiproSoftware.SyntaxEditor
 {
@@ -141,7 +142,26 @@ namespace ActiproSoftware.SyntaxEditor
 
     public class DocumentOutlining
     {
-        public OutliningMode Mode { get; set; }
+        readonly Document m_document;
+        OutliningMode m_mode;
+
+        internal DocumentOutlining(Document document)
+        {
+            m_document = document;
+            RootNode = new OutliningNode(document, string.Empty, 0);
+        }
+
+        public OutliningMode Mode
+        {
+            get { return m_mode; }
+            set
+            {
+                m_mode = value;
+                m_document.PerformAutomaticOutlining();
+            }
+        }
+
+        public OutliningNode RootNode { get; private set; }
     }
 
     public class SyntaxLanguage
@@ -151,7 +171,21 @@ namespace ActiproSoftware.SyntaxEditor
             Key = key;
         }
 
-        public string Key { get; private set; }
+        public string Key { get; internal set; }
+
+        /// <summary>
+        /// Splits a text into tokens: runs of white space, words and single characters.
+        /// </summary>
+        internal virtual IList<IToken> Tokenize(string text)
+        {
+            var tokens = new List<IToken>();
+            foreach (Match match in Regex.Matches(text, @"\s+|\w+|."))
+            {
+                bool whitespace = char.IsWhiteSpace(match.Value[0]);
+                tokens.Add(new Token(whitespace ? "WhitespaceToken" : "DefaultToken", match.Index, match.Index + match.Length, whitespace, false));
+            }
+            return tokens;
+        }
     }
 
     /// <summary>
@@ -160,14 +194,17 @@ namespace ActiproSoftware.SyntaxEditor
     public class Document
     {
         readonly SpanIndicatorLayerCollection m_spanIndicatorLayers;
-        readonly DocumentOutlining m_outlining = new DocumentOutlining();
+        readonly DocumentOutlining m_outlining;
         string m_text = string.Empty;
         bool m_readOnly;
         DocumentLineCollection m_lines;
+        SyntaxLanguage m_language;
+        IList<IToken> m_tokens;
 
         public Document()
         {
             m_spanIndicatorLayers = new SpanIndicatorLayerCollection(this);
+            m_outlining = new DocumentOutlining(this);
         }
 
         public string Text
@@ -191,7 +228,16 @@ namespace ActiproSoftware.SyntaxEditor
             }
         }
 
-        public SyntaxLanguage Language { get; set; }
+        public SyntaxLanguage Language
+        {
+            get { return m_language; }
+            set
+            {
+                m_language = value;
+                m_tokens = null;
+                PerformAutomaticOutlining();
+            }
+        }
 
         public DocumentLineCollection Lines
         {
@@ -226,6 +272,64 @@ namespace ActiproSoftware.SyntaxEditor
         }
 
         /// <summary>
+        /// The range of the word (letters, digits and underscores) at the offset; an empty range where there is none.
+        /// </summary>
+        public TextRange GetWordTextRange(int offset)
+        {
+            int start = Math.Max(0, Math.Min(offset, m_text.Length));
+            int end = start;
+            while (start > 0 && IsWordChar(m_text[start - 1]))
+            {
+                start--;
+            }
+            while (end < m_text.Length && IsWordChar(m_text[end]))
+            {
+                end++;
+            }
+            return new TextRange(start, end);
+        }
+
+        static bool IsWordChar(char c)
+        {
+            return char.IsLetterOrDigit(c) || c == '_';
+        }
+
+        public void InsertText(DocumentModificationType type, int offset, string text)
+        {
+            ReplaceText(offset, 0, text);
+        }
+
+        /// <summary>
+        /// Reads the tokens of the document's language, from the token at the offset.
+        /// </summary>
+        public TokenStream GetTokenStream(int offset)
+        {
+            var tokens = Tokens;
+            int index = 0;
+            while (index < tokens.Count && tokens[index].EndOffset <= offset)
+            {
+                index++;
+            }
+            return new TokenStream(tokens, m_text.Length, index);
+        }
+
+        internal IList<IToken> Tokens
+        {
+            get { return m_tokens ?? (m_tokens = (m_language ?? new SyntaxLanguage(string.Empty)).Tokenize(m_text)); }
+        }
+
+        internal void PerformAutomaticOutlining()
+        {
+            var language = m_language as Addons.Dynamic.DynamicOutliningSyntaxLanguage;
+            m_outlining.RootNode.Clear();
+            m_outlining.RootNode.EndOffset = m_text.Length;
+            if (m_outlining.Mode == OutliningMode.Automatic && language != null)
+            {
+                language.PerformAutomaticOutlining(this, new TextRange(0, m_text.Length));
+            }
+        }
+
+        /// <summary>
         /// Replaces a range of the text.
         /// </summary>
         public void ReplaceText(int offset, int length, string text)
@@ -249,6 +353,8 @@ namespace ActiproSoftware.SyntaxEditor
             }
             m_text = text;
             m_lines = null;
+            m_tokens = null;
+            PerformAutomaticOutlining();
             var handler = TextChanged;
             if (handler != null)
             {

@@ -48,6 +48,9 @@ namespace ActiproSoftware.SyntaxEditor
         readonly RichTextBox m_textBox;
         readonly Panel m_lineNumberMargin;
         readonly EditorView m_view;
+        readonly Caret m_caret;
+        readonly IntelliPrompt m_intelliPrompt;
+        char m_typedChar;
         Document m_document;
         WordWrapType m_wordWrap = WordWrapType.None;
         int m_paintingSuspended;
@@ -70,11 +73,13 @@ namespace ActiproSoftware.SyntaxEditor
             Controls.Add(m_lineNumberMargin);
             m_textBox.TextChanged += textBox_TextChanged;
             m_textBox.SelectionChanged += textBox_SelectionChanged;
-            m_textBox.KeyDown += (sender, e) => OnKeyDown(e);
-            m_textBox.KeyPress += (sender, e) => OnKeyPress(e);
+            m_textBox.KeyDown += textBox_KeyDown;
+            m_textBox.KeyPress += textBox_KeyPress;
             m_textBox.VScroll += (sender, e) => m_lineNumberMargin.Invalidate();
-            m_textBox.HandleCreated += (sender, e) => BeginInvoke(new MethodInvoker(ShowIndicators));
+            m_textBox.HandleCreated += (sender, e) => m_textBox.BeginInvoke(new MethodInvoker(ShowIndicators));
             m_view = new EditorView(this);
+            m_caret = new Caret(this);
+            m_intelliPrompt = new IntelliPrompt(this);
             Document = new Document();
         }
 
@@ -148,6 +153,20 @@ namespace ActiproSoftware.SyntaxEditor
             get { return m_view; }
         }
 
+        public Caret Caret
+        {
+            get { return m_caret; }
+        }
+
+        public IntelliPrompt IntelliPrompt
+        {
+            get { return m_intelliPrompt; }
+        }
+
+        public bool BracketHighlightingVisible { get; set; }
+
+        public bool BracketHighlightingInclusive { get; set; }
+
         public override ContextMenuStrip ContextMenuStrip
         {
             get { return m_textBox.ContextMenuStrip; }
@@ -170,6 +189,29 @@ namespace ActiproSoftware.SyntaxEditor
         }
 
         public event SelectionEventHandler SelectionChanged;
+
+        /// <summary>
+        /// Raised before a key is handled; cancelling it drops the key.
+        /// </summary>
+        public event KeyTypingEventHandler KeyTyping;
+
+        /// <summary>
+        /// Raised when the typed text ends with one of the language's key-press triggers.
+        /// </summary>
+        public event TriggerEventHandler TriggerActivated;
+
+        public event EventHandler IntelliPromptSmartTagClicked;
+
+        internal Point GetCaretLocation()
+        {
+            var location = m_textBox.GetPositionFromCharIndex(m_textBox.SelectionStart);
+            return new Point(location.X + m_textBox.Left, location.Y + m_textBox.Top);
+        }
+
+        internal void FocusText()
+        {
+            m_textBox.Focus();
+        }
 
         #region Offsets
 
@@ -302,6 +344,47 @@ namespace ActiproSoftware.SyntaxEditor
             m_document.SetText(m_textBox.Text, false);
             m_updating = false;
             m_lineNumberMargin.Invalidate();
+
+            var language = m_document.Language as Addons.Dynamic.DynamicSyntaxLanguage;
+            var handler = TriggerActivated;
+            char typed = m_typedChar;
+            m_typedChar = '\0';
+            if (typed == '\0' || language == null || handler == null)
+            {
+                return;
+            }
+            var before = m_document.Text.Substring(0, m_caret.Offset);
+            foreach (var trigger in language.Triggers)
+            {
+                if (trigger.Character.Length > 0 && trigger.Character[trigger.Character.Length - 1] == typed && before.EndsWith(trigger.Character, StringComparison.Ordinal))
+                {
+                    handler(this, new TriggerEventArgs(trigger));
+                    break;
+                }
+            }
+        }
+
+        void textBox_KeyDown(object sender, KeyEventArgs e)
+        {
+            var handler = KeyTyping;
+            if (handler != null)
+            {
+                var args = new KeyTypingEventArgs(e.KeyData);
+                handler(this, args);
+                if (args.Cancel)
+                {
+                    e.Handled = true;
+                    e.SuppressKeyPress = true;
+                    return;
+                }
+            }
+            OnKeyDown(e);
+        }
+
+        void textBox_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            m_typedChar = e.KeyChar;
+            OnKeyPress(e);
         }
 
         void textBox_SelectionChanged(object sender, EventArgs e)
