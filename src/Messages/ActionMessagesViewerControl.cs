@@ -7,8 +7,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Quest.Schema.Common.Interfaces.Messages;
-using Quest.Schema.Common.UI.Messages.Data;
 using Quest.Schema.Common.UI.Messages.Viewer;
 using Quest.Shared;
 using Quest.Schema.Common.Interfaces;

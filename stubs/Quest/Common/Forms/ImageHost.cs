@@ -3,5 +3,14 @@ namespace Quest.Common.Forms.Localization
 {
     public class ImageHost
     {
+        public ImageHost(System.Windows.Forms.ImageList images)
+        {
+            Images = images;
+        }
+
+        /// <summary>
+        /// The shared image list; whoever appends icons to it keeps the offset they start at.
+        /// </summary>
+        public System.Windows.Forms.ImageList Images { get; private set; }
     }
 }

@@ -18,5 +18,36 @@ namespace Quest.Common.Forms.Controls
             }
             return method.DynamicInvoke(args);
         }
+
+        /// <summary>
+        /// Runs the method on the control's thread.
+        /// </summary>
+        public void MethodSafeRun(System.Windows.Forms.MethodInvoker method)
+        {
+            if (InvokeRequired)
+            {
+                Invoke(method);
+                return;
+            }
+            method();
+        }
+
+        public void BeginUpdate()
+        {
+            InternalBeginUpdate();
+        }
+
+        public void EndUpdate()
+        {
+            InternalEndUpdate();
+        }
+
+        protected virtual void InternalBeginUpdate()
+        {
+        }
+
+        protected virtual void InternalEndUpdate()
+        {
+        }
     }
 }

@@ -1,0 +1,32 @@
+// Stand-in for DevExpress.Utils (DevExpress WinForms): the collections with AddRange, alignment and
+// the three-state boolean.
+using System.Collections.ObjectModel;
+
+namespace DevExpress.Utils
+{
+    public enum DefaultBoolean
+    {
+        Default,
+        True,
+        False
+    }
+
+    public enum HorzAlignment
+    {
+        Default,
+        Near,
+        Center,
+        Far
+    }
+
+    public class ItemCollection<T> : Collection<T>
+    {
+        public void AddRange(T[] items)
+        {
+            foreach (var item in items)
+            {
+                Add(item);
+            }
+        }
+    }
+}

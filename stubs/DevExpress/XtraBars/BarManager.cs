@@ -1,0 +1,269 @@
+// Stand-in for DevExpress.XtraBars (DevExpress WinForms): the bar manager, which shows its bars as tool
+// strips in its dock controls, and the bar items.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Utils;
+
+namespace DevExpress.XtraBars
+{
+    public enum BarDockStyle
+    {
+        None,
+        Left,
+        Top,
+        Right,
+        Bottom,
+        Standalone
+    }
+
+    public enum BarButtonStyle
+    {
+        Default,
+        DropDown,
+        Check,
+        CheckDropDown
+    }
+
+    public enum BarItemPaintStyle
+    {
+        Standard,
+        Caption,
+        CaptionInMenu,
+        CaptionGlyph
+    }
+
+    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
+
+    public class ItemClickEventArgs : EventArgs
+    {
+        public ItemClickEventArgs(BarItem item)
+        {
+            Item = item;
+        }
+
+        public BarItem Item { get; private set; }
+    }
+
+    public class BarManager : Component, ISupportInitialize
+    {
+        static readonly DockStyle[] s_docks = { DockStyle.Top, DockStyle.Bottom, DockStyle.Left, DockStyle.Right };
+
+        public BarManager(IContainer container)
+        {
+            container.Add(this);
+            Bars = new ItemCollection<Bar>();
+            DockControls = new ItemCollection<BarDockControl>();
+            Items = new ItemCollection<BarItem>();
+        }
+
+        public ItemCollection<Bar> Bars { get; private set; }
+
+        /// <summary>
+        /// The dock controls, in the order top, bottom, left, right.
+        /// </summary>
+        public ItemCollection<BarDockControl> DockControls { get; private set; }
+
+        public ItemCollection<BarItem> Items { get; private set; }
+
+        public Control Form { get; set; }
+
+        public ImageList Images { get; set; }
+
+        public Bar MainMenu { get; set; }
+
+        public int MaxItemId { get; set; }
+
+        public void BeginInit()
+        {
+        }
+
+        /// <summary>
+        /// Docks the dock controls and puts a tool strip of each bar into the dock control of its side.
+        /// </summary>
+        public void EndInit()
+        {
+            for (var i = 0; i < DockControls.Count && i < s_docks.Length; i++)
+            {
+                DockControls[i].Size = Size.Empty;
+                DockControls[i].Dock = s_docks[i];
+            }
+            foreach (var bar in Bars)
+            {
+                var dock = bar.DockStyle == BarDockStyle.Top ? DockStyle.Top : bar.DockStyle == BarDockStyle.Bottom ? DockStyle.Bottom
+                    : bar.DockStyle == BarDockStyle.Left ? DockStyle.Left : bar.DockStyle == BarDockStyle.Right ? DockStyle.Right : DockStyle.None;
+                var dockControl = DockControls.FirstOrDefault(c => c.Dock == dock);
+                if (dockControl == null)
+                {
+                    continue;
+                }
+                var strip = new ToolStrip { ImageList = Images, GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Fill, Text = bar.Text };
+                foreach (var link in bar.LinksPersistInfo)
+                {
+                    strip.Items.Add(link.Item.CreateLink());
+                }
+                dockControl.Controls.Add(strip);
+                if (dock == DockStyle.Top || dock == DockStyle.Bottom)
+                {
+                    dockControl.Height = strip.PreferredSize.Height;
+                }
+                else
+                {
+                    dockControl.Width = strip.PreferredSize.Width;
+                }
+            }
+        }
+    }
+
+    public class BarDockControl : Panel
+    {
+    }
+
+    public class Bar
+    {
+        public Bar()
+        {
+            LinksPersistInfo = new ItemCollection<LinkPersistInfo>();
+            OptionsBar = new BarOptions();
+        }
+
+        public string BarName { get; set; }
+
+        public int DockCol { get; set; }
+
+        public int DockRow { get; set; }
+
+        public BarDockStyle DockStyle { get; set; }
+
+        public ItemCollection<LinkPersistInfo> LinksPersistInfo { get; private set; }
+
+        public BarOptions OptionsBar { get; private set; }
+
+        public string Text { get; set; }
+    }
+
+    public class BarOptions
+    {
+        public bool AllowQuickCustomization { get; set; }
+
+        public bool DrawDragBorder { get; set; }
+
+        public bool UseWholeRow { get; set; }
+    }
+
+    public class LinkPersistInfo
+    {
+        public LinkPersistInfo(BarItem item)
+        {
+            Item = item;
+        }
+
+        public BarItem Item { get; private set; }
+    }
+
+    public class BarItem : Component
+    {
+        string m_caption;
+        int m_imageIndex = -1;
+
+        public event ItemClickEventHandler ItemClick;
+
+        public string Name { get; set; }
+
+        public int Id { get; set; }
+
+        public string Caption
+        {
+            get { return m_caption; }
+            set
+            {
+                m_caption = value;
+                if (Button != null)
+                {
+                    Button.Text = value;
+                }
+            }
+        }
+
+        public int ImageIndex
+        {
+            get { return m_imageIndex; }
+            set
+            {
+                m_imageIndex = value;
+                if (Button != null)
+                {
+                    Button.ImageIndex = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The tool strip button that shows the item on its bar.
+        /// </summary>
+        protected ToolStripButton Button { get; private set; }
+
+        internal ToolStripItem CreateLink()
+        {
+            Button = new ToolStripButton(m_caption) { ImageIndex = m_imageIndex, Name = Name };
+            Button.Click += (sender, e) => OnClick();
+            UpdateButton();
+            return Button;
+        }
+
+        protected virtual void UpdateButton()
+        {
+        }
+
+        protected virtual void OnClick()
+        {
+            var handler = ItemClick;
+            if (handler != null)
+            {
+                handler(this, new ItemClickEventArgs(this));
+            }
+        }
+    }
+
+    public class BarButtonItem : BarItem
+    {
+        bool m_down;
+
+        public BarButtonStyle ButtonStyle { get; set; }
+
+        public BarItemPaintStyle PaintStyle { get; set; }
+
+        /// <summary>
+        /// Whether a check button is pressed; a click toggles it.
+        /// </summary>
+        public bool Down
+        {
+            get { return m_down; }
+            set
+            {
+                m_down = value;
+                UpdateButton();
+            }
+        }
+
+        protected override void UpdateButton()
+        {
+            if (Button != null)
+            {
+                Button.Checked = m_down && ButtonStyle == BarButtonStyle.Check;
+                Button.DisplayStyle = PaintStyle == BarItemPaintStyle.Caption ? ToolStripItemDisplayStyle.Text : ToolStripItemDisplayStyle.ImageAndText;
+            }
+        }
+
+        protected override void OnClick()
+        {
+            if (ButtonStyle == BarButtonStyle.Check)
+            {
+                Down = !m_down;
+            }
+            base.OnClick();
+        }
+    }
+}

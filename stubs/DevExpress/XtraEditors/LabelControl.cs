@@ -1,0 +1,9 @@
+// Stand-in for DevExpress.XtraEditors (DevExpress WinForms): the label.
+using System.Windows.Forms;
+
+namespace DevExpress.XtraEditors
+{
+    public class LabelControl : Label
+    {
+    }
+}

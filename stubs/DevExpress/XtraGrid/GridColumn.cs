@@ -1,0 +1,184 @@
+// Stand-in for DevExpress.XtraGrid.Columns (DevExpress WinForms): grid columns, their options, sort
+// and filter.
+using System.Windows.Forms;
+using DevExpress.Data;
+using DevExpress.Data.Filtering;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace DevExpress.XtraGrid.Columns
+{
+    public class GridColumn
+    {
+        ColumnFilterInfo m_filterInfo;
+
+        public GridColumn()
+        {
+            VisibleIndex = -1;
+            Width = 75;
+            AppearanceCell = new AppearanceObject();
+            OptionsColumn = new OptionsColumn();
+            OptionsFilter = new OptionsColumnFilter();
+        }
+
+        internal GridView View { get; set; }
+
+        public string Caption { get; set; }
+
+        /// <summary>
+        /// The name of the row property the column shows.
+        /// </summary>
+        public string FieldName { get; set; }
+
+        public string Name { get; set; }
+
+        public bool Visible { get; set; }
+
+        public int VisibleIndex { get; set; }
+
+        public int Width { get; set; }
+
+        public ColumnSortMode SortMode { get; set; }
+
+        /// <summary>
+        /// Kept only: a column reads the row property its field name names whatever this says.
+        /// </summary>
+        public UnboundColumnType UnboundType { get; set; }
+
+        public RepositoryItem ColumnEdit { get; set; }
+
+        public AppearanceObject AppearanceCell { get; private set; }
+
+        public OptionsColumn OptionsColumn { get; private set; }
+
+        public OptionsColumnFilter OptionsFilter { get; private set; }
+
+        /// <summary>
+        /// The column's filter; rows that do not fit it are hidden. Null when there is none.
+        /// </summary>
+        public ColumnFilterInfo FilterInfo
+        {
+            get { return m_filterInfo; }
+            set
+            {
+                m_filterInfo = value;
+                if (View != null)
+                {
+                    View.RefreshData();
+                }
+            }
+        }
+
+        public void ClearFilter()
+        {
+            FilterInfo = null;
+        }
+
+        internal DataGridViewColumn CreateTableColumn()
+        {
+            var column = new DataGridViewTextBoxColumn
+            {
+                Name = Name,
+                HeaderText = OptionsColumn.ShowCaption ? Caption : string.Empty,
+                Tag = this,
+                SortMode = DataGridViewColumnSortMode.NotSortable,
+                Width = Width
+            };
+            if (OptionsColumn.FixedWidth || !OptionsColumn.AllowSize)
+            {
+                column.Resizable = DataGridViewTriState.False;
+            }
+            else
+            {
+                column.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                column.FillWeight = Width;
+            }
+            if (AppearanceCell.Options.UseTextOptions && AppearanceCell.TextOptions.HAlignment != HorzAlignment.Default)
+            {
+                column.DefaultCellStyle.Alignment = AppearanceCell.TextOptions.HAlignment == HorzAlignment.Near ? DataGridViewContentAlignment.MiddleLeft
+                    : AppearanceCell.TextOptions.HAlignment == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleRight;
+            }
+            return column;
+        }
+    }
+
+    public class GridColumnCollection : ItemCollection<GridColumn>
+    {
+        readonly GridView m_view;
+
+        internal GridColumnCollection(GridView view)
+        {
+            m_view = view;
+        }
+
+        protected override void InsertItem(int index, GridColumn item)
+        {
+            item.View = m_view;
+            base.InsertItem(index, item);
+        }
+    }
+
+    public class OptionsColumn
+    {
+        public OptionsColumn()
+        {
+            AllowEdit = AllowFocus = AllowMove = AllowSize = ShowCaption = ShowInCustomizationForm = true;
+        }
+
+        public bool AllowEdit { get; set; }
+
+        public bool AllowFocus { get; set; }
+
+        public DefaultBoolean AllowGroup { get; set; }
+
+        public bool AllowMove { get; set; }
+
+        public bool AllowSize { get; set; }
+
+        public DefaultBoolean AllowSort { get; set; }
+
+        public bool FixedWidth { get; set; }
+
+        public bool ReadOnly { get; set; }
+
+        public bool ShowCaption { get; set; }
+
+        public bool ShowInCustomizationForm { get; set; }
+    }
+
+    public class OptionsColumnFilter
+    {
+        public OptionsColumnFilter()
+        {
+            AllowAutoFilter = AllowFilter = true;
+        }
+
+        public bool AllowAutoFilter { get; set; }
+
+        public bool AllowFilter { get; set; }
+    }
+
+    public class GridColumnSortInfo
+    {
+        public GridColumnSortInfo(GridColumn column, ColumnSortOrder sortOrder)
+        {
+            Column = column;
+            SortOrder = sortOrder;
+        }
+
+        public GridColumn Column { get; private set; }
+
+        public ColumnSortOrder SortOrder { get; private set; }
+    }
+
+    public class ColumnFilterInfo
+    {
+        public ColumnFilterInfo(CriteriaOperator filterCriteria)
+        {
+            FilterCriteria = filterCriteria;
+        }
+
+        public CriteriaOperator FilterCriteria { get; private set; }
+    }
+}

@@ -1,0 +1,338 @@
+// Stand-in for DevExpress.XtraGrid.Views (DevExpress WinForms): the grid view, which filters and sorts the
+// rows of its grid control's data source, shows them in the control's table and keeps the focused row.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Data;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public enum ShowFilterPanelMode
+    {
+        Default,
+        ShowAlways,
+        Never
+    }
+
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        {
+            PrevFocusedRowHandle = prevFocusedRowHandle;
+            FocusedRowHandle = focusedRowHandle;
+        }
+
+        public int PrevFocusedRowHandle { get; private set; }
+
+        public int FocusedRowHandle { get; private set; }
+    }
+
+    public abstract class BaseView : Component
+    {
+        int m_updateCount;
+
+        public string Name { get; set; }
+
+        public GridControl GridControl { get; set; }
+
+        protected bool IsUpdateLocked
+        {
+            get { return m_updateCount > 0; }
+        }
+
+        public void BeginUpdate()
+        {
+            m_updateCount++;
+        }
+
+        public void EndUpdate()
+        {
+            if (m_updateCount > 0 && --m_updateCount == 0)
+            {
+                RefreshData();
+            }
+        }
+
+        /// <summary>
+        /// Reads the rows again from the grid control's data source.
+        /// </summary>
+        internal abstract void RefreshData();
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+    public class GridOptionsCustomization
+    {
+        public GridOptionsCustomization()
+        {
+            AllowColumnMoving = AllowFilter = AllowGroup = true;
+        }
+
+        public bool AllowColumnMoving { get; set; }
+
+        public bool AllowFilter { get; set; }
+
+        public bool AllowGroup { get; set; }
+    }
+
+    public class GridOptionsFilter
+    {
+        public bool AllowColumnMRUFilterList { get; set; }
+
+        public bool AllowFilterEditor { get; set; }
+
+        public bool AllowMRUFilterList { get; set; }
+    }
+
+    public class GridOptionsMenu
+    {
+        public bool EnableColumnMenu { get; set; }
+    }
+
+    public class GridOptionsView
+    {
+        public GridOptionsView()
+        {
+            ShowColumnHeaders = ShowIndicator = ShowGroupPanel = ShowDetailButtons = true;
+        }
+
+        public bool ShowColumnHeaders { get; set; }
+
+        public bool ShowIndicator { get; set; }
+
+        public bool ShowGroupPanel { get; set; }
+
+        public bool ShowDetailButtons { get; set; }
+
+        public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
+    }
+
+    public class GridView : BaseView, ISupportInitialize
+    {
+        const int InvalidRowHandle = int.MinValue;
+
+        readonly GridColumnCollection m_columns;
+        readonly ItemCollection<GridColumnSortInfo> m_sortInfo = new ItemCollection<GridColumnSortInfo>();
+        List<object> m_rows = new List<object>();
+        DataGridView m_table;
+        bool m_filling;
+        int m_focusedRowHandle = InvalidRowHandle;
+        object m_focusedRow;
+
+        public GridView()
+        {
+            m_columns = new GridColumnCollection(this);
+            OptionsCustomization = new GridOptionsCustomization();
+            OptionsFilter = new GridOptionsFilter();
+            OptionsMenu = new GridOptionsMenu();
+            OptionsView = new GridOptionsView();
+        }
+
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
+
+        public GridColumnCollection Columns
+        {
+            get { return m_columns; }
+        }
+
+        public ItemCollection<GridColumnSortInfo> SortInfo
+        {
+            get { return m_sortInfo; }
+        }
+
+        public GridOptionsCustomization OptionsCustomization { get; private set; }
+
+        public GridOptionsFilter OptionsFilter { get; private set; }
+
+        public GridOptionsMenu OptionsMenu { get; private set; }
+
+        public GridOptionsView OptionsView { get; private set; }
+
+        /// <summary>
+        /// The number of rows that pass the filters.
+        /// </summary>
+        public int RowCount
+        {
+            get { return m_rows.Count; }
+        }
+
+        public object GetRow(int rowHandle)
+        {
+            return rowHandle >= 0 && rowHandle < m_rows.Count ? m_rows[rowHandle] : null;
+        }
+
+        public void BeginInit()
+        {
+            BeginUpdate();
+        }
+
+        public void EndInit()
+        {
+            EndUpdate();
+        }
+
+        internal override void RefreshData()
+        {
+            if (IsUpdateLocked || GridControl == null)
+            {
+                return;
+            }
+            var data = GridControl.DataSource as IEnumerable;
+            var rows = data == null ? Enumerable.Empty<object>() : data.Cast<object>().Where(Fits);
+            IOrderedEnumerable<object> sorted = null;
+            foreach (var info in m_sortInfo.Where(i => i.SortOrder != ColumnSortOrder.None))
+            {
+                var column = info.Column;
+                Func<object, object> key = row => column.SortMode == ColumnSortMode.DisplayText ? GetDisplayText(row, column) : GetValue(row, column.FieldName);
+                var descending = info.SortOrder == ColumnSortOrder.Descending;
+                sorted = sorted == null
+                    ? (descending ? rows.OrderByDescending(key, Comparer<object>.Default) : rows.OrderBy(key, Comparer<object>.Default))
+                    : (descending ? sorted.ThenByDescending(key, Comparer<object>.Default) : sorted.ThenBy(key, Comparer<object>.Default));
+            }
+            m_rows = (sorted ?? rows).ToList();
+            FillTable();
+        }
+
+        bool Fits(object row)
+        {
+            return m_columns.All(c => c.FilterInfo == null || c.FilterInfo.FilterCriteria.Fit(name => GetValue(row, name)));
+        }
+
+        /// <summary>
+        /// The value of the row's property of the name; null where the row has no such property.
+        /// </summary>
+        static object GetValue(object row, string fieldName)
+        {
+            var property = string.IsNullOrEmpty(fieldName) ? null : TypeDescriptor.GetProperties(row)[fieldName];
+            return property == null ? null : property.GetValue(row);
+        }
+
+        static string GetDisplayText(object row, GridColumn column)
+        {
+            var value = GetValue(row, column.FieldName);
+            var combo = column.ColumnEdit as RepositoryItemImageComboBox;
+            if (combo == null)
+            {
+                return Convert.ToString(value);
+            }
+            var item = combo.Items.GetItem(value);
+            return item == null ? string.Empty : item.Description;
+        }
+
+        void FillTable()
+        {
+            if (m_table == null)
+            {
+                m_table = GridControl.Table;
+                m_table.CellValueNeeded += table_CellValueNeeded;
+                m_table.CellPainting += table_CellPainting;
+                m_table.CurrentCellChanged += table_CurrentCellChanged;
+            }
+            m_filling = true;
+            m_table.Columns.Clear();
+            foreach (var column in m_columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex))
+            {
+                m_table.Columns.Add(column.CreateTableColumn());
+            }
+            m_table.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
+            m_table.RowHeadersVisible = OptionsView.ShowIndicator;
+            m_table.AllowUserToOrderColumns = OptionsCustomization.AllowColumnMoving;
+            if (m_table.ColumnCount > 0)
+            {
+                m_table.RowCount = m_rows.Count;
+            }
+            m_table.Invalidate();
+
+            var handle = m_rows.IndexOf(m_focusedRow);
+            if (handle < 0)
+            {
+                handle = m_rows.Count == 0 ? InvalidRowHandle : Math.Max(0, Math.Min(m_focusedRowHandle, m_rows.Count - 1));
+            }
+            if (handle >= 0 && m_table.ColumnCount > 0)
+            {
+                m_table.CurrentCell = m_table[0, handle];
+            }
+            m_filling = false;
+            SetFocusedRow(handle);
+        }
+
+        void SetFocusedRow(int handle)
+        {
+            var row = GetRow(handle);
+            if (handle == m_focusedRowHandle && ReferenceEquals(row, m_focusedRow))
+            {
+                return;
+            }
+            var previous = m_focusedRowHandle;
+            m_focusedRowHandle = handle;
+            m_focusedRow = row;
+            var handler = FocusedRowChanged;
+            if (handler != null)
+            {
+                handler(this, new FocusedRowChangedEventArgs(previous, handle));
+            }
+        }
+
+        void table_CurrentCellChanged(object sender, EventArgs e)
+        {
+            if (!m_filling)
+            {
+                SetFocusedRow(m_table.CurrentCell == null ? InvalidRowHandle : m_table.CurrentCell.RowIndex);
+            }
+        }
+
+        void table_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
+        {
+            if (e.RowIndex < m_rows.Count)
+            {
+                e.Value = GetDisplayText(m_rows[e.RowIndex], (GridColumn)m_table.Columns[e.ColumnIndex].Tag);
+            }
+        }
+
+        /// <summary>
+        /// Paints a cell of an image combo column as its item's icon and, unless the icon is centred, its description.
+        /// </summary>
+        void table_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.RowIndex >= m_rows.Count)
+            {
+                return;
+            }
+            var column = (GridColumn)m_table.Columns[e.ColumnIndex].Tag;
+            var combo = column.ColumnEdit as RepositoryItemImageComboBox;
+            if (combo == null)
+            {
+                return;
+            }
+            var item = combo.Items.GetItem(GetValue(m_rows[e.RowIndex], column.FieldName));
+            var selected = (e.State & DataGridViewElementStates.Selected) != 0;
+            e.PaintBackground(e.ClipBounds, selected);
+            var bounds = e.CellBounds;
+            var iconOnly = combo.GlyphAlignment == HorzAlignment.Center;
+            if (item != null && combo.SmallImages != null && item.ImageIndex >= 0 && item.ImageIndex < combo.SmallImages.Images.Count)
+            {
+                var image = combo.SmallImages.Images[item.ImageIndex];
+                var x = iconOnly ? bounds.X + (bounds.Width - image.Width) / 2 : bounds.X + 2;
+                e.Graphics.DrawImage(image, x, bounds.Y + (bounds.Height - image.Height) / 2, image.Width, image.Height);
+                bounds = new Rectangle(x + image.Width + 2, bounds.Y, Math.Max(0, bounds.Right - x - image.Width - 2), bounds.Height);
+            }
+            if (item != null && !iconOnly)
+            {
+                TextRenderer.DrawText(e.Graphics, item.Description, e.CellStyle.Font, bounds, selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor,
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            }
+            e.Handled = true;
+        }
+    }
+}

@@ -1,0 +1,40 @@
+// Stand-in for Quest.Common.Forms.DE.Editors (the maker's forms library): the image combo column editor
+// filled from a filler.
+using System;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
+using Quest.Common.Forms.Localization;
+
+namespace Quest.Common.Forms.DE.Editors
+{
+    [Flags]
+    public enum DEColumnEditorConfig
+    {
+        AllowFilters = 1,
+        IconEditor = 2,
+        TextEditor = 4
+    }
+
+    public class DEColumnEditor : RepositoryItemImageComboBox
+    {
+        /// <summary>
+        /// Creates an editor in the collection whose items and icons, appended to the host's image list, come from the filler.
+        /// </summary>
+        public static DEColumnEditor CreateWithFillImages(RepositoryItemCollection collection, ImageHost host, DEColumnEditorConfig config, RepositoryItemsFiller filler)
+        {
+            var editor = new DEColumnEditor();
+            if (host != null)
+            {
+                filler.FillImages(host.Images);
+                editor.SmallImages = host.Images;
+            }
+            if ((config & DEColumnEditorConfig.IconEditor) != 0)
+            {
+                editor.GlyphAlignment = HorzAlignment.Center;
+            }
+            filler.FillItems(editor.Items);
+            collection.Add(editor);
+            return editor;
+        }
+    }
+}

@@ -1,0 +1,47 @@
+// Stand-in for Quest.Common.Forms.Localization (the maker's forms library): the fillers of an image combo's
+// items and icons.
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
+
+namespace Quest.Common.Forms.Localization
+{
+    public abstract class RepositoryItemsFiller
+    {
+        public abstract void FillImages(ImageList list);
+
+        public abstract void FillItems(ImageComboBoxItemCollection items);
+    }
+
+    /// <summary>
+    /// Fills one item for each value, with the name and icon its localizer gives.
+    /// </summary>
+    public class RepositoryItemsLocalizeFiller<T> : RepositoryItemsFiller
+    {
+        readonly ILocalizerWithNameAndIcon<T> m_localizer;
+        readonly List<T> m_values;
+        bool m_imagesFilled;
+
+        public RepositoryItemsLocalizeFiller(ILocalizerWithNameAndIcon<T> localizer, IEnumerable<T> values)
+        {
+            m_localizer = localizer;
+            m_values = values.ToList();
+        }
+
+        public override void FillImages(ImageList list)
+        {
+            m_localizer.FillAppend(list);
+            m_imagesFilled = true;
+        }
+
+        public override void FillItems(ImageComboBoxItemCollection items)
+        {
+            foreach (var value in m_values)
+            {
+                var localized = m_localizer.Localize(value);
+                items.Add(new ImageComboBoxItem(localized.Name, value, m_imagesFilled ? localized.IcoIndex : -1));
+            }
+        }
+    }
+}

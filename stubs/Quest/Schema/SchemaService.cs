@@ -1,0 +1,67 @@
+// Stand-in for Quest.Schema.Common.Interfaces (the product's interface library): the schema service of a
+// platform, which the host implements and registers.
+using System.Linq;
+using Quest.Schema.Common.Interfaces.Messaging;
+using Quest.Schema.Common.Interfaces.Tree.Search;
+using Quest.Schema.Common.Interfaces.Types;
+using Quest.Shared.Localization;
+
+namespace Quest.Schema.Common.Interfaces
+{
+    public abstract class SchemaService : GlobalService
+    {
+        readonly TypeInfoCollection m_types = new TypeInfoCollection();
+        readonly NameGenerator m_nameGenerator = new NameGenerator();
+        readonly Localizer<MessageInfo, GridMessageTypes> m_gridMessageTypeConverter = new GridMessageTypeConverter();
+
+        /// <summary>
+        /// The object types of the platform, which the host fills.
+        /// </summary>
+        public TypeInfoCollection Types
+        {
+            get { return m_types; }
+        }
+
+        public NameGenerator NameGenerator
+        {
+            get { return m_nameGenerator; }
+        }
+
+        public Localizer<MessageInfo, GridMessageTypes> MessageInfoToGridMessageTypeConverter
+        {
+            get { return m_gridMessageTypeConverter; }
+        }
+
+        /// <summary>
+        /// Returns the localizer that gives the text of a message.
+        /// </summary>
+        public abstract ILocalizer<MessageInfo, string> GetMessageLocalizer();
+
+        sealed class GridMessageTypeConverter : Localizer<MessageInfo, GridMessageTypes>
+        {
+            public override GridMessageTypes Localize(MessageInfo info)
+            {
+                switch (info.Type)
+                {
+                    case MessageTypes.Error:
+                        return GridMessageTypes.Error;
+                    case MessageTypes.Warning:
+                        return GridMessageTypes.Warning;
+                    default:
+                        return GridMessageTypes.Information;
+                }
+            }
+        }
+    }
+
+    public class NameGenerator
+    {
+        /// <summary>
+        /// The name of the object of the levels, made of the names of its first levels joined by dots.
+        /// </summary>
+        public string GetByCount(SearchLevels<string> levels, int count)
+        {
+            return string.Join(".", levels.Take(count).Select(l => l.Name));
+        }
+    }
+}

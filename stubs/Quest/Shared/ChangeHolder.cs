@@ -1,0 +1,37 @@
+// Stand-in for Quest.Shared.Changing (the maker's shared library): a value holder that tells of its changes.
+using System;
+using System.Collections.Generic;
+
+namespace Quest.Shared.Changing
+{
+    public interface IChangeHolder<T>
+    {
+        T Value { get; }
+
+        event EventHandler Changed;
+    }
+
+    public class ChangeHolder<T> : IChangeHolder<T>
+    {
+        public T Value { get; private set; }
+
+        public event EventHandler Changed;
+
+        /// <summary>
+        /// Sets the value and raises <see cref="Changed"/> when it differs from the one held.
+        /// </summary>
+        public void SetValue(T value)
+        {
+            if (EqualityComparer<T>.Default.Equals(Value, value))
+            {
+                return;
+            }
+            Value = value;
+            var handler = Changed;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+    }
+}
