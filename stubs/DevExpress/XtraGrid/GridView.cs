@@ -317,7 +317,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             var item = combo.Items.GetItem(GetValue(m_rows[e.RowIndex], column.FieldName));
             var selected = (e.State & DataGridViewElementStates.Selected) != 0;
-            e.PaintBackground(e.ClipBounds, selected);
+            using (var back = new SolidBrush(selected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor))
+            {
+                e.Graphics.FillRectangle(back, e.CellBounds);
+            }
+            e.Paint(e.ClipBounds, DataGridViewPaintParts.Border);
             var bounds = e.CellBounds;
             var iconOnly = combo.GlyphAlignment == HorzAlignment.Center;
             if (item != null && combo.SmallImages != null && item.ImageIndex >= 0 && item.ImageIndex < combo.SmallImages.Images.Count)
