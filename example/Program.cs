@@ -21,6 +21,9 @@ namespace Quest.Schema.Common.UI.Example
             Application.SetCompatibleTextRenderingDefault(false);
 
             var form = new MainForm();
+            GlobalServices.Register(Platform, new ExampleSchemaService());
+            GlobalServices.Register(Platform, new ExampleSchemaUIService());
+            form.AddPage("Messages", new MessagesPage());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }

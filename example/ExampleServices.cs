@@ -1,0 +1,105 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Quest.Common.Forms.Localization;
+using Quest.Schema.Common.Interfaces;
+using Quest.Schema.Common.Interfaces.Messaging;
+using Quest.Schema.Common.Interfaces.Types;
+using Quest.Schema.Common.UI.Interfaces.DependencyInjection;
+using Quest.Shared.Localization;
+
+namespace Quest.Schema.Common.UI.Example
+{
+    /// <summary>
+    /// The host's schema service: a few object types and the texts of the example's messages
+    /// </summary>
+    class ExampleSchemaService : SchemaService
+    {
+        internal const int Schema = 0x4000, Table = 0x8000, View = 0xC000, Procedure = 0x10000;
+
+        public ExampleSchemaService()
+        {
+            Types.Add(new TypeInfo(Schema, "Schema"));
+            Types.Add(new TypeInfo(Table, "Table"));
+            Types.Add(new TypeInfo(View, "View"));
+            Types.Add(new TypeInfo(Procedure, "Procedure"));
+        }
+
+        public override ILocalizer<MessageInfo, string> GetMessageLocalizer()
+        {
+            return new MessageTexts();
+        }
+
+        class MessageTexts : Localizer<MessageInfo, string>
+        {
+            static readonly Dictionary<int, string> s_texts = new Dictionary<int, string>
+            {
+                { 1, "Column {0} has a type the target does not support" },
+                { 2, "{0} refers to a missing object" },
+                { 3, "Data of column {0} may be truncated" },
+                { 4, "{0} will be rebuilt" },
+                { 5, "{0} has no primary key" }
+            };
+
+            public override string Localize(MessageInfo info)
+            {
+                return s_texts[info.Code];
+            }
+        }
+    }
+
+    /// <summary>
+    /// The host's user-interface service: names and icons of the object types
+    /// </summary>
+    class ExampleSchemaUIService : SchemaUIService
+    {
+        public override ILocalizerWithNameAndIcon<int> GetTypeLocalizer()
+        {
+            return new TypeLocalizer(Get<SchemaService>().Types);
+        }
+
+        class TypeLocalizer : ILocalizerWithNameAndIcon<int>
+        {
+            static readonly Color[] s_colors = { Color.SteelBlue, Color.SeaGreen, Color.DarkOrange, Color.MediumPurple };
+            readonly TypeInfoCollection m_types;
+            int m_offset;
+
+            public TypeLocalizer(TypeInfoCollection types)
+            {
+                m_types = types;
+            }
+
+            public bool CloneSupported
+            {
+                get { return true; }
+            }
+
+            public ILocalizerWithNameAndIcon<int> Clone()
+            {
+                return new TypeLocalizer(m_types);
+            }
+
+            public NameAndIconPair Localize(int type)
+            {
+                return new NameAndIconPair(m_types[type].Name, m_offset + m_types.IndexOf(m_types[type]));
+            }
+
+            public void FillAppend(ImageList list)
+            {
+                m_offset = list.Images.Count;
+                foreach (var type in m_types)
+                {
+                    var icon = new Bitmap(16, 16);
+                    using (var graphics = Graphics.FromImage(icon))
+                    using (var brush = new SolidBrush(s_colors[(list.Images.Count - m_offset) % s_colors.Length]))
+                    {
+                        graphics.FillRectangle(brush, 2, 2, 12, 12);
+                        TextRenderer.DrawText(graphics, type.Name.Substring(0, 1), SystemFonts.DefaultFont, new Rectangle(0, 0, 16, 16), Color.White,
+                            TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                    }
+                    list.Images.Add(icon);
+                }
+            }
+        }
+    }
+}
