@@ -1,26 +1,66 @@
-// Stand-in for DevExpress.Utils (DevExpress WinForms): the appearance of a cell, as far as its text alignment.
+// Stand-in for DevExpress.Utils (DevExpress WinForms): appearance settings of a control.
+using System;
+using System.Drawing;
+
 namespace DevExpress.Utils
 {
-    public class AppearanceObject
+    public enum HorzAlignment
     {
-        public AppearanceObject()
-        {
-            Options = new AppearanceOptions();
-            TextOptions = new TextOptions();
-        }
+        Default,
+        Near,
+        Center,
+        Far
+    }
 
-        public AppearanceOptions Options { get; private set; }
-
-        public TextOptions TextOptions { get; private set; }
+    public enum VertAlignment
+    {
+        Default,
+        Top,
+        Center,
+        Bottom
     }
 
     public class AppearanceOptions
     {
+        public bool UseBackColor { get; set; }
+
         public bool UseTextOptions { get; set; }
     }
 
     public class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
+
+        public VertAlignment VAlignment { get; set; }
+    }
+
+    /// <summary>
+    /// Colours and text layout that a control applies to itself.
+    /// </summary>
+    public class AppearanceObject
+    {
+        readonly AppearanceOptions m_options = new AppearanceOptions();
+        readonly TextOptions m_textOptions = new TextOptions();
+        Color m_backColor;
+
+        public Color BackColor
+        {
+            get { return m_backColor; }
+            set
+            {
+                m_backColor = value;
+                m_options.UseBackColor = true;
+            }
+        }
+
+        public AppearanceOptions Options
+        {
+            get { return m_options; }
+        }
+
+        public TextOptions TextOptions
+        {
+            get { return m_textOptions; }
+        }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for DevExpress.Utils (DevExpress WinForms): the collections with AddRange, alignment and
-// the three-state boolean.
+// Stand-in for DevExpress.Utils (DevExpress WinForms): the collections with AddRange and the
+// three-state boolean.
 using System.Collections.ObjectModel;
 
 namespace DevExpress.Utils
@@ -9,14 +9,6 @@ namespace DevExpress.Utils
         Default,
         True,
         False
-    }
-
-    public enum HorzAlignment
-    {
-        Default,
-        Near,
-        Center,
-        Far
     }
 
     public class ItemCollection<T> : Collection<T>

@@ -8,18 +8,6 @@ namespace Quest.Common.Forms.Controls
     public class ThreadSafeUserControl : XtraUserControl
     {
         /// <summary>
-        /// Runs the method on the control's thread, with its arguments.
-        /// </summary>
-        public object MethodSafeRun(Delegate method, params object[] args)
-        {
-            if (InvokeRequired)
-            {
-                return Invoke(method, args);
-            }
-            return method.DynamicInvoke(args);
-        }
-
-        /// <summary>
         /// Runs the method on the control's thread.
         /// </summary>
         public void MethodSafeRun(System.Windows.Forms.MethodInvoker method)
@@ -48,6 +36,18 @@ namespace Quest.Common.Forms.Controls
 
         protected virtual void InternalEndUpdate()
         {
+        }
+
+        /// <summary>
+        /// Runs the method on the control's thread, with its arguments.
+        /// </summary>
+        public object MethodSafeRun(Delegate method, params object[] args)
+        {
+            if (InvokeRequired)
+            {
+                return Invoke(method, args);
+            }
+            return method.DynamicInvoke(args);
         }
     }
 }
