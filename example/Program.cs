@@ -21,10 +21,13 @@ namespace Quest.Schema.Common.UI.Example
             Application.SetCompatibleTextRenderingDefault(false);
 
             GlobalServices.Register(Platform, new ExampleScripterService());
+            GlobalServices.Register(Platform, new ExampleSchemaService());
+            GlobalServices.Register(Platform, new ExampleSchemaUIService());
 
             var form = new MainForm();
             form.AddPage("Script", ScriptPage.Create());
             form.AddPage("Template", TemplatePage.Create());
+            form.AddPage("Messages", new MessagesPage());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }

@@ -23,6 +23,8 @@ namespace DevExpress.Utils
     public class AppearanceOptions
     {
         public bool UseBackColor { get; set; }
+
+        public bool UseTextOptions { get; set; }
     }
 
     public class TextOptions

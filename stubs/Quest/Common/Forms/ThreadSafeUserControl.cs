@@ -9,6 +9,37 @@ namespace Quest.Common.Forms.Controls
     public class ThreadSafeUserControl : XtraUserControl
     {
         /// <summary>
+        /// Runs the method on the control's thread.
+        /// </summary>
+        public void MethodSafeRun(System.Windows.Forms.MethodInvoker method)
+        {
+            if (InvokeRequired)
+            {
+                Invoke(method);
+                return;
+            }
+            method();
+        }
+
+        public void BeginUpdate()
+        {
+            InternalBeginUpdate();
+        }
+
+        public void EndUpdate()
+        {
+            InternalEndUpdate();
+        }
+
+        protected virtual void InternalBeginUpdate()
+        {
+        }
+
+        protected virtual void InternalEndUpdate()
+        {
+        }
+
+        /// <summary>
         /// Runs the method on the control's thread, with its arguments.
         /// </summary>
         public object MethodSafeRun(Delegate method, params object[] args)
