@@ -3,9 +3,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using Quest.Common.Forms.Localization;
 using Quest.Schema.Common.Interfaces;
+using Quest.Schema.Common.Interfaces.Compare;
 using Quest.Schema.Common.Interfaces.Messaging;
 using Quest.Schema.Common.Interfaces.Types;
 using Quest.Schema.Common.UI.Interfaces.DependencyInjection;
+using Quest.Schema.Common.UI.Interfaces.ObjectProperties.Common;
 using Quest.Shared.Localization;
 
 namespace Quest.Schema.Common.UI.Example
@@ -53,9 +55,26 @@ namespace Quest.Schema.Common.UI.Example
     /// </summary>
     class ExampleSchemaUIService : SchemaUIService
     {
+        readonly ExamplePropertyDescriptions m_propertyDescriptions = new ExamplePropertyDescriptions();
+
         public override ILocalizerWithNameAndIcon<int> GetTypeLocalizer()
         {
             return new TypeLocalizer(Get<SchemaService>().Types);
+        }
+
+        public override ILocalizerWithNameAndIcon<CompareStatuses> GetCompareStatusLocalizer()
+        {
+            return new CompareStatusLocalizer();
+        }
+
+        public override PropertyDescControllerSet PropertiesControllerSet
+        {
+            get { return m_propertyDescriptions; }
+        }
+
+        public override PropertyDescControllerSet PropertiesContextDefaultControllerSet
+        {
+            get { return m_propertyDescriptions; }
         }
 
         class TypeLocalizer : ILocalizerWithNameAndIcon<int>

@@ -28,6 +28,7 @@ namespace Quest.Schema.Common.UI.Example
             form.AddPage("Script", ScriptPage.Create());
             form.AddPage("Template", TemplatePage.Create());
             form.AddPage("Messages", new MessagesPage());
+            form.AddPage("Properties", new PropertiesPage());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }

@@ -16,8 +16,6 @@ namespace Quest.Schema.Common.UI.ObjectProperties
     using Quest.Schema.Common.UI.ObjectProperties.Viewers.Single;
     using Quest.Schema.Common.UI.ObjectProperties.Viewers.Pair;
     using Quest.Schema.Common.UI.Properties;
-    using Quest.Schema.Common.UI.Localization;
-    using Quest.Schema.Common.UI.PropertiesLocalization;
 
     using Quest.Schema.Common.Interfaces.Tree.Search;
     using Quest.Schema.Common.Interfaces.ObjectProperties;

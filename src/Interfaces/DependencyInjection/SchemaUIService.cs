@@ -1,5 +1,7 @@
 using Quest.Common.Forms.Localization;
 using Quest.Schema.Common.Interfaces;
+using Quest.Schema.Common.Interfaces.Compare;
+using Quest.Schema.Common.UI.Interfaces.ObjectProperties.Common;
 
 namespace Quest.Schema.Common.UI.Interfaces.DependencyInjection
 {
@@ -12,5 +14,20 @@ namespace Quest.Schema.Common.UI.Interfaces.DependencyInjection
         /// Returns a localizer of object type indexes to their names and icons
         /// </summary>
         public abstract ILocalizerWithNameAndIcon<int> GetTypeLocalizer();
+
+        /// <summary>
+        /// Returns a localizer of compare statuses to their names and icons
+        /// </summary>
+        public abstract ILocalizerWithNameAndIcon<CompareStatuses> GetCompareStatusLocalizer();
+
+        /// <summary>
+        /// Gets the descriptions of the properties that property viewers show
+        /// </summary>
+        public abstract PropertyDescControllerSet PropertiesControllerSet { get; }
+
+        /// <summary>
+        /// Gets the descriptions of the properties that display contexts are made with
+        /// </summary>
+        public abstract PropertyDescControllerSet PropertiesContextDefaultControllerSet { get; }
     }
 }

@@ -25,6 +25,10 @@ namespace DevExpress.Utils
         public bool UseBackColor { get; set; }
 
         public bool UseTextOptions { get; set; }
+
+        public bool UseForeColor { get; set; }
+
+        public bool UseFont { get; set; }
     }
 
     public class TextOptions
@@ -52,6 +56,10 @@ namespace DevExpress.Utils
                 m_options.UseBackColor = true;
             }
         }
+
+        public Color ForeColor { get; set; }
+
+        public Font Font { get; set; }
 
         public AppearanceOptions Options
         {

@@ -126,9 +126,12 @@ namespace DevExpress.XtraEditors.Controls
         public EditorButton(ButtonPredefines kind)
         {
             Kind = kind;
+            Visible = true;
         }
 
         public ButtonPredefines Kind { get; private set; }
+
+        public bool Visible { get; set; }
     }
 }
 

@@ -113,12 +113,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public bool ShowGroupPanel { get; set; }
 
+        public bool RowAutoHeight { get; set; }
+
         public bool ShowDetailButtons { get; set; }
 
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
     }
 
-    public class GridView : BaseView, ISupportInitialize
+    public partial class GridView : BaseView, ISupportInitialize
     {
         const int InvalidRowHandle = int.MinValue;
 
@@ -220,8 +222,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         static string GetDisplayText(object row, GridColumn column)
         {
+            return GetDisplayText(row, column, column.ColumnEdit);
+        }
+
+        static string GetDisplayText(object row, GridColumn column, RepositoryItem editor)
+        {
             var value = GetValue(row, column.FieldName);
-            var combo = column.ColumnEdit as RepositoryItemImageComboBox;
+            var combo = editor as RepositoryItemImageComboBox;
             if (combo == null)
             {
                 return Convert.ToString(value);
@@ -237,6 +244,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 m_table = GridControl.Table;
                 m_table.CellValueNeeded += table_CellValueNeeded;
                 m_table.CellPainting += table_CellPainting;
+                m_table.CellFormatting += table_CellFormatting;
                 m_table.CurrentCellChanged += table_CurrentCellChanged;
             }
             m_filling = true;
@@ -296,7 +304,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (e.RowIndex < m_rows.Count)
             {
-                e.Value = GetDisplayText(m_rows[e.RowIndex], (GridColumn)m_table.Columns[e.ColumnIndex].Tag);
+                var column = (GridColumn)m_table.Columns[e.ColumnIndex].Tag;
+                e.Value = GetDisplayText(m_rows[e.RowIndex], column, GetCellEditor(e.RowIndex, column));
             }
         }
 
@@ -310,7 +319,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             }
             var column = (GridColumn)m_table.Columns[e.ColumnIndex].Tag;
-            var combo = column.ColumnEdit as RepositoryItemImageComboBox;
+            var combo = GetCellEditor(e.RowIndex, column) as RepositoryItemImageComboBox;
             if (combo == null)
             {
                 return;

@@ -27,6 +27,14 @@ namespace Quest.Schema.Common.Interfaces
             get { return m_nameGenerator; }
         }
 
+        /// <summary>
+        /// Localizes the levels of an object to its full name.
+        /// </summary>
+        public ILocalizer<SearchLevels<string>, string> LevelsFullNameLocalizer
+        {
+            get { return new FullNameLocalizer(m_nameGenerator); }
+        }
+
         public Localizer<MessageInfo, GridMessageTypes> MessageInfoToGridMessageTypeConverter
         {
             get { return m_gridMessageTypeConverter; }
@@ -51,6 +59,21 @@ namespace Quest.Schema.Common.Interfaces
                         return GridMessageTypes.Information;
                 }
             }
+        }
+    }
+
+    sealed class FullNameLocalizer : Localizer<SearchLevels<string>, string>
+    {
+        readonly NameGenerator m_nameGenerator;
+
+        public FullNameLocalizer(NameGenerator nameGenerator)
+        {
+            m_nameGenerator = nameGenerator;
+        }
+
+        public override string Localize(SearchLevels<string> levels)
+        {
+            return m_nameGenerator.GetByCount(levels, levels.Count);
         }
     }
 

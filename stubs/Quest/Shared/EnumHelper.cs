@@ -8,6 +8,14 @@ namespace Quest.Shared.Utils
     public static class EnumHelper
     {
         /// <summary>
+        /// Returns the values of the enum.
+        /// </summary>
+        public static T[] GetValues<T>() where T : struct
+        {
+            return Enum.GetValues(typeof(T)).Cast<T>().ToArray();
+        }
+
+        /// <summary>
         /// Returns the values of the enum but the one given.
         /// </summary>
         public static T[] GetValues<T>(T except) where T : struct

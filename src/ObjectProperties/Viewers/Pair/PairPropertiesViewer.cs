@@ -4,7 +4,6 @@ namespace Quest.Schema.Common.UI.ObjectProperties.Viewers.Pair
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using DevExpress.XtraEditors.Container;
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraGrid.Columns;

@@ -13,8 +13,6 @@ using Quest.Schema.Common.Interfaces.ObjectProperties.PropertyValues;
 using Quest.Schema.Common.Interfaces.Viewer;
 using Quest.Schema.Common.UI.Interfaces.ObjectProperties.Common;
 using Quest.Schema.Common.UI.Interfaces.ObjectProperties.Editors;
-using Quest.Schema.Common.UI.Interfaces.ObjectProperties.Viewers.Pair;
-using Quest.Schema.Common.UI.ObjectProperties.Editors;
 using Quest.Schema.Common.UI.ObjectProperties.Viewers.Common;
 
 using DisplayContext=Quest.Schema.Common.UI.Interfaces.ObjectProperties.Common.DisplayContext;

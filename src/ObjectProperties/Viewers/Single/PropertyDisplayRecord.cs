@@ -11,7 +11,6 @@ namespace Quest.Schema.Common.UI.ObjectProperties.Viewers.Single
 
     using Quest.Schema.Common.UI.Interfaces.ObjectProperties.Common;
     using Quest.Schema.Common.UI.Interfaces.ObjectProperties.Editors;
-    using Quest.Schema.Common.UI.PropertiesLocalization;
 
     using DevExpress.XtraEditors.Repository;
 

@@ -13,9 +13,15 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemImageComboBox()
         {
             Items = new ImageComboBoxItemCollection();
+            Buttons = new System.Collections.Generic.List<EditorButton> { new EditorButton(ButtonPredefines.Combo) };
         }
 
         public ImageComboBoxItemCollection Items { get; private set; }
+
+        /// <summary>
+        /// The editor's buttons, the drop-down button first.
+        /// </summary>
+        public System.Collections.Generic.List<EditorButton> Buttons { get; private set; }
 
         public ImageList SmallImages { get; set; }
 

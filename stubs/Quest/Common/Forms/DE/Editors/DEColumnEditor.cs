@@ -10,6 +10,7 @@ namespace Quest.Common.Forms.DE.Editors
     [Flags]
     public enum DEColumnEditorConfig
     {
+        SortedNoConfig = 0,
         AllowFilters = 1,
         IconEditor = 2,
         TextEditor = 4

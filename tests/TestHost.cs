@@ -1,0 +1,159 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Views.Grid;
+using Quest.Common.Forms.Localization;
+using Quest.Schema.Common.Interfaces;
+using Quest.Schema.Common.Interfaces.Compare;
+using Quest.Schema.Common.Interfaces.Messaging;
+using Quest.Schema.Common.Interfaces.ObjectProperties;
+using Quest.Schema.Common.Interfaces.Types;
+using Quest.Schema.Common.UI.Interfaces.DependencyInjection;
+using Quest.Schema.Common.UI.Interfaces.ObjectProperties.Common;
+using Quest.Schema.Common.UI.Interfaces.ObjectProperties.Editors;
+using Quest.Shared.Localization;
+
+namespace Quest.Schema.Common.UI.Tests
+{
+    /// <summary>
+    /// The host's part for the tests: the services of one platform, and the activation of a control
+    /// </summary>
+    static class TestHost
+    {
+        internal const ProviderPlatforms Platform = ProviderPlatforms.SqlServer;
+
+        static TestHost()
+        {
+            GlobalServices.Register(Platform, new HostSchemaService());
+            GlobalServices.Register(Platform, new HostUIService());
+        }
+
+        internal static T Start<T>(T control) where T : Control
+        {
+            SchemaBaseControl.Activate(Platform, control);
+            return control;
+        }
+
+        internal static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        internal static List<T> Rows<T>(GridView view)
+        {
+            return Enumerable.Range(0, view.RowCount).Select(h => (T)view.GetRow(h)).ToList();
+        }
+
+        class Texts : Localizer<MessageInfo, string>
+        {
+            public override string Localize(MessageInfo info)
+            {
+                return "Message " + info.Code + " on {0}";
+            }
+        }
+
+        class HostSchemaService : SchemaService
+        {
+            public override ILocalizer<MessageInfo, string> GetMessageLocalizer()
+            {
+                return new Texts();
+            }
+        }
+
+        /// <summary>
+        /// Names types and statuses by their numbers; describes properties by their names, hiding "Hidden"
+        /// </summary>
+        class HostUIService : SchemaUIService, ILocalizerWithNameAndIcon<int>, ILocalizerWithNameAndIcon<CompareStatuses>
+        {
+            readonly Descriptions m_descriptions = new Descriptions();
+
+            public override ILocalizerWithNameAndIcon<int> GetTypeLocalizer()
+            {
+                return this;
+            }
+
+            public override ILocalizerWithNameAndIcon<CompareStatuses> GetCompareStatusLocalizer()
+            {
+                return this;
+            }
+
+            public override PropertyDescControllerSet PropertiesControllerSet
+            {
+                get { return m_descriptions; }
+            }
+
+            public override PropertyDescControllerSet PropertiesContextDefaultControllerSet
+            {
+                get { return m_descriptions; }
+            }
+
+            public bool CloneSupported
+            {
+                get { return true; }
+            }
+
+            ILocalizerWithNameAndIcon<int> ILocalizerWithNameAndIcon<int>.Clone()
+            {
+                return this;
+            }
+
+            ILocalizerWithNameAndIcon<CompareStatuses> ILocalizerWithNameAndIcon<CompareStatuses>.Clone()
+            {
+                return this;
+            }
+
+            public NameAndIconPair Localize(int type)
+            {
+                return new NameAndIconPair("Type " + type, -1);
+            }
+
+            public NameAndIconPair Localize(CompareStatuses status)
+            {
+                return new NameAndIconPair(status.ToString(), -1);
+            }
+
+            public void FillAppend(ImageList list)
+            {
+            }
+        }
+
+        class Descriptions : PropertyDescControllerSet
+        {
+            public override PropertyDesc GetDescription(PropertyInfo info, TypeInfo typeInfo)
+            {
+                return new Description(info.Name);
+            }
+        }
+
+        class Description : PropertyDesc
+        {
+            readonly string m_name;
+
+            public Description(string name)
+            {
+                m_name = name;
+            }
+
+            public override string DisplayName
+            {
+                get { return m_name; }
+            }
+
+            public override VisibleTypes Visible
+            {
+                get { return m_name == "Hidden" ? VisibleTypes.None : VisibleTypes.Visible; }
+            }
+
+            public override bool HasEditor
+            {
+                get { return false; }
+            }
+
+            public override RepositoryItem GenerateEditor(EditorDisplayContext context)
+            {
+                return null;
+            }
+        }
+    }
+}
