@@ -29,6 +29,7 @@ namespace Quest.Schema.Common.UI.Example
             form.AddPage("Template", TemplatePage.Create());
             form.AddPage("Messages", new MessagesPage());
             form.AddPage("Properties", new PropertiesPage());
+            form.AddPage("Actions", new ActionsPage());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }

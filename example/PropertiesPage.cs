@@ -73,7 +73,7 @@ namespace Quest.Schema.Common.UI.Example
             return new PropertyValue<T>(value);
         }
 
-        class PropertyValue<T> : IPropertyValue<T>
+        internal class PropertyValue<T> : IPropertyValue<T>
         {
             public PropertyValue(T value)
             {
@@ -115,7 +115,7 @@ namespace Quest.Schema.Common.UI.Example
 
             public override VisibleTypes Visible
             {
-                get { return VisibleTypes.Visible; }
+                get { return VisibleTypes.Name | VisibleTypes.Visible; }
             }
 
             public override bool HasEditor

@@ -142,7 +142,7 @@ namespace Quest.Schema.Common.UI.Tests
 
             public override VisibleTypes Visible
             {
-                get { return m_name == "Hidden" ? VisibleTypes.None : VisibleTypes.Visible; }
+                get { return m_name == "Hidden" ? VisibleTypes.None : VisibleTypes.Name | VisibleTypes.Visible; }
             }
 
             public override bool HasEditor

@@ -142,6 +142,8 @@ namespace DevExpress.XtraEditors.Repository
     /// </summary>
     public class RepositoryItem : Component, ISupportInitialize
     {
+        public bool ReadOnly { get; set; }
+
         public void BeginInit()
         {
         }

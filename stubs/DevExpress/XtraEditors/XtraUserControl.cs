@@ -24,6 +24,13 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    public enum SplitCollapsePanel
+    {
+        None,
+        Panel1,
+        Panel2
+    }
+
     public enum SplitPanelVisibility
     {
         Both,
@@ -54,6 +61,33 @@ namespace DevExpress.XtraEditors
                 Panel1Collapsed = value == SplitPanelVisibility.Panel2;
                 Panel2Collapsed = value == SplitPanelVisibility.Panel1;
             }
+        }
+
+        /// <summary>
+        /// False stacks the panels one above the other.
+        /// </summary>
+        public bool Horizontal
+        {
+            get { return Orientation == Orientation.Vertical; }
+            set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
+        }
+
+        /// <summary>
+        /// The panel that the splitter collapses when double-clicked.
+        /// </summary>
+        public SplitCollapsePanel CollapsePanel { get; set; }
+
+        protected override void OnDoubleClick(EventArgs e)
+        {
+            if (CollapsePanel == SplitCollapsePanel.Panel1)
+            {
+                Panel1Collapsed = !Panel1Collapsed;
+            }
+            else if (CollapsePanel == SplitCollapsePanel.Panel2)
+            {
+                Panel2Collapsed = !Panel2Collapsed;
+            }
+            base.OnDoubleClick(e);
         }
 
         public int SplitterPosition

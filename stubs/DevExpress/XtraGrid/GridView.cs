@@ -233,8 +233,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 return Convert.ToString(value);
             }
-            var item = combo.Items.GetItem(value);
-            return item == null ? string.Empty : item.Description;
+            return combo.GetDisplayText(value);
         }
 
         void FillTable()
@@ -324,27 +323,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 return;
             }
-            var item = combo.Items.GetItem(GetValue(m_rows[e.RowIndex], column.FieldName));
-            var selected = (e.State & DataGridViewElementStates.Selected) != 0;
-            using (var back = new SolidBrush(selected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor))
-            {
-                e.Graphics.FillRectangle(back, e.CellBounds);
-            }
-            e.Paint(e.ClipBounds, DataGridViewPaintParts.Border);
-            var bounds = e.CellBounds;
-            var iconOnly = combo.GlyphAlignment == HorzAlignment.Center;
-            if (item != null && combo.SmallImages != null && item.ImageIndex >= 0 && item.ImageIndex < combo.SmallImages.Images.Count)
-            {
-                var image = combo.SmallImages.Images[item.ImageIndex];
-                var x = iconOnly ? bounds.X + (bounds.Width - image.Width) / 2 : bounds.X + 2;
-                e.Graphics.DrawImage(image, x, bounds.Y + (bounds.Height - image.Height) / 2, image.Width, image.Height);
-                bounds = new Rectangle(x + image.Width + 2, bounds.Y, Math.Max(0, bounds.Right - x - image.Width - 2), bounds.Height);
-            }
-            if (item != null && !iconOnly)
-            {
-                TextRenderer.DrawText(e.Graphics, item.Description, e.CellStyle.Font, bounds, selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor,
-                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
-            }
+            combo.PaintCell(e, GetValue(m_rows[e.RowIndex], column.FieldName));
             e.Handled = true;
         }
     }

@@ -1,16 +1,558 @@
-// Stand-in for DevExpress.XtraTreeList (DevExpress WinForms): the tree list and its nodes.
+// Stand-in for DevExpress.XtraTreeList (DevExpress WinForms): the tree list, which builds its nodes from a
+// list bound through KeyFieldName and ParentFieldName and shows the expanded ones in a DataGridView, the
+// first visible column indented by level with a +/- box that expands and collapses a node.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraTreeList.Columns;
+using DevExpress.XtraTreeList.Nodes;
 
 namespace DevExpress.XtraTreeList
 {
-    public class TreeList : Control
+    public class NodeEventArgs : EventArgs
     {
+        public NodeEventArgs(TreeListNode node)
+        {
+            Node = node;
+        }
+
+        public TreeListNode Node { get; private set; }
+    }
+
+    public delegate void NodeEventHandler(object sender, NodeEventArgs e);
+
+    public class FocusedNodeChangedEventArgs : NodeEventArgs
+    {
+        public FocusedNodeChangedEventArgs(TreeListNode oldNode, TreeListNode node) : base(node)
+        {
+            OldNode = oldNode;
+        }
+
+        public TreeListNode OldNode { get; private set; }
+    }
+
+    public delegate void FocusedNodeChangedEventHandler(object sender, FocusedNodeChangedEventArgs e);
+
+    public class CustomDrawNodeCellEventArgs : NodeEventArgs
+    {
+        public CustomDrawNodeCellEventArgs(TreeListNode node, TreeListColumn column, Graphics graphics, Rectangle bounds) : base(node)
+        {
+            Column = column;
+            Graphics = graphics;
+            Bounds = bounds;
+        }
+
+        public TreeListColumn Column { get; private set; }
+
+        public Graphics Graphics { get; private set; }
+
+        public Rectangle Bounds { get; private set; }
+    }
+
+    public delegate void CustomDrawNodeCellEventHandler(object sender, CustomDrawNodeCellEventArgs e);
+
+    public class TreeListAppearanceCollection
+    {
+        public TreeListAppearanceCollection()
+        {
+            GroupButton = new AppearanceObject();
+        }
+
+        public AppearanceObject GroupButton { get; private set; }
+    }
+
+    public class TreeListOptionsMenu
+    {
+        public bool EnableColumnMenu { get; set; }
+
+        public bool EnableFooterMenu { get; set; }
+    }
+
+    public class TreeListOptionsView
+    {
+        public TreeListOptionsView()
+        {
+            ShowHorzLines = ShowIndicator = true;
+        }
+
+        public bool ShowHorzLines { get; set; }
+
+        public bool ShowIndicator { get; set; }
+    }
+
+    public class TreeList : UserControl, ISupportInitialize
+    {
+        const int LevelIndent = 16;
+
+        readonly DataGridView m_table;
+        readonly TreeListColumnCollection m_columns = new TreeListColumnCollection();
+        readonly RepositoryItemCollection m_repositoryItems = new RepositoryItemCollection();
+        readonly TreeListNodes m_nodes = new TreeListNodes(null);
+        List<TreeListNode> m_rows = new List<TreeListNode>();
+        object m_dataSource;
+        TreeListNode m_focusedNode;
+        int m_updateCount;
+        bool m_filling;
+
+        public TreeList()
+        {
+            m_table = new DataGridView
+            {
+                Dock = DockStyle.Fill,
+                VirtualMode = true,
+                ReadOnly = true,
+                AllowUserToAddRows = false,
+                AllowUserToDeleteRows = false,
+                AllowUserToResizeRows = false,
+                SelectionMode = DataGridViewSelectionMode.FullRowSelect,
+                MultiSelect = false,
+                BackgroundColor = SystemColors.Window
+            };
+            m_table.CellValueNeeded += table_CellValueNeeded;
+            m_table.CellPainting += table_CellPainting;
+            m_table.CellMouseClick += table_CellMouseClick;
+            m_table.CurrentCellChanged += table_CurrentCellChanged;
+            Controls.Add(m_table);
+            Appearance = new TreeListAppearanceCollection();
+            OptionsMenu = new TreeListOptionsMenu();
+            OptionsView = new TreeListOptionsView();
+        }
+
+        public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
+
+        public event NodeEventHandler AfterFocusNode;
+
+        public event FocusedNodeChangedEventHandler FocusedNodeChanged;
+
+        public TreeListColumnCollection Columns
+        {
+            get { return m_columns; }
+        }
+
+        public RepositoryItemCollection RepositoryItems
+        {
+            get { return m_repositoryItems; }
+        }
+
+        public TreeListAppearanceCollection Appearance { get; private set; }
+
+        public TreeListOptionsMenu OptionsMenu { get; private set; }
+
+        public TreeListOptionsView OptionsView { get; private set; }
+
+        public string KeyFieldName { get; set; }
+
+        public string ParentFieldName { get; set; }
+
+        /// <summary>
+        /// The root nodes.
+        /// </summary>
+        public TreeListNodes Nodes
+        {
+            get { return m_nodes; }
+        }
+
+        /// <summary>
+        /// The list whose items become the nodes: an item is the child of the item whose key is its parent value.
+        /// </summary>
+        public object DataSource
+        {
+            get { return m_dataSource; }
+            set
+            {
+                m_dataSource = value;
+                BuildNodes();
+            }
+        }
+
+        public TreeListNode FocusedNode
+        {
+            get { return m_focusedNode; }
+            set
+            {
+                for (var parent = value == null ? null : value.ParentNode; parent != null; parent = parent.ParentNode)
+                {
+                    parent.Expanded = true;
+                }
+                SetFocusedNode(value);
+            }
+        }
+
+        public object GetDataRecordByNode(TreeListNode node)
+        {
+            return node == null ? null : node.Record;
+        }
+
+        public TreeListNode FindNodeByKeyID(object keyId)
+        {
+            return AllNodes(m_nodes).FirstOrDefault(n => Equals(GetValue(n.Record, KeyFieldName), keyId));
+        }
+
+        public void ClearNodes()
+        {
+            m_nodes.Clear();
+            SetFocusedNode(null);
+            RefreshRows();
+        }
+
+        public void BeginUpdate()
+        {
+            m_updateCount++;
+        }
+
+        public void EndUpdate()
+        {
+            if (m_updateCount > 0 && --m_updateCount == 0)
+            {
+                RefreshRows();
+            }
+        }
+
+        public void BeginInit()
+        {
+            BeginUpdate();
+        }
+
+        public void EndInit()
+        {
+            EndUpdate();
+        }
+
+        static IEnumerable<TreeListNode> AllNodes(TreeListNodes nodes)
+        {
+            return nodes.SelectMany(n => new[] { n }.Concat(AllNodes(n.Nodes)));
+        }
+
+        static object GetValue(object record, string fieldName)
+        {
+            var property = record == null || string.IsNullOrEmpty(fieldName) ? null : TypeDescriptor.GetProperties(record)[fieldName];
+            return property == null ? null : property.GetValue(record);
+        }
+
+        void BuildNodes()
+        {
+            m_nodes.Clear();
+            var records = (m_dataSource as IEnumerable ?? new object[0]).Cast<object>().ToList();
+            var nodes = new Dictionary<object, TreeListNode>();
+            foreach (var record in records)
+            {
+                var key = GetValue(record, KeyFieldName);
+                if (key != null && !nodes.ContainsKey(key))
+                {
+                    nodes.Add(key, new TreeListNode(this, record));
+                }
+            }
+            foreach (var record in records)
+            {
+                TreeListNode node;
+                var key = GetValue(record, KeyFieldName);
+                if (key == null || !nodes.TryGetValue(key, out node) || node.Record != record)
+                {
+                    node = new TreeListNode(this, record);
+                }
+                TreeListNode parent;
+                var parentKey = GetValue(record, ParentFieldName);
+                (parentKey != null && nodes.TryGetValue(parentKey, out parent) && parent != node ? parent.Nodes : m_nodes).Add(node);
+            }
+            SetFocusedNode(null);
+            RefreshRows();
+        }
+
+        /// <summary>
+        /// Shows the nodes whose parents are all expanded.
+        /// </summary>
+        internal void RefreshRows()
+        {
+            if (m_updateCount > 0)
+            {
+                return;
+            }
+            m_filling = true;
+            m_rows = new List<TreeListNode>();
+            AddRows(m_nodes);
+            m_table.Columns.Clear();
+            foreach (var column in m_columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex))
+            {
+                m_table.Columns.Add(new DataGridViewTextBoxColumn
+                {
+                    HeaderText = column.Caption,
+                    Name = column.Name,
+                    Width = Math.Max(column.Width, column.MinWidth),
+                    MinimumWidth = Math.Max(2, column.MinWidth),
+                    FillWeight = Math.Max(1, column.Width),
+                    AutoSizeMode = column.OptionsColumn.FixedWidth ? DataGridViewAutoSizeColumnMode.None : DataGridViewAutoSizeColumnMode.Fill,
+                    Tag = column
+                });
+            }
+            m_table.RowHeadersVisible = OptionsView.ShowIndicator;
+            m_table.CellBorderStyle = OptionsView.ShowHorzLines ? DataGridViewCellBorderStyle.Single : DataGridViewCellBorderStyle.SingleVertical;
+            if (m_table.ColumnCount > 0)
+            {
+                m_table.RowCount = m_rows.Count;
+                int row = m_rows.IndexOf(m_focusedNode);
+                if (row >= 0)
+                {
+                    m_table.CurrentCell = m_table[0, row];
+                }
+            }
+            m_table.Invalidate();
+            m_filling = false;
+        }
+
+        void AddRows(TreeListNodes nodes)
+        {
+            foreach (var node in nodes)
+            {
+                m_rows.Add(node);
+                if (node.Expanded)
+                {
+                    AddRows(node.Nodes);
+                }
+            }
+        }
+
+        void SetFocusedNode(TreeListNode node)
+        {
+            var old = m_focusedNode;
+            m_focusedNode = node;
+            RefreshRows();
+            if (old != node)
+            {
+                var changed = FocusedNodeChanged;
+                if (changed != null)
+                {
+                    changed(this, new FocusedNodeChangedEventArgs(old, node));
+                }
+            }
+            var after = AfterFocusNode;
+            if (after != null && node != null)
+            {
+                after(this, new NodeEventArgs(node));
+            }
+        }
+
+        void table_CurrentCellChanged(object sender, EventArgs e)
+        {
+            if (!m_filling && m_table.CurrentCell != null && m_table.CurrentCell.RowIndex < m_rows.Count)
+            {
+                SetFocusedNode(m_rows[m_table.CurrentCell.RowIndex]);
+            }
+        }
+
+        void table_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
+        {
+            if (e.RowIndex < m_rows.Count)
+            {
+                var column = (TreeListColumn)m_table.Columns[e.ColumnIndex].Tag;
+                var value = GetValue(m_rows[e.RowIndex].Record, column.FieldName);
+                var combo = column.ColumnEdit as RepositoryItemImageComboBox;
+                e.Value = combo == null ? Convert.ToString(value) : combo.GetDisplayText(value);
+            }
+        }
+
+        /// <summary>
+        /// The first column indents its cells by level and draws the expand box of nodes with children.
+        /// </summary>
+        static Rectangle ExpandBox(Rectangle cell, TreeListNode node)
+        {
+            return new Rectangle(cell.X + node.Level * LevelIndent + 3, cell.Y + (cell.Height - 9) / 2, 9, 9);
+        }
+
+        void table_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.RowIndex >= m_rows.Count)
+            {
+                return;
+            }
+            var node = m_rows[e.RowIndex];
+            var column = (TreeListColumn)m_table.Columns[e.ColumnIndex].Tag;
+            var combo = column.ColumnEdit as RepositoryItemImageComboBox;
+            if (combo != null)
+            {
+                combo.PaintCell(e, GetValue(node.Record, column.FieldName));
+            }
+            else
+            {
+                var selected = (e.State & DataGridViewElementStates.Selected) != 0;
+                using (var back = new SolidBrush(selected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor))
+                {
+                    e.Graphics.FillRectangle(back, e.CellBounds);
+                }
+                e.Paint(e.ClipBounds, DataGridViewPaintParts.Border);
+                var text = e.CellBounds;
+                if (e.ColumnIndex == 0)
+                {
+                    text = new Rectangle(text.X + (node.Level + 1) * LevelIndent, text.Y, Math.Max(0, text.Width - (node.Level + 1) * LevelIndent), text.Height);
+                }
+                TextRenderer.DrawText(e.Graphics, Convert.ToString(e.Value), e.CellStyle.Font, text,
+                    selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor,
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            }
+            if (e.ColumnIndex == 0 && node.HasChildren)
+            {
+                var box = ExpandBox(e.CellBounds, node);
+                e.Graphics.FillRectangle(Brushes.White, box);
+                e.Graphics.DrawRectangle(Pens.Gray, box);
+                e.Graphics.DrawLine(Pens.Black, box.X + 2, box.Y + 4, box.Right - 2, box.Y + 4);
+                if (!node.Expanded)
+                {
+                    e.Graphics.DrawLine(Pens.Black, box.X + 4, box.Y + 2, box.X + 4, box.Bottom - 2);
+                }
+            }
+            var handler = CustomDrawNodeCell;
+            if (handler != null)
+            {
+                handler(this, new CustomDrawNodeCellEventArgs(node, column, e.Graphics, e.CellBounds));
+            }
+            e.Handled = true;
+        }
+
+        void table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            if (e.ColumnIndex == 0 && e.RowIndex >= 0 && e.RowIndex < m_rows.Count && m_rows[e.RowIndex].HasChildren)
+            {
+                var node = m_rows[e.RowIndex];
+                var cell = m_table.GetCellDisplayRectangle(0, e.RowIndex, false);
+                if (ExpandBox(new Rectangle(0, 0, cell.Width, cell.Height), node).Contains(e.Location))
+                {
+                    node.Expanded = !node.Expanded;
+                }
+            }
+        }
     }
 }
 
 namespace DevExpress.XtraTreeList.Nodes
 {
     public class TreeListNode
+    {
+        bool m_expanded;
+
+        internal TreeListNode(TreeList treeList, object record)
+        {
+            TreeList = treeList;
+            Record = record;
+            Nodes = new TreeListNodes(this);
+        }
+
+        public TreeList TreeList { get; private set; }
+
+        public TreeListNode ParentNode { get; internal set; }
+
+        public TreeListNodes Nodes { get; private set; }
+
+        public bool HasChildren
+        {
+            get { return Nodes.Count > 0; }
+        }
+
+        public int Level
+        {
+            get { return ParentNode == null ? 0 : ParentNode.Level + 1; }
+        }
+
+        /// <summary>
+        /// The node before this one among its parent's nodes; null for the first.
+        /// </summary>
+        public TreeListNode PrevNode
+        {
+            get
+            {
+                var siblings = ParentNode == null ? TreeList.Nodes : ParentNode.Nodes;
+                int index = siblings.IndexOf(this);
+                return index > 0 ? siblings[index - 1] : null;
+            }
+        }
+
+        public bool Expanded
+        {
+            get { return m_expanded; }
+            set
+            {
+                if (m_expanded != value)
+                {
+                    m_expanded = value;
+                    TreeList.RefreshRows();
+                }
+            }
+        }
+
+        internal object Record { get; private set; }
+    }
+
+    public class TreeListNodes : System.Collections.ObjectModel.Collection<TreeListNode>
+    {
+        readonly TreeListNode m_owner;
+
+        internal TreeListNodes(TreeListNode owner)
+        {
+            m_owner = owner;
+        }
+
+        protected override void InsertItem(int index, TreeListNode item)
+        {
+            item.ParentNode = m_owner;
+            base.InsertItem(index, item);
+        }
+    }
+}
+
+namespace DevExpress.XtraTreeList.Columns
+{
+    public class TreeListOptionsColumn
+    {
+        public TreeListOptionsColumn()
+        {
+            AllowEdit = AllowFocus = AllowMove = AllowMoveToCustomizationForm = true;
+        }
+
+        public bool AllowEdit { get; set; }
+
+        public bool AllowFocus { get; set; }
+
+        public bool AllowMove { get; set; }
+
+        public bool AllowMoveToCustomizationForm { get; set; }
+
+        public bool FixedWidth { get; set; }
+
+        public bool ReadOnly { get; set; }
+    }
+
+    public class TreeListColumn
+    {
+        public TreeListColumn()
+        {
+            OptionsColumn = new TreeListOptionsColumn();
+            Width = 75;
+        }
+
+        public string Caption { get; set; }
+
+        public string FieldName { get; set; }
+
+        public string Name { get; set; }
+
+        public bool Visible { get; set; }
+
+        public int VisibleIndex { get; set; }
+
+        public int Width { get; set; }
+
+        public int MinWidth { get; set; }
+
+        public RepositoryItem ColumnEdit { get; set; }
+
+        public TreeListOptionsColumn OptionsColumn { get; private set; }
+    }
+
+    public class TreeListColumnCollection : ItemCollection<TreeListColumn>
     {
     }
 }

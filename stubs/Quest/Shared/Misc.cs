@@ -49,5 +49,10 @@ namespace Quest.Shared.Utils
         {
             return Regex.Replace(text, "\r\n|\r|\n", "\r\n");
         }
+
+        public static string NormalizeEndLinesToCRCFFormat(this string text)
+        {
+            return text.NormalizeEndLinesToCFFormat();
+        }
     }
 }

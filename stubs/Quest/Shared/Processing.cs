@@ -7,6 +7,8 @@ namespace Quest.Shared.Processing
     {
         bool IsAborted { get; }
 
+        void SendPercentCallBack(int percent);
+
         void EndProcess();
     }
 
@@ -18,6 +20,10 @@ namespace Quest.Shared.Processing
         public bool IsAborted
         {
             get { return false; }
+        }
+
+        public void SendPercentCallBack(int percent)
+        {
         }
 
         public void EndProcess()

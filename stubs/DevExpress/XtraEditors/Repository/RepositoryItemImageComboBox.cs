@@ -1,6 +1,8 @@
 // Stand-in for DevExpress.XtraEditors (DevExpress WinForms): the image combo editor, which shows a value
 // as the icon and description of its item.
+using System;
 using System.Collections.ObjectModel;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
@@ -29,6 +31,40 @@ namespace DevExpress.XtraEditors.Repository
         /// Center shows the icon alone, without the description.
         /// </summary>
         public HorzAlignment GlyphAlignment { get; set; }
+
+        internal string GetDisplayText(object value)
+        {
+            var item = Items.GetItem(value);
+            return item == null ? string.Empty : item.Description;
+        }
+
+        /// <summary>
+        /// Paints a table cell as the value's icon and, unless the icon is centred, its description.
+        /// </summary>
+        internal void PaintCell(DataGridViewCellPaintingEventArgs e, object value)
+        {
+            var item = Items.GetItem(value);
+            var selected = (e.State & DataGridViewElementStates.Selected) != 0;
+            using (var back = new SolidBrush(selected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor))
+            {
+                e.Graphics.FillRectangle(back, e.CellBounds);
+            }
+            e.Paint(e.ClipBounds, DataGridViewPaintParts.Border);
+            var bounds = e.CellBounds;
+            var iconOnly = GlyphAlignment == HorzAlignment.Center;
+            if (item != null && SmallImages != null && item.ImageIndex >= 0 && item.ImageIndex < SmallImages.Images.Count)
+            {
+                var image = SmallImages.Images[item.ImageIndex];
+                var x = iconOnly ? bounds.X + (bounds.Width - image.Width) / 2 : bounds.X + 2;
+                e.Graphics.DrawImage(image, x, bounds.Y + (bounds.Height - image.Height) / 2, image.Width, image.Height);
+                bounds = new Rectangle(x + image.Width + 2, bounds.Y, Math.Max(0, bounds.Right - x - image.Width - 2), bounds.Height);
+            }
+            if (item != null && !iconOnly)
+            {
+                TextRenderer.DrawText(e.Graphics, item.Description, e.CellStyle.Font, bounds, selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor,
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            }
+        }
     }
 }
 

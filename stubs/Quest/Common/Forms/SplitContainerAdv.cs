@@ -8,7 +8,8 @@ namespace Quest.Common.Forms.Layouts
     public enum SaveModes
     {
         ToFile,
-        Context
+        Context,
+        DoNotSave
     }
 }
 

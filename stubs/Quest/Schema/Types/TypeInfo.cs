@@ -21,6 +21,12 @@ namespace Quest.Schema.Common.Interfaces.Types
 
     public class TypeInfoCollection : KeyedCollection<int, TypeInfo>
     {
+        public bool TryGetValue(int index, out TypeInfo typeInfo)
+        {
+            typeInfo = Contains(index) ? this[index] : null;
+            return typeInfo != null;
+        }
+
         public int[] GetAllIndexes()
         {
             return Items.Select(t => t.Index).ToArray();

@@ -12,6 +12,11 @@ namespace Quest.Common.Forms.Localization
         public abstract void FillImages(ImageList list);
 
         public abstract void FillItems(ImageComboBoxItemCollection items);
+
+        public void FillItems(ImageComboBoxItemCollection items, Quest.Common.Forms.DE.Editors.DEColumnEditorConfig config)
+        {
+            FillItems(items);
+        }
     }
 
     /// <summary>

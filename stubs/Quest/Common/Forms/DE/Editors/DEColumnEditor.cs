@@ -11,6 +11,9 @@ namespace Quest.Common.Forms.DE.Editors
     public enum DEColumnEditorConfig
     {
         SortedNoConfig = 0,
+        Images = 8,
+        DisplayText = 16,
+        UnsortedNoConfig = 32,
         AllowFilters = 1,
         IconEditor = 2,
         TextEditor = 4
