@@ -35,6 +35,13 @@ namespace DevExpress.XtraBars
         CaptionGlyph
     }
 
+    [Flags]
+    public enum BarLinkUserDefines
+    {
+        None = 0,
+        PaintStyle = 1
+    }
+
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
     public class ItemClickEventArgs : EventArgs
@@ -76,6 +83,14 @@ namespace DevExpress.XtraBars
 
         public int MaxItemId { get; set; }
 
+        public bool AllowCustomization { get; set; }
+
+        public bool AllowMoveBarOnToolbar { get; set; }
+
+        public bool AllowQuickCustomization { get; set; }
+
+        public bool AllowShowToolbarsPopup { get; set; }
+
         public void BeginInit()
         {
         }
@@ -90,7 +105,7 @@ namespace DevExpress.XtraBars
                 DockControls[i].Size = Size.Empty;
                 DockControls[i].Dock = s_docks[i];
             }
-            foreach (var bar in Bars)
+            foreach (var bar in Bars.Where(b => !b.OptionsBar.Hidden))
             {
                 var dock = bar.DockStyle == BarDockStyle.Top ? DockStyle.Top : bar.DockStyle == BarDockStyle.Bottom ? DockStyle.Bottom
                     : bar.DockStyle == BarDockStyle.Left ? DockStyle.Left : bar.DockStyle == BarDockStyle.Right ? DockStyle.Right : DockStyle.None;
@@ -102,6 +117,10 @@ namespace DevExpress.XtraBars
                 var strip = new ToolStrip { ImageList = Images, GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Fill, Text = bar.Text };
                 foreach (var link in bar.LinksPersistInfo)
                 {
+                    if (link.BeginGroup && strip.Items.Count > 0)
+                    {
+                        strip.Items.Add(new ToolStripSeparator());
+                    }
                     strip.Items.Add(link.Item.CreateLink());
                 }
                 dockControl.Controls.Add(strip);
@@ -151,6 +170,15 @@ namespace DevExpress.XtraBars
         public bool DrawDragBorder { get; set; }
 
         public bool UseWholeRow { get; set; }
+
+        public bool DisableClose { get; set; }
+
+        public bool DisableCustomization { get; set; }
+
+        /// <summary>
+        /// A hidden bar is not shown.
+        /// </summary>
+        public bool Hidden { get; set; }
     }
 
     public class LinkPersistInfo
@@ -160,13 +188,32 @@ namespace DevExpress.XtraBars
             Item = item;
         }
 
+        public LinkPersistInfo(BarItem item, bool beginGroup)
+        {
+            Item = item;
+            BeginGroup = beginGroup;
+        }
+
+        public LinkPersistInfo(BarLinkUserDefines userDefines, BarItem item, string caption, bool beginGroup, bool mostRecentlyUsed, bool visible, int width,
+            object tag, BarItemPaintStyle paintStyle)
+        {
+            Item = item;
+            BeginGroup = beginGroup;
+        }
+
         public BarItem Item { get; private set; }
+
+        /// <summary>
+        /// Whether a separator comes before the link.
+        /// </summary>
+        public bool BeginGroup { get; private set; }
     }
 
     public class BarItem : Component
     {
         string m_caption;
         int m_imageIndex = -1;
+        bool m_enabled = true;
 
         public event ItemClickEventHandler ItemClick;
 
@@ -200,6 +247,27 @@ namespace DevExpress.XtraBars
             }
         }
 
+        public bool Enabled
+        {
+            get { return m_enabled; }
+            set
+            {
+                m_enabled = value;
+                if (Button != null)
+                {
+                    Button.Enabled = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Raises ItemClick, as a click on the item does.
+        /// </summary>
+        public void PerformClick()
+        {
+            OnClick();
+        }
+
         /// <summary>
         /// The tool strip button that shows the item on its bar.
         /// </summary>
@@ -207,10 +275,20 @@ namespace DevExpress.XtraBars
 
         internal ToolStripItem CreateLink()
         {
-            Button = new ToolStripButton(m_caption) { ImageIndex = m_imageIndex, Name = Name };
+            Button = new ToolStripButton(m_caption) { ImageIndex = m_imageIndex, Name = Name, Enabled = m_enabled };
             Button.Click += (sender, e) => OnClick();
             UpdateButton();
             return Button;
+        }
+
+        /// <summary>
+        /// A menu item that shows the item in a popup menu.
+        /// </summary>
+        internal ToolStripItem CreateMenuItem()
+        {
+            var item = new ToolStripMenuItem(m_caption) { ImageIndex = m_imageIndex, Name = Name, Enabled = m_enabled };
+            item.Click += (sender, e) => PerformClick();
+            return item;
         }
 
         protected virtual void UpdateButton()

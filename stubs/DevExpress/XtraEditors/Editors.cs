@@ -139,6 +139,8 @@ namespace DevExpress.XtraEditors.Repository
     /// </summary>
     public class RepositoryItem : Component, ISupportInitialize
     {
+        public string Name { get; set; }
+
         public void BeginInit()
         {
         }
@@ -156,10 +158,21 @@ namespace DevExpress.XtraEditors.Repository
     {
         readonly CheckBox m_owner;
 
+        /// <summary>
+        /// The settings of the check box a grid paints in a cell.
+        /// </summary>
+        public RepositoryItemCheckEdit()
+        {
+        }
+
         internal RepositoryItemCheckEdit(CheckBox owner)
         {
             m_owner = owner;
         }
+
+        public bool AutoHeight { get; set; }
+
+        public StyleIndeterminate NullStyle { get; set; }
 
         public string Caption
         {

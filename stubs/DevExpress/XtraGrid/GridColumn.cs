@@ -1,5 +1,6 @@
 // Stand-in for DevExpress.XtraGrid.Columns (DevExpress WinForms): grid columns, their options, sort
 // and filter.
+using System;
 using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
@@ -38,6 +39,10 @@ namespace DevExpress.XtraGrid.Columns
         public int VisibleIndex { get; set; }
 
         public int Width { get; set; }
+
+        public int MinWidth { get; set; }
+
+        public ColumnGroupInterval GroupInterval { get; set; }
 
         public ColumnSortMode SortMode { get; set; }
 
@@ -83,7 +88,8 @@ namespace DevExpress.XtraGrid.Columns
                 HeaderText = OptionsColumn.ShowCaption ? Caption : string.Empty,
                 Tag = this,
                 SortMode = DataGridViewColumnSortMode.NotSortable,
-                Width = Width
+                Width = Math.Max(Width, MinWidth),
+                MinimumWidth = Math.Max(2, MinWidth)
             };
             if (OptionsColumn.FixedWidth || !OptionsColumn.AllowSize)
             {

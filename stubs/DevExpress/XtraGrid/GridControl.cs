@@ -22,10 +22,11 @@ namespace DevExpress.XtraGrid
         readonly RepositoryItemCollection m_repositoryItems = new RepositoryItemCollection();
         BaseView m_mainView;
         object m_dataSource;
+        readonly GridControlNavigator m_embeddedNavigator = new GridControlNavigator();
 
         public GridControl()
         {
-            m_table = new DataGridView
+            m_table = new GridTable
             {
                 Dock = DockStyle.Fill,
                 VirtualMode = true,
@@ -82,6 +83,22 @@ namespace DevExpress.XtraGrid
                 {
                     m_mainView.RefreshData();
                 }
+            }
+        }
+
+        public GridControlNavigator EmbeddedNavigator
+        {
+            get { return m_embeddedNavigator; }
+        }
+
+        /// <summary>
+        /// Reads the rows of the data source again, after their values changed.
+        /// </summary>
+        public void RefreshDataSource()
+        {
+            if (m_mainView != null)
+            {
+                m_mainView.RefreshData();
             }
         }
 

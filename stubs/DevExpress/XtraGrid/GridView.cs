@@ -98,6 +98,10 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsMenu
     {
         public bool EnableColumnMenu { get; set; }
+
+        public bool EnableFooterMenu { get; set; }
+
+        public bool EnableGroupPanelMenu { get; set; }
     }
 
     public class GridOptionsView
@@ -118,7 +122,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
     }
 
-    public class GridView : BaseView, ISupportInitialize
+    public partial class GridView : BaseView, ISupportInitialize
     {
         const int InvalidRowHandle = int.MinValue;
 
@@ -200,8 +204,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                     ? (descending ? rows.OrderByDescending(key, Comparer<object>.Default) : rows.OrderBy(key, Comparer<object>.Default))
                     : (descending ? sorted.ThenByDescending(key, Comparer<object>.Default) : sorted.ThenBy(key, Comparer<object>.Default));
             }
+            var selection = GetSelectedRows().Select(GetRow).ToList();
             m_rows = (sorted ?? rows).ToList();
-            FillTable();
+            FillTable(selection);
         }
 
         bool Fits(object row)
@@ -230,7 +235,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             return item == null ? string.Empty : item.Description;
         }
 
-        void FillTable()
+        void FillTable(List<object> selection)
         {
             if (m_table == null)
             {
@@ -238,19 +243,21 @@ namespace DevExpress.XtraGrid.Views.Grid
                 m_table.CellValueNeeded += table_CellValueNeeded;
                 m_table.CellPainting += table_CellPainting;
                 m_table.CurrentCellChanged += table_CurrentCellChanged;
+                AttachTable();
             }
             m_filling = true;
             m_table.Columns.Clear();
-            foreach (var column in m_columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex))
+            foreach (var column in m_columns.Where(c => c.Visible && c != GroupColumn).OrderBy(c => c.VisibleIndex))
             {
                 m_table.Columns.Add(column.CreateTableColumn());
             }
             m_table.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
             m_table.RowHeadersVisible = OptionsView.ShowIndicator;
             m_table.AllowUserToOrderColumns = OptionsCustomization.AllowColumnMoving;
+            m_table.MultiSelect = OptionsSelection.MultiSelect;
             if (m_table.ColumnCount > 0)
             {
-                m_table.RowCount = m_rows.Count;
+                m_table.RowCount = BuildDisplayRows();
             }
             m_table.Invalidate();
 
@@ -259,10 +266,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 handle = m_rows.Count == 0 ? InvalidRowHandle : Math.Max(0, Math.Min(m_focusedRowHandle, m_rows.Count - 1));
             }
-            if (handle >= 0 && m_table.ColumnCount > 0)
+            if (DisplayIndexOf(handle) >= 0 && m_table.ColumnCount > 0)
             {
-                m_table.CurrentCell = m_table[0, handle];
+                m_table.CurrentCell = m_table[0, DisplayIndexOf(handle)];
             }
+            SelectRows(selection);
             m_filling = false;
             SetFocusedRow(handle);
         }
@@ -288,15 +296,15 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (!m_filling)
             {
-                SetFocusedRow(m_table.CurrentCell == null ? InvalidRowHandle : m_table.CurrentCell.RowIndex);
+                SetFocusedRow(m_table.CurrentCell == null ? InvalidRowHandle : RowHandleAt(m_table.CurrentCell.RowIndex));
             }
         }
 
         void table_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
         {
-            if (e.RowIndex < m_rows.Count)
+            if (RowHandleAt(e.RowIndex) >= 0)
             {
-                e.Value = GetDisplayText(m_rows[e.RowIndex], (GridColumn)m_table.Columns[e.ColumnIndex].Tag);
+                e.Value = GetDisplayText(m_rows[RowHandleAt(e.RowIndex)], (GridColumn)m_table.Columns[e.ColumnIndex].Tag);
             }
         }
 
@@ -305,17 +313,19 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// </summary>
         void table_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.RowIndex >= m_rows.Count)
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || RowHandleAt(e.RowIndex) < 0)
             {
                 return;
             }
             var column = (GridColumn)m_table.Columns[e.ColumnIndex].Tag;
-            var combo = column.ColumnEdit as RepositoryItemImageComboBox;
+            var editor = GetCellEditor(RowHandleAt(e.RowIndex), column);
+            var combo = editor as RepositoryItemImageComboBox;
             if (combo == null)
             {
+                PaintCell(e, editor, GetValue(m_rows[RowHandleAt(e.RowIndex)], column.FieldName));
                 return;
             }
-            var item = combo.Items.GetItem(GetValue(m_rows[e.RowIndex], column.FieldName));
+            var item = combo.Items.GetItem(GetValue(m_rows[RowHandleAt(e.RowIndex)], column.FieldName));
             var selected = (e.State & DataGridViewElementStates.Selected) != 0;
             using (var back = new SolidBrush(selected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor))
             {

@@ -1,9 +1,9 @@
 // Stand-in for DevExpress.XtraEditors.Repository (DevExpress WinForms): the cell editors a grid keeps.
-using System.Collections.ObjectModel;
+using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors.Repository
 {
-    public class RepositoryItemCollection : Collection<RepositoryItem>
+    public class RepositoryItemCollection : ItemCollection<RepositoryItem>
     {
     }
 }

@@ -23,6 +23,11 @@ namespace DevExpress.XtraEditors.Repository
         /// Center shows the icon alone, without the description.
         /// </summary>
         public HorzAlignment GlyphAlignment { get; set; }
+
+        /// <summary>
+        /// Kept only: a grid cell's list never takes typed text.
+        /// </summary>
+        public TextEditStyles TextEditStyle { get; set; }
     }
 }
 

@@ -1,0 +1,402 @@
+// Stand-in for DevExpress.XtraGrid.Views.Grid (DevExpress WinForms): the grid view's group rows, row
+// selection, hit test and cell editors (a check box toggled by a click, an image combo picked from a list).
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Data;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+
+namespace DevExpress.Data
+{
+    public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
+
+    public class SelectionChangedEventArgs : EventArgs
+    {
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+
+    public class CellValueChangedEventArgs : EventArgs
+    {
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
+        {
+            RowHandle = rowHandle;
+            Column = column;
+            Value = value;
+        }
+
+        public int RowHandle { get; private set; }
+
+        public GridColumn Column { get; private set; }
+
+        public object Value { get; private set; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
+    public class GridHitInfo
+    {
+        public GridHitInfo(bool inRow)
+        {
+            InRow = inRow;
+        }
+
+        /// <summary>
+        /// Whether the point is over a data or group row.
+        /// </summary>
+        public bool InRow { get; private set; }
+    }
+}
+
+namespace DevExpress.XtraGrid
+{
+    /// <summary>
+    /// The table of a grid control; a right click keeps the selected rows, for the menu it opens.
+    /// </summary>
+    class GridTable : DataGridView
+    {
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Right)
+            {
+                base.OnMouseDown(e);
+            }
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+    public class GridOptionsSelection
+    {
+        public bool MultiSelect { get; set; }
+    }
+
+    public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
+
+    public class CustomRowCellEditEventArgs : EventArgs
+    {
+        public CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem repositoryItem)
+        {
+            RowHandle = rowHandle;
+            Column = column;
+            RepositoryItem = repositoryItem;
+        }
+
+        public int RowHandle { get; private set; }
+
+        public GridColumn Column { get; private set; }
+
+        /// <summary>
+        /// The editor of the cell; the column's editor unless a handler sets another.
+        /// </summary>
+        public RepositoryItem RepositoryItem { get; set; }
+    }
+
+    public partial class GridView
+    {
+        /// <summary>
+        /// The rows of a group: its value, its first row and its number of rows.
+        /// </summary>
+        class Group
+        {
+            public object Value;
+            public int FirstRow;
+            public int Count;
+        }
+
+        readonly GridOptionsSelection m_optionsSelection = new GridOptionsSelection();
+        readonly ItemCollection<GridSummaryItem> m_groupSummary = new ItemCollection<GridSummaryItem>();
+        readonly HashSet<object> m_expandedGroups = new HashSet<object>();
+        readonly List<Group> m_groups = new List<Group>();
+        readonly List<int> m_displayRows = new List<int>();
+        ComboBox m_comboEditor;
+
+        public event SelectionChangedEventHandler SelectionChanged;
+
+        public event CellValueChangedEventHandler CellValueChanging;
+
+        public event CustomRowCellEditEventHandler CustomRowCellEdit;
+
+        public event MouseEventHandler MouseUp;
+
+        /// <summary>
+        /// Greater than 0: the rows are grouped by the first sort column, which is then not shown as a column.
+        /// </summary>
+        public int GroupCount { get; set; }
+
+        public ItemCollection<GridSummaryItem> GroupSummary
+        {
+            get { return m_groupSummary; }
+        }
+
+        public GridOptionsSelection OptionsSelection
+        {
+            get { return m_optionsSelection; }
+        }
+
+        GridColumn GroupColumn
+        {
+            get { return GroupCount > 0 && m_sortInfo.Count > 0 ? m_sortInfo[0].Column : null; }
+        }
+
+        public void ExpandAllGroups()
+        {
+            foreach (var group in m_groups)
+            {
+                m_expandedGroups.Add(group.Value);
+            }
+            RefreshData();
+        }
+
+        /// <summary>
+        /// The handles of the selected rows in the order they are shown; group rows have negative handles.
+        /// </summary>
+        public int[] GetSelectedRows()
+        {
+            if (m_table == null)
+            {
+                return new int[0];
+            }
+            return m_table.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).Select(RowHandleAt).ToArray();
+        }
+
+        public GridHitInfo CalcHitInfo(Point point)
+        {
+            var hit = m_table == null ? DataGridView.HitTestInfo.Nowhere : m_table.HitTest(point.X, point.Y);
+            return new GridHitInfo(hit.RowIndex >= 0 && (hit.Type == DataGridViewHitTestType.Cell || hit.Type == DataGridViewHitTestType.RowHeader));
+        }
+
+        int RowHandleAt(int index)
+        {
+            return index >= 0 && index < m_displayRows.Count ? m_displayRows[index] : InvalidRowHandle;
+        }
+
+        int DisplayIndexOf(int handle)
+        {
+            return m_displayRows.IndexOf(handle);
+        }
+
+        /// <summary>
+        /// Lays out the shown rows: without grouping the sorted rows; grouped, a group row (handle -1, -2, ...)
+        /// before each run of equal values of the group column, followed by its rows if it is expanded.
+        /// </summary>
+        int BuildDisplayRows()
+        {
+            m_displayRows.Clear();
+            m_groups.Clear();
+            var column = GroupColumn;
+            for (var handle = 0; handle < m_rows.Count; handle++)
+            {
+                if (column != null)
+                {
+                    var value = GetValue(m_rows[handle], column.FieldName);
+                    if (m_groups.Count == 0 || !Equals(m_groups[m_groups.Count - 1].Value, value))
+                    {
+                        m_groups.Add(new Group { Value = value, FirstRow = handle });
+                        m_displayRows.Add(-m_groups.Count);
+                    }
+                    m_groups[m_groups.Count - 1].Count++;
+                    if (!m_expandedGroups.Contains(value))
+                    {
+                        continue;
+                    }
+                }
+                m_displayRows.Add(handle);
+            }
+            return m_displayRows.Count;
+        }
+
+        void SelectRows(List<object> rows)
+        {
+            if (rows.Count(r => r != null) == 0)
+            {
+                return;
+            }
+            m_table.ClearSelection();
+            foreach (var row in rows.Where(r => r != null))
+            {
+                var index = DisplayIndexOf(m_rows.IndexOf(row));
+                if (index >= 0)
+                {
+                    m_table.Rows[index].Selected = true;
+                }
+            }
+        }
+
+        void AttachTable()
+        {
+            m_table.MouseUp += (sender, e) => MouseUp?.Invoke(this, e);
+            m_table.SelectionChanged += (sender, e) =>
+            {
+                if (!m_filling)
+                {
+                    SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
+                }
+            };
+            m_table.RowPrePaint += table_RowPrePaint;
+            m_table.CellMouseClick += table_CellMouseClick;
+            m_table.Scroll += (sender, e) => CloseComboEditor();
+        }
+
+        RepositoryItem GetCellEditor(int rowHandle, GridColumn column)
+        {
+            var args = new CustomRowCellEditEventArgs(rowHandle, column, column.ColumnEdit);
+            CustomRowCellEdit?.Invoke(this, args);
+            return args.RepositoryItem;
+        }
+
+        /// <summary>
+        /// Raises CellValueChanging, then sets the row's property of the column's field name.
+        /// </summary>
+        void SetRowCellValue(int rowHandle, GridColumn column, object value)
+        {
+            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
+            var row = GetRow(rowHandle);
+            TypeDescriptor.GetProperties(row)[column.FieldName].SetValue(row, value);
+            m_table.Invalidate();
+        }
+
+        /// <summary>
+        /// Paints a check box cell as a check box, and the cell of a plain editor empty.
+        /// </summary>
+        void PaintCell(DataGridViewCellPaintingEventArgs e, RepositoryItem editor, object value)
+        {
+            if (editor == null || editor is RepositoryItemTextEdit)
+            {
+                return;
+            }
+            var selected = (e.State & DataGridViewElementStates.Selected) != 0;
+            using (var back = new SolidBrush(selected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor))
+            {
+                e.Graphics.FillRectangle(back, e.CellBounds);
+            }
+            e.Paint(e.ClipBounds, DataGridViewPaintParts.Border);
+            if (editor is RepositoryItemCheckEdit)
+            {
+                var box = new Rectangle(e.CellBounds.X + (e.CellBounds.Width - 13) / 2, e.CellBounds.Y + (e.CellBounds.Height - 13) / 2, 13, 13);
+                ControlPaint.DrawCheckBox(e.Graphics, box, Equals(value, true) ? ButtonState.Checked | ButtonState.Flat : ButtonState.Flat);
+            }
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// Paints a group row across the table: expand sign, the group column's caption, the icon and text of the
+        /// group's value, and the group summaries.
+        /// </summary>
+        void table_RowPrePaint(object sender, DataGridViewRowPrePaintEventArgs e)
+        {
+            var handle = RowHandleAt(e.RowIndex);
+            if (handle >= 0 || handle == InvalidRowHandle)
+            {
+                return;
+            }
+            var group = m_groups[-handle - 1];
+            var column = GroupColumn;
+            var bounds = e.RowBounds;
+            e.Graphics.FillRectangle(SystemBrushes.Control, bounds);
+            var sign = new Rectangle(bounds.X + 4, bounds.Y + (bounds.Height - 9) / 2, 9, 9);
+            e.Graphics.DrawRectangle(SystemPens.ControlDark, sign);
+            e.Graphics.DrawLine(SystemPens.ControlText, sign.X + 2, sign.Y + 4, sign.Right - 2, sign.Y + 4);
+            if (!m_expandedGroups.Contains(group.Value))
+            {
+                e.Graphics.DrawLine(SystemPens.ControlText, sign.X + 4, sign.Y + 2, sign.X + 4, sign.Bottom - 2);
+            }
+            var x = sign.Right + 6;
+            var combo = column.ColumnEdit as RepositoryItemImageComboBox;
+            var item = combo == null ? null : combo.Items.GetItem(group.Value);
+            if (item != null && combo.SmallImages != null && item.ImageIndex >= 0 && item.ImageIndex < combo.SmallImages.Images.Count)
+            {
+                e.Graphics.DrawImage(combo.SmallImages.Images[item.ImageIndex], x, bounds.Y + (bounds.Height - 16) / 2, 16, 16);
+                x += 18;
+            }
+            var text = column.Caption + ": " + GetDisplayText(m_rows[group.FirstRow], column);
+            foreach (var summary in m_groupSummary.OfType<GridGroupSummaryItem>().Where(s => s.SummaryType == SummaryItemType.Count))
+            {
+                text += " " + string.Format(summary.DisplayFormat, group.Count);
+            }
+            TextRenderer.DrawText(e.Graphics, text, m_table.Font, new Rectangle(x, bounds.Y, Math.Max(0, bounds.Right - x), bounds.Height), SystemColors.ControlText,
+                TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// A plain left click on a group row expands or collapses it; on an editable cell it toggles a check box or
+        /// opens the list of an image combo.
+        /// </summary>
+        void table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            var handle = RowHandleAt(e.RowIndex);
+            if (e.Button != MouseButtons.Left || Control.ModifierKeys != Keys.None || handle == InvalidRowHandle)
+            {
+                return;
+            }
+            if (handle < 0)
+            {
+                var value = m_groups[-handle - 1].Value;
+                if (!m_expandedGroups.Remove(value))
+                {
+                    m_expandedGroups.Add(value);
+                }
+                RefreshData();
+                return;
+            }
+            var column = e.ColumnIndex < 0 ? null : (GridColumn)m_table.Columns[e.ColumnIndex].Tag;
+            if (column == null || !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly)
+            {
+                return;
+            }
+            var editor = GetCellEditor(handle, column);
+            if (editor is RepositoryItemCheckEdit)
+            {
+                SetRowCellValue(handle, column, !Equals(GetValue(GetRow(handle), column.FieldName), true));
+            }
+            else if (editor is RepositoryItemImageComboBox)
+            {
+                ShowComboEditor(handle, column, (RepositoryItemImageComboBox)editor, m_table.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false));
+            }
+        }
+
+        void ShowComboEditor(int rowHandle, GridColumn column, RepositoryItemImageComboBox combo, Rectangle bounds)
+        {
+            CloseComboEditor();
+            var box = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Bounds = bounds };
+            box.Items.AddRange(combo.Items.Select(i => (object)i.Description).ToArray());
+            var current = combo.Items.GetItem(GetValue(GetRow(rowHandle), column.FieldName));
+            box.SelectedIndex = current == null ? -1 : combo.Items.IndexOf(current);
+            box.SelectionChangeCommitted += (sender, e) =>
+            {
+                var value = combo.Items[box.SelectedIndex].Value;
+                CloseComboEditor();
+                SetRowCellValue(rowHandle, column, value);
+            };
+            box.Leave += (sender, e) => CloseComboEditor();
+            m_comboEditor = box;
+            m_table.Controls.Add(box);
+            box.Focus();
+            box.DroppedDown = true;
+        }
+
+        void CloseComboEditor()
+        {
+            if (m_comboEditor != null)
+            {
+                var box = m_comboEditor;
+                m_comboEditor = null;
+                m_table.Controls.Remove(box);
+                m_table.BeginInvoke((MethodInvoker)box.Dispose);
+            }
+        }
+    }
+}
