@@ -33,6 +33,37 @@ namespace Quest.Schema.Common.Interfaces
         }
 
         /// <summary>
+        /// Turns the names of an object's levels into those shown; the levels as they are unless a host overrides it.
+        /// </summary>
+        public virtual ILocalizer<SearchLevels<string>, SearchLevels<string>> SearchLevelsNameResolver
+        {
+            get { return new LevelsLocalizer<SearchLevels<string>>(levels => levels); }
+        }
+
+        /// <summary>
+        /// The full name of an object: the names of all its levels, as the name generator joins them.
+        /// </summary>
+        public ILocalizer<SearchLevels<string>, string> LevelsFullNameLocalizer
+        {
+            get { return new LevelsLocalizer<string>(levels => m_nameGenerator.GetByCount(levels, levels.Count)); }
+        }
+
+        sealed class LevelsLocalizer<TOut> : Localizer<SearchLevels<string>, TOut>
+        {
+            readonly System.Func<SearchLevels<string>, TOut> m_localize;
+
+            public LevelsLocalizer(System.Func<SearchLevels<string>, TOut> localize)
+            {
+                m_localize = localize;
+            }
+
+            public override TOut Localize(SearchLevels<string> levels)
+            {
+                return m_localize(levels);
+            }
+        }
+
+        /// <summary>
         /// Returns the localizer that gives the text of a message.
         /// </summary>
         public abstract ILocalizer<MessageInfo, string> GetMessageLocalizer();

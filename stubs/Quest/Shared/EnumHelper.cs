@@ -7,6 +7,11 @@ namespace Quest.Shared.Utils
 {
     public static class EnumHelper
     {
+        public static T[] GetValues<T>() where T : struct
+        {
+            return (T[])Enum.GetValues(typeof(T));
+        }
+
         /// <summary>
         /// Returns the values of the enum but the one given.
         /// </summary>

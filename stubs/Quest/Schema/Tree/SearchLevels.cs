@@ -31,5 +31,10 @@ namespace Quest.Schema.Common.Interfaces.Tree.Search
         {
             get { return this[Count - 1].TypeIndex; }
         }
+
+        public SearchLevel<T> LastLevel
+        {
+            get { return this[Count - 1]; }
+        }
     }
 }

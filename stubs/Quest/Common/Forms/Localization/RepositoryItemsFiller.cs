@@ -29,6 +29,11 @@ namespace Quest.Common.Forms.Localization
             m_values = values.ToList();
         }
 
+        public RepositoryItemsLocalizeFiller(ILocalizerWithNameAndIcon<T> localizer, params T[] values)
+            : this(localizer, (IEnumerable<T>)values)
+        {
+        }
+
         public override void FillImages(ImageList list)
         {
             m_localizer.FillAppend(list);

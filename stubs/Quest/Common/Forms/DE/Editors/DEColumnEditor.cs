@@ -12,7 +12,11 @@ namespace Quest.Common.Forms.DE.Editors
     {
         AllowFilters = 1,
         IconEditor = 2,
-        TextEditor = 4
+        TextEditor = 4,
+        Filtering = 8,
+        AdvancedFiltering = 16,
+        ValueColumn = 32,
+        Basic = 64
     }
 
     public class DEColumnEditor : RepositoryItemImageComboBox
@@ -22,10 +26,21 @@ namespace Quest.Common.Forms.DE.Editors
         /// </summary>
         public static DEColumnEditor CreateWithFillImages(RepositoryItemCollection collection, ImageHost host, DEColumnEditorConfig config, RepositoryItemsFiller filler)
         {
-            var editor = new DEColumnEditor();
             if (host != null)
             {
                 filler.FillImages(host.Images);
+            }
+            return Create(collection, host, config, filler);
+        }
+
+        /// <summary>
+        /// Creates an editor in the collection whose items come from the filler; its icons are those the host's image list holds.
+        /// </summary>
+        public static DEColumnEditor Create(RepositoryItemCollection collection, ImageHost host, DEColumnEditorConfig config, RepositoryItemsFiller filler)
+        {
+            var editor = new DEColumnEditor();
+            if (host != null)
+            {
                 editor.SmallImages = host.Images;
             }
             if ((config & DEColumnEditorConfig.IconEditor) != 0)

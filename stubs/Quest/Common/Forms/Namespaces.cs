@@ -1,0 +1,14 @@
+// Stand-in for Quest.Common.Forms (the maker's forms library): only namespaces, which compiled files import.
+namespace Quest.Common.Forms.DE.Editors.DES
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Common.Forms.Localization.Localizers
+{
+    static class NamespaceMarker
+    {
+    }
+}
