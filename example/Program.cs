@@ -23,11 +23,13 @@ namespace Quest.Schema.Common.UI.Example
             GlobalServices.Register(Platform, new ExampleScripterService());
             GlobalServices.Register(Platform, new ExampleSchemaService());
             GlobalServices.Register(Platform, new ExampleSchemaUIService());
+            GlobalServices.Register(Platform, new ExampleMappingUIService());
 
             var form = new MainForm();
             form.AddPage("Script", ScriptPage.Create());
             form.AddPage("Template", TemplatePage.Create());
             form.AddPage("Messages", new MessagesPage());
+            form.AddPage("Mapping", new MappingPage());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }
