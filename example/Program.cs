@@ -23,6 +23,7 @@ namespace Quest.Schema.Common.UI.Example
             GlobalServices.Register(Platform, new ExampleScripterService());
             GlobalServices.Register(Platform, new ExampleSchemaService());
             GlobalServices.Register(Platform, new ExampleSchemaUIService());
+            GlobalServices.Register(Platform, new ExampleMappingUIService());
 
             var form = new MainForm();
             form.AddPage("Script", ScriptPage.Create());
@@ -30,6 +31,7 @@ namespace Quest.Schema.Common.UI.Example
             form.AddPage("Messages", new MessagesPage());
             form.AddPage("Properties", new PropertiesPage());
             form.AddPage("Actions", new ActionsPage());
+            form.AddPage("Mapping", new MappingPage());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }

@@ -144,6 +144,8 @@ namespace DevExpress.XtraEditors.Repository
     {
         public bool ReadOnly { get; set; }
 
+        public string Name { get; set; }
+
         public void BeginInit()
         {
         }
@@ -161,10 +163,21 @@ namespace DevExpress.XtraEditors.Repository
     {
         readonly CheckBox m_owner;
 
+        /// <summary>
+        /// The settings of the check box a grid paints in a cell.
+        /// </summary>
+        public RepositoryItemCheckEdit()
+        {
+        }
+
         internal RepositoryItemCheckEdit(CheckBox owner)
         {
             m_owner = owner;
         }
+
+        public bool AutoHeight { get; set; }
+
+        public StyleIndeterminate NullStyle { get; set; }
 
         public string Caption
         {

@@ -1,5 +1,5 @@
-// Stand-in for DevExpress.XtraGrid (DevExpress WinForms): the cell editors a grid view asks for row by row,
-// and the style format conditions that colour the rows whose column holds a value.
+// Stand-in for DevExpress.XtraGrid (DevExpress WinForms): the style format conditions that colour the rows
+// whose column holds a value.
 using System;
 using System.Windows.Forms;
 using DevExpress.Utils;
@@ -80,33 +80,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AutoWidth { get; set; }
     }
 
-    public class CustomRowCellEditEventArgs : EventArgs
-    {
-        internal CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem repositoryItem)
-        {
-            RowHandle = rowHandle;
-            Column = column;
-            RepositoryItem = repositoryItem;
-        }
-
-        public int RowHandle { get; private set; }
-
-        public GridColumn Column { get; private set; }
-
-        public RepositoryItem RepositoryItem { get; set; }
-    }
-
-    public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
-
     public partial class GridView
     {
         readonly ItemCollection<StyleFormatCondition> m_formatConditions = new ItemCollection<StyleFormatCondition>();
         readonly GridOptionsPrint m_optionsPrint = new GridOptionsPrint();
-
-        /// <summary>
-        /// Asks for the editor of a cell; the column's editor where nobody gives another.
-        /// </summary>
-        public event CustomRowCellEditEventHandler CustomRowCellEdit;
 
         public ItemCollection<StyleFormatCondition> FormatConditions
         {
@@ -121,18 +98,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public DrawFocusRectStyle FocusRectStyle { get; set; }
 
         public ShowButtonModeEnum ShowButtonMode { get; set; }
-
-        RepositoryItem GetCellEditor(int rowHandle, GridColumn column)
-        {
-            var handler = CustomRowCellEdit;
-            if (handler == null)
-            {
-                return column.ColumnEdit;
-            }
-            var args = new CustomRowCellEditEventArgs(rowHandle, column, column.ColumnEdit);
-            handler(this, args);
-            return args.RepositoryItem;
-        }
 
         /// <summary>
         /// Gives a cell the appearance of the conditions its row fits.

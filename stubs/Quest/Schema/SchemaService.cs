@@ -27,17 +27,40 @@ namespace Quest.Schema.Common.Interfaces
             get { return m_nameGenerator; }
         }
 
-        /// <summary>
-        /// Localizes the levels of an object to its full name.
-        /// </summary>
-        public ILocalizer<SearchLevels<string>, string> LevelsFullNameLocalizer
-        {
-            get { return new FullNameLocalizer(m_nameGenerator); }
-        }
-
         public Localizer<MessageInfo, GridMessageTypes> MessageInfoToGridMessageTypeConverter
         {
             get { return m_gridMessageTypeConverter; }
+        }
+
+        /// <summary>
+        /// Turns the names of an object's levels into those shown; the levels as they are unless a host overrides it.
+        /// </summary>
+        public virtual ILocalizer<SearchLevels<string>, SearchLevels<string>> SearchLevelsNameResolver
+        {
+            get { return new LevelsLocalizer<SearchLevels<string>>(levels => levels); }
+        }
+
+        /// <summary>
+        /// The full name of an object: the names of all its levels, as the name generator joins them.
+        /// </summary>
+        public ILocalizer<SearchLevels<string>, string> LevelsFullNameLocalizer
+        {
+            get { return new LevelsLocalizer<string>(levels => m_nameGenerator.GetByCount(levels, levels.Count)); }
+        }
+
+        sealed class LevelsLocalizer<TOut> : Localizer<SearchLevels<string>, TOut>
+        {
+            readonly System.Func<SearchLevels<string>, TOut> m_localize;
+
+            public LevelsLocalizer(System.Func<SearchLevels<string>, TOut> localize)
+            {
+                m_localize = localize;
+            }
+
+            public override TOut Localize(SearchLevels<string> levels)
+            {
+                return m_localize(levels);
+            }
         }
 
         /// <summary>
@@ -59,21 +82,6 @@ namespace Quest.Schema.Common.Interfaces
                         return GridMessageTypes.Information;
                 }
             }
-        }
-    }
-
-    sealed class FullNameLocalizer : Localizer<SearchLevels<string>, string>
-    {
-        readonly NameGenerator m_nameGenerator;
-
-        public FullNameLocalizer(NameGenerator nameGenerator)
-        {
-            m_nameGenerator = nameGenerator;
-        }
-
-        public override string Localize(SearchLevels<string> levels)
-        {
-            return m_nameGenerator.GetByCount(levels, levels.Count);
         }
     }
 

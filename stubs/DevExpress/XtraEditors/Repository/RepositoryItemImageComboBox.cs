@@ -65,6 +65,11 @@ namespace DevExpress.XtraEditors.Repository
                     TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
             }
         }
+
+        /// <summary>
+        /// Kept only: a grid cell's list never takes typed text.
+        /// </summary>
+        public TextEditStyles TextEditStyle { get; set; }
     }
 }
 
