@@ -219,9 +219,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>
         /// The value of the row's property of the name; null where the row has no such property.
         /// </summary>
-        static object GetValue(object row, string fieldName)
+        internal static object GetValue(object row, string fieldName)
         {
-            var property = string.IsNullOrEmpty(fieldName) ? null : TypeDescriptor.GetProperties(row)[fieldName];
+            var property = row == null || string.IsNullOrEmpty(fieldName) ? null : TypeDescriptor.GetProperties(row)[fieldName];
             return property == null ? null : property.GetValue(row);
         }
 

@@ -10,6 +10,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 
@@ -191,7 +192,7 @@ namespace DevExpress.XtraTreeList
 
         public TreeListNode FindNodeByKeyID(object keyId)
         {
-            return AllNodes(m_nodes).FirstOrDefault(n => Equals(GetValue(n.Record, KeyFieldName), keyId));
+            return AllNodes(m_nodes).FirstOrDefault(n => Equals(GridView.GetValue(n.Record, KeyFieldName), keyId));
         }
 
         public void ClearNodes()
@@ -229,12 +230,6 @@ namespace DevExpress.XtraTreeList
             return nodes.SelectMany(n => new[] { n }.Concat(AllNodes(n.Nodes)));
         }
 
-        static object GetValue(object record, string fieldName)
-        {
-            var property = record == null || string.IsNullOrEmpty(fieldName) ? null : TypeDescriptor.GetProperties(record)[fieldName];
-            return property == null ? null : property.GetValue(record);
-        }
-
         void BuildNodes()
         {
             m_nodes.Clear();
@@ -242,7 +237,7 @@ namespace DevExpress.XtraTreeList
             var nodes = new Dictionary<object, TreeListNode>();
             foreach (var record in records)
             {
-                var key = GetValue(record, KeyFieldName);
+                var key = GridView.GetValue(record, KeyFieldName);
                 if (key != null && !nodes.ContainsKey(key))
                 {
                     nodes.Add(key, new TreeListNode(this, record));
@@ -251,13 +246,13 @@ namespace DevExpress.XtraTreeList
             foreach (var record in records)
             {
                 TreeListNode node;
-                var key = GetValue(record, KeyFieldName);
+                var key = GridView.GetValue(record, KeyFieldName);
                 if (key == null || !nodes.TryGetValue(key, out node) || node.Record != record)
                 {
                     node = new TreeListNode(this, record);
                 }
                 TreeListNode parent;
-                var parentKey = GetValue(record, ParentFieldName);
+                var parentKey = GridView.GetValue(record, ParentFieldName);
                 (parentKey != null && nodes.TryGetValue(parentKey, out parent) && parent != node ? parent.Nodes : m_nodes).Add(node);
             }
             SetFocusedNode(null);
@@ -350,7 +345,7 @@ namespace DevExpress.XtraTreeList
             if (e.RowIndex < m_rows.Count)
             {
                 var column = (TreeListColumn)m_table.Columns[e.ColumnIndex].Tag;
-                var value = GetValue(m_rows[e.RowIndex].Record, column.FieldName);
+                var value = GridView.GetValue(m_rows[e.RowIndex].Record, column.FieldName);
                 var combo = column.ColumnEdit as RepositoryItemImageComboBox;
                 e.Value = combo == null ? Convert.ToString(value) : combo.GetDisplayText(value);
             }
@@ -375,7 +370,7 @@ namespace DevExpress.XtraTreeList
             var combo = column.ColumnEdit as RepositoryItemImageComboBox;
             if (combo != null)
             {
-                combo.PaintCell(e, GetValue(node.Record, column.FieldName));
+                combo.PaintCell(e, GridView.GetValue(node.Record, column.FieldName));
             }
             else
             {
