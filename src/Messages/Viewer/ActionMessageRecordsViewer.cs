@@ -14,9 +14,11 @@ namespace Quest.Schema.Common.UI.Messages.Viewer
     using Quest.Common.Forms.DE;
     using Quest.Common.Forms.DE.Editors;
     using Quest.Common.Forms.Localization;
+    using Quest.Common.Forms.Localization.Localizers;
     using Quest.Schema.Common.Interfaces;
     using Quest.Schema.Common.Interfaces.Localization.GridMessageType;
     using Quest.Schema.Common.Interfaces.Messaging;
+    using Quest.Schema.Common.Interfaces.Viewer;
     using Quest.Schema.Common.UI.Interfaces.Localization.Localizers.GridMessageType;
     using Quest.Shared.Localization;
     using Quest.Shared.Utils;
