@@ -26,18 +26,7 @@ namespace DevExpress.XtraGrid
 
         public GridControl()
         {
-            m_table = new GridTable
-            {
-                Dock = DockStyle.Fill,
-                VirtualMode = true,
-                ReadOnly = true,
-                AllowUserToAddRows = false,
-                AllowUserToDeleteRows = false,
-                AllowUserToResizeRows = false,
-                SelectionMode = DataGridViewSelectionMode.FullRowSelect,
-                MultiSelect = false,
-                BackgroundColor = System.Drawing.SystemColors.Window
-            };
+            m_table = new GridTable();
             Controls.Add(m_table);
         }
 

@@ -64,7 +64,26 @@ namespace DevExpress.XtraGrid
     /// <summary>
     /// The table of a grid control; a right click keeps the selected rows, for the menu it opens.
     /// </summary>
-    class GridTable : DataGridView
+    /// <summary>
+    /// The read-only table in virtual mode that the grid and the tree list show their rows in, a whole row selected.
+    /// </summary>
+    class VirtualTable : DataGridView
+    {
+        public VirtualTable()
+        {
+            Dock = DockStyle.Fill;
+            VirtualMode = true;
+            ReadOnly = true;
+            AllowUserToAddRows = false;
+            AllowUserToDeleteRows = false;
+            AllowUserToResizeRows = false;
+            SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            MultiSelect = false;
+            BackgroundColor = System.Drawing.SystemColors.Window;
+        }
+    }
+
+    class GridTable : VirtualTable
     {
         protected override void OnMouseDown(MouseEventArgs e)
         {

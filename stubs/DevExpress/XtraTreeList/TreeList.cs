@@ -103,18 +103,7 @@ namespace DevExpress.XtraTreeList
 
         public TreeList()
         {
-            m_table = new DataGridView
-            {
-                Dock = DockStyle.Fill,
-                VirtualMode = true,
-                ReadOnly = true,
-                AllowUserToAddRows = false,
-                AllowUserToDeleteRows = false,
-                AllowUserToResizeRows = false,
-                SelectionMode = DataGridViewSelectionMode.FullRowSelect,
-                MultiSelect = false,
-                BackgroundColor = SystemColors.Window
-            };
+            m_table = new DevExpress.XtraGrid.VirtualTable();
             m_table.CellValueNeeded += table_CellValueNeeded;
             m_table.CellPainting += table_CellPainting;
             m_table.CellMouseClick += table_CellMouseClick;
