@@ -5,10 +5,11 @@ set -uo pipefail
 cd "$(dirname "$0")"
 dotnet build Quest.Schema.Common.UI.slnx -nologo -v q || exit 1
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+log=$(mktemp)
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-MONO_IOMAP=all xvfb-run -a mono "$runner" tests/bin/Debug/net48/Quest.Schema.Common.UI.Tests.dll -noappdomain -parallel none | tee /tmp/quest-ui-tests.log
+MONO_IOMAP=all xvfb-run -a mono "$runner" tests/bin/Debug/net48/Quest.Schema.Common.UI.Tests.dll -noappdomain -parallel none | tee "$log"
 status=${PIPESTATUS[0]}
-summary=$(grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' /tmp/quest-ui-tests.log | tail -n 1)
+summary=$(grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' "$log" | tail -n 1)
 [ -n "$summary" ] || { echo "0 passed, 1 failed"; exit 1; }
 read -r total errors failed skipped <<< "$(echo "$summary" | tr -dc '0-9 ' | tr -s ' ')"
 echo "$((total - failed - skipped)) passed, $((failed + errors)) failed, ${skipped:-0} skipped"
