@@ -64,6 +64,8 @@ namespace DevExpress.XtraBars
             Bars = new ItemCollection<Bar>();
             DockControls = new ItemCollection<BarDockControl>();
             Items = new ItemCollection<BarItem>();
+            Categories = new ItemCollection<BarManagerCategory>();
+            RepositoryItems = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
         }
 
         public ItemCollection<Bar> Bars { get; private set; }
@@ -74,6 +76,25 @@ namespace DevExpress.XtraBars
         public ItemCollection<BarDockControl> DockControls { get; private set; }
 
         public ItemCollection<BarItem> Items { get; private set; }
+
+        public ItemCollection<BarManagerCategory> Categories { get; private set; }
+
+        public DevExpress.XtraBars.Docking.DockManager DockManager { get; set; }
+
+        public ImageList LargeImages { get; set; }
+
+        public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; private set; }
+
+        /// <summary>
+        /// Kept only: the bars are tool strips that lay themselves out.
+        /// </summary>
+        public void BeginUpdate()
+        {
+        }
+
+        public void EndUpdate()
+        {
+        }
 
         public Control Form { get; set; }
 
@@ -100,6 +121,10 @@ namespace DevExpress.XtraBars
         /// </summary>
         public void EndInit()
         {
+            foreach (var item in Items)
+            {
+                item.Manager = this;
+            }
             for (var i = 0; i < DockControls.Count && i < s_docks.Length; i++)
             {
                 DockControls[i].Size = Size.Empty;
@@ -152,6 +177,8 @@ namespace DevExpress.XtraBars
 
         public int DockCol { get; set; }
 
+        public BarCanDockStyle CanDockStyle { get; set; }
+
         public int DockRow { get; set; }
 
         public BarDockStyle DockStyle { get; set; }
@@ -170,6 +197,8 @@ namespace DevExpress.XtraBars
         public bool DrawDragBorder { get; set; }
 
         public bool UseWholeRow { get; set; }
+
+        public bool MultiLine { get; set; }
 
         public bool DisableClose { get; set; }
 
@@ -214,6 +243,7 @@ namespace DevExpress.XtraBars
         string m_caption;
         int m_imageIndex = -1;
         bool m_enabled = true;
+        BarItemVisibility m_visibility = BarItemVisibility.Always;
 
         public event ItemClickEventHandler ItemClick;
 
@@ -273,9 +303,28 @@ namespace DevExpress.XtraBars
         /// </summary>
         protected ToolStripButton Button { get; private set; }
 
+        /// <summary>
+        /// The tool strip item that shows the item on its bar (a button, a drop-down, an editor).
+        /// </summary>
+        protected ToolStripItem BarLink { get; private set; }
+
         internal ToolStripItem CreateLink()
         {
+            BarLink = CreateBarLink();
+            BarLink.Available = IsVisible;
+            return BarLink;
+        }
+
+        /// <summary>
+        /// A button that raises ItemClick.
+        /// </summary>
+        protected virtual ToolStripItem CreateBarLink()
+        {
             Button = new ToolStripButton(m_caption) { ImageIndex = m_imageIndex, Name = Name, Enabled = m_enabled };
+            if (Glyph != null)
+            {
+                Button.Image = Glyph;
+            }
             Button.Click += (sender, e) => OnClick();
             UpdateButton();
             return Button;
@@ -284,11 +333,49 @@ namespace DevExpress.XtraBars
         /// <summary>
         /// A menu item that shows the item in a popup menu.
         /// </summary>
-        internal ToolStripItem CreateMenuItem()
+        internal virtual ToolStripItem CreateMenuItem()
         {
-            var item = new ToolStripMenuItem(m_caption) { ImageIndex = m_imageIndex, Name = Name, Enabled = m_enabled };
+            var item = new ToolStripMenuItem(m_caption) { ImageIndex = m_imageIndex, Name = Name, Enabled = m_enabled, Available = IsVisible };
+            if (Glyph != null)
+            {
+                item.Image = Glyph;
+            }
             item.Click += (sender, e) => PerformClick();
             return item;
+        }
+
+        public object Tag { get; set; }
+
+        public BarItemPaintStyle PaintStyle { get; set; }
+
+        /// <summary>
+        /// The manager of the item, set when the manager's initialization ends or by the item's constructor.
+        /// </summary>
+        public BarManager Manager { get; set; }
+
+        public Image Glyph { get; set; }
+
+        public int LargeImageIndex { get; set; }
+
+        /// <summary>
+        /// Never hides the item on its bar and in its menus.
+        /// </summary>
+        public BarItemVisibility Visibility
+        {
+            get { return m_visibility; }
+            set
+            {
+                m_visibility = value;
+                if (BarLink != null)
+                {
+                    BarLink.Available = IsVisible;
+                }
+            }
+        }
+
+        internal bool IsVisible
+        {
+            get { return m_visibility != BarItemVisibility.Never && m_visibility != BarItemVisibility.OnlyInCustomizing; }
         }
 
         protected virtual void UpdateButton()
@@ -311,8 +398,6 @@ namespace DevExpress.XtraBars
 
         public BarButtonStyle ButtonStyle { get; set; }
 
-        public BarItemPaintStyle PaintStyle { get; set; }
-
         /// <summary>
         /// Whether a check button is pressed; a click toggles it.
         /// </summary>
@@ -333,6 +418,13 @@ namespace DevExpress.XtraBars
                 Button.Checked = m_down && ButtonStyle == BarButtonStyle.Check;
                 Button.DisplayStyle = PaintStyle == BarItemPaintStyle.Caption ? ToolStripItemDisplayStyle.Text : ToolStripItemDisplayStyle.ImageAndText;
             }
+        }
+
+        internal override ToolStripItem CreateMenuItem()
+        {
+            var item = (ToolStripMenuItem)base.CreateMenuItem();
+            item.Checked = m_down && ButtonStyle == BarButtonStyle.Check;
+            return item;
         }
 
         protected override void OnClick()

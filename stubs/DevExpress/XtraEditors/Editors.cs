@@ -132,6 +132,20 @@ namespace DevExpress.XtraEditors.Controls
         public ButtonPredefines Kind { get; private set; }
 
         public bool Visible { get; set; }
+
+        public string Caption { get; set; }
+    }
+
+    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
+
+    public class ButtonPressedEventArgs : System.EventArgs
+    {
+        public ButtonPressedEventArgs(EditorButton button)
+        {
+            Button = button;
+        }
+
+        public EditorButton Button { get; private set; }
     }
 }
 

@@ -28,6 +28,20 @@ namespace DevExpress.XtraEditors.Repository
         public ImageList SmallImages { get; set; }
 
         /// <summary>
+        /// Raised when one of the editor's buttons is pressed.
+        /// </summary>
+        public event ButtonPressedEventHandler ButtonClick;
+
+        internal void RaiseButtonClick(EditorButton button)
+        {
+            var handler = ButtonClick;
+            if (handler != null)
+            {
+                handler(this, new ButtonPressedEventArgs(button));
+            }
+        }
+
+        /// <summary>
         /// Center shows the icon alone, without the description.
         /// </summary>
         public HorzAlignment GlyphAlignment { get; set; }

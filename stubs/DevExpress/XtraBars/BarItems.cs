@@ -1,0 +1,309 @@
+// Stand-in for DevExpress.XtraBars (DevExpress WinForms): the sub menu, check and editor bar items and
+// the links of a sub menu.
+using System;
+using System.Collections.ObjectModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraBars
+{
+    public enum BarItemVisibility
+    {
+        Always,
+        Never,
+        OnlyInCustomizing,
+        OnlyInRuntime
+    }
+
+    public enum BarItemLinkAlignment
+    {
+        Default,
+        Left,
+        Right
+    }
+
+    [Flags]
+    public enum BarCanDockStyle
+    {
+        None = 0,
+        Floating = 1,
+        Left = 2,
+        Top = 4,
+        Right = 8,
+        Bottom = 16,
+        Standalone = 32,
+        All = 63
+    }
+
+    [Serializable]
+    public class BarManagerCategory
+    {
+        public string Name { get; set; }
+
+        public Guid Guid { get; set; }
+    }
+
+    public class BarItemLink
+    {
+        internal BarItemLink(BarItem item, bool beginGroup)
+        {
+            Item = item;
+            BeginGroup = beginGroup;
+        }
+
+        public BarItem Item { get; private set; }
+
+        /// <summary>
+        /// Whether a separator comes before the link.
+        /// </summary>
+        public bool BeginGroup { get; set; }
+    }
+
+    public class BarCheckItemLink : BarItemLink
+    {
+        internal BarCheckItemLink(BarCheckItem item, bool beginGroup)
+            : base(item, beginGroup)
+        {
+        }
+    }
+
+    public class BarItemLinkCollection : Collection<BarItemLink>
+    {
+        public BarItemLink Add(BarItem item)
+        {
+            return Add(item, false);
+        }
+
+        public BarItemLink Add(BarItem item, bool beginGroup)
+        {
+            var link = CreateLink(item, beginGroup);
+            Add(link);
+            return link;
+        }
+
+        public BarItemLink Insert(int index, BarItem item)
+        {
+            var link = CreateLink(item, false);
+            Insert(index, link);
+            return link;
+        }
+
+        static BarItemLink CreateLink(BarItem item, bool beginGroup)
+        {
+            var checkItem = item as BarCheckItem;
+            return checkItem != null ? new BarCheckItemLink(checkItem, beginGroup) : new BarItemLink(item, beginGroup);
+        }
+
+        /// <summary>
+        /// Fills the menu with the links' items as they are now, separators before the groups.
+        /// </summary>
+        internal void FillMenu(ToolStripItemCollection menu)
+        {
+            menu.Clear();
+            foreach (var link in this)
+            {
+                var item = link.Item.CreateMenuItem();
+                if (link.BeginGroup && menu.Count > 0 && item.Available)
+                {
+                    menu.Add(new ToolStripSeparator());
+                }
+                menu.Add(item);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A sub menu: a drop-down button on a bar, a sub menu in a menu; its links are listed when it opens.
+    /// </summary>
+    public class BarSubItem : BarItem
+    {
+        public BarSubItem()
+        {
+            ItemLinks = new BarItemLinkCollection();
+        }
+
+        public BarItemLinkCollection ItemLinks { get; private set; }
+
+        public BarItemLinkAlignment Alignment { get; set; }
+
+        protected override ToolStripItem CreateBarLink()
+        {
+            var button = new ToolStripDropDownButton(Caption) { Name = Name, Enabled = Enabled, ImageIndex = ImageIndex };
+            if (Glyph != null)
+            {
+                button.Image = Glyph;
+            }
+            button.DisplayStyle = PaintStyle == BarItemPaintStyle.CaptionInMenu && (ImageIndex >= 0 || Glyph != null)
+                ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.ImageAndText;
+            button.ToolTipText = Caption;
+            if (Alignment == BarItemLinkAlignment.Right)
+            {
+                button.Alignment = ToolStripItemAlignment.Right;
+            }
+            AttachMenu(button);
+            return button;
+        }
+
+        internal override ToolStripItem CreateMenuItem()
+        {
+            var item = (ToolStripMenuItem)base.CreateMenuItem();
+            AttachMenu(item);
+            return item;
+        }
+
+        void AttachMenu(ToolStripDropDownItem item)
+        {
+            item.DropDown.ImageList = Manager == null ? null : Manager.Images;
+            // A placeholder, so that the item shows its arrow before it is first opened.
+            item.DropDownItems.Add(new ToolStripMenuItem());
+            item.DropDownOpening += (sender, e) =>
+            {
+                item.DropDown.ImageList = Manager == null ? null : Manager.Images;
+                ItemLinks.FillMenu(item.DropDownItems);
+            };
+        }
+    }
+
+    /// <summary>
+    /// A check item: a click toggles it; Checked and Down are one state.
+    /// </summary>
+    public class BarCheckItem : BarButtonItem
+    {
+        public BarCheckItem()
+        {
+            ButtonStyle = BarButtonStyle.Check;
+        }
+
+        public BarCheckItem(BarManager manager, bool check)
+            : this()
+        {
+            Manager = manager;
+            if (manager != null)
+            {
+                manager.Items.Add(this);
+            }
+            Checked = check;
+        }
+
+        public bool Checked
+        {
+            get { return Down; }
+            set { Down = value; }
+        }
+    }
+
+    /// <summary>
+    /// An editor on a bar: its caption, a drop-down list of an image combo box's items and the editor's other
+    /// buttons.
+    /// </summary>
+    public class BarEditItem : BarItem
+    {
+        object m_editValue;
+        ComboBox m_combo;
+        bool m_filling;
+
+        public event EventHandler EditValueChanged;
+
+        public RepositoryItem Edit { get; set; }
+
+        public int Width { get; set; }
+
+        public object EditValue
+        {
+            get { return m_editValue; }
+            set
+            {
+                if (Equals(m_editValue, value))
+                {
+                    return;
+                }
+                m_editValue = value;
+                FillCombo();
+                var handler = EditValueChanged;
+                if (handler != null)
+                {
+                    handler(this, EventArgs.Empty);
+                }
+            }
+        }
+
+        protected override ToolStripItem CreateBarLink()
+        {
+            var panel = new FlowLayoutPanel { AutoSize = true, WrapContents = false, BackColor = Color.Transparent, Margin = Padding.Empty, Name = Name };
+            if (PaintStyle == BarItemPaintStyle.Caption && !string.IsNullOrEmpty(Caption))
+            {
+                panel.Controls.Add(new Label { Text = Caption, AutoSize = true, Anchor = AnchorStyles.Left, Margin = new Padding(3, 5, 0, 0) });
+            }
+            m_combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = Width > 0 ? Width : 150, Name = Name + "Combo" };
+            m_combo.DropDown += (sender, e) => FillCombo();
+            m_combo.SelectionChangeCommitted += (sender, e) =>
+            {
+                var item = m_combo.SelectedItem as ComboItem;
+                if (item != null)
+                {
+                    EditValue = item.Item.Value;
+                }
+            };
+            panel.Controls.Add(m_combo);
+            var imageCombo = Edit as RepositoryItemImageComboBox;
+            if (imageCombo != null)
+            {
+                foreach (var editorButton in imageCombo.Buttons.Where(b => b.Kind != ButtonPredefines.Combo && b.Visible))
+                {
+                    var pressed = editorButton;
+                    var button = new Button
+                    {
+                        Text = string.IsNullOrEmpty(pressed.Caption) ? "..." : pressed.Caption,
+                        AutoSize = true,
+                        AutoSizeMode = AutoSizeMode.GrowAndShrink,
+                        Margin = new Padding(1, 0, 1, 0)
+                    };
+                    button.Click += (sender, e) => imageCombo.RaiseButtonClick(pressed);
+                    panel.Controls.Add(button);
+                }
+            }
+            FillCombo();
+            return new ToolStripControlHost(panel) { Name = Name };
+        }
+
+        /// <summary>
+        /// Lists the image combo's items as they are now and selects the edit value's.
+        /// </summary>
+        void FillCombo()
+        {
+            var imageCombo = Edit as RepositoryItemImageComboBox;
+            if (m_combo == null || imageCombo == null || m_filling)
+            {
+                return;
+            }
+            m_filling = true;
+            m_combo.BeginUpdate();
+            m_combo.Items.Clear();
+            foreach (var item in imageCombo.Items)
+            {
+                m_combo.Items.Add(new ComboItem(item));
+            }
+            m_combo.SelectedItem = m_combo.Items.Cast<ComboItem>().FirstOrDefault(i => Equals(i.Item.Value, m_editValue));
+            m_combo.EndUpdate();
+            m_filling = false;
+        }
+
+        sealed class ComboItem
+        {
+            public ComboItem(ImageComboBoxItem item)
+            {
+                Item = item;
+            }
+
+            public ImageComboBoxItem Item { get; private set; }
+
+            public override string ToString()
+            {
+                return Item.Description;
+            }
+        }
+    }
+}
