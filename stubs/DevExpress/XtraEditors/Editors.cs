@@ -16,6 +16,32 @@ namespace DevExpress.XtraEditors
 
     public class SimpleButton : Button
     {
+        ToolTip m_toolTip;
+
+        /// <summary>
+        /// The text of the button's tool tip.
+        /// </summary>
+        public string ToolTip
+        {
+            get { return m_toolTip == null ? string.Empty : m_toolTip.GetToolTip(this); }
+            set
+            {
+                if (m_toolTip == null)
+                {
+                    m_toolTip = new ToolTip();
+                }
+                m_toolTip.SetToolTip(this, value);
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && m_toolTip != null)
+            {
+                m_toolTip.Dispose();
+            }
+            base.Dispose(disposing);
+        }
     }
 
     public enum LabelAutoSizeMode
@@ -29,6 +55,10 @@ namespace DevExpress.XtraEditors
     public class LabelControl : Label
     {
         readonly AppearanceObject m_appearance = new AppearanceObject();
+        readonly ToolTip m_ownToolTip = new ToolTip();
+        string m_toolTip = string.Empty;
+        SuperToolTip m_superTip;
+        ToolTipController m_toolTipController;
 
         public LabelControl()
         {
@@ -44,6 +74,68 @@ namespace DevExpress.XtraEditors
         {
             get { return AutoSize ? LabelAutoSizeMode.Default : LabelAutoSizeMode.None; }
             set { AutoSize = value != LabelAutoSizeMode.None; }
+        }
+
+        public string ToolTip
+        {
+            get { return m_toolTip; }
+            set
+            {
+                m_toolTip = value;
+                UpdateToolTip();
+            }
+        }
+
+        public SuperToolTip SuperTip
+        {
+            get { return m_superTip; }
+            set
+            {
+                m_superTip = value;
+                UpdateToolTip();
+            }
+        }
+
+        /// <summary>
+        /// The controller whose tool tip the label shows, its super tip where the controller's type says so.
+        /// </summary>
+        public ToolTipController ToolTipController
+        {
+            get { return m_toolTipController; }
+            set
+            {
+                if (m_toolTipController != null)
+                {
+                    m_toolTipController.TypeChanged -= toolTipController_TypeChanged;
+                }
+                m_ownToolTip.SetToolTip(this, null);
+                m_toolTipController = value;
+                if (m_toolTipController != null)
+                {
+                    m_toolTipController.TypeChanged += toolTipController_TypeChanged;
+                }
+                UpdateToolTip();
+            }
+        }
+
+        void toolTipController_TypeChanged(object sender, EventArgs e)
+        {
+            UpdateToolTip();
+        }
+
+        void UpdateToolTip()
+        {
+            var superTip = m_toolTipController != null && m_toolTipController.ToolTipType == ToolTipType.SuperTip && m_superTip != null;
+            (m_toolTipController == null ? m_ownToolTip : m_toolTipController.ToolTip).SetToolTip(this, superTip ? m_superTip.Text : m_toolTip);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                m_ownToolTip.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         protected override void OnCreateControl()
@@ -162,6 +254,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemCheckEdit : RepositoryItem
     {
         readonly CheckBox m_owner;
+        string m_caption;
 
         /// <summary>
         /// The settings of the check box a grid paints in a cell.
@@ -175,14 +268,37 @@ namespace DevExpress.XtraEditors.Repository
             m_owner = owner;
         }
 
+        public event EventHandler EditValueChanged;
+
         public bool AutoHeight { get; set; }
 
         public StyleIndeterminate NullStyle { get; set; }
 
+        /// <summary>
+        /// Tells that the box in a cell was toggled.
+        /// </summary>
+        internal void OnEditValueChanged()
+        {
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The text beside the box; a grid's check box shows none.
+        /// </summary>
         public string Caption
         {
-            get { return m_owner.Text; }
-            set { m_owner.Text = value; }
+            get { return m_owner == null ? m_caption : m_owner.Text; }
+            set
+            {
+                if (m_owner == null)
+                {
+                    m_caption = value;
+                }
+                else
+                {
+                    m_owner.Text = value;
+                }
+            }
         }
     }
 

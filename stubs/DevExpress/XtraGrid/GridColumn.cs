@@ -17,6 +17,7 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumn()
         {
             VisibleIndex = -1;
+            ImageIndex = -1;
             Width = 75;
             AppearanceCell = new AppearanceObject();
             OptionsColumn = new OptionsColumn();
@@ -41,6 +42,20 @@ namespace DevExpress.XtraGrid.Columns
         public int Width { get; set; }
 
         public int MinWidth { get; set; }
+
+        /// <summary>
+        /// Kept only: a fixed column is as wide as its width or its minimum width.
+        /// </summary>
+        public int MaxWidth { get; set; }
+
+        /// <summary>
+        /// The index of the header's image in the view's images; -1 for none.
+        /// </summary>
+        public int ImageIndex { get; set; }
+
+        public System.Drawing.StringAlignment ImageAlignment { get; set; }
+
+        public string ToolTip { get; set; }
 
         public ColumnGroupInterval GroupInterval { get; set; }
 
@@ -87,6 +102,7 @@ namespace DevExpress.XtraGrid.Columns
                 Name = Name,
                 HeaderText = OptionsColumn.ShowCaption ? Caption : string.Empty,
                 Tag = this,
+                ToolTipText = ToolTip ?? string.Empty,
                 SortMode = DataGridViewColumnSortMode.NotSortable,
                 Width = Math.Max(Width, MinWidth),
                 MinimumWidth = Math.Max(2, MinWidth)
@@ -139,6 +155,8 @@ namespace DevExpress.XtraGrid.Columns
         public DefaultBoolean AllowGroup { get; set; }
 
         public bool AllowMove { get; set; }
+
+        public bool AllowShowHide { get; set; }
 
         public bool AllowSize { get; set; }
 

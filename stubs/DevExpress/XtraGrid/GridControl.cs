@@ -27,8 +27,12 @@ namespace DevExpress.XtraGrid
         public GridControl()
         {
             m_table = new GridTable();
+            m_table.KeyUp += (sender, e) => OnKeyUp(e);
             Controls.Add(m_table);
+            LookAndFeel = new DevExpress.LookAndFeel.UserLookAndFeel();
         }
+
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; private set; }
 
         internal DataGridView Table
         {

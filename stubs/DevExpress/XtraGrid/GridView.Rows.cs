@@ -47,15 +47,31 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
     public class GridHitInfo
     {
-        public GridHitInfo(bool inRow)
+        public GridHitInfo(bool inRow, GridColumn column)
         {
             InRow = inRow;
+            Column = column;
         }
 
         /// <summary>
         /// Whether the point is over a data or group row.
         /// </summary>
         public bool InRow { get; private set; }
+
+        /// <summary>
+        /// The column whose header the point is over; null elsewhere.
+        /// </summary>
+        public GridColumn Column { get; private set; }
+
+        public bool InColumn
+        {
+            get { return Column != null; }
+        }
+
+        public bool InColumnPanel
+        {
+            get { return Column != null; }
+        }
     }
 }
 
@@ -100,6 +116,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsSelection
     {
         public bool MultiSelect { get; set; }
+
+        public bool EnableAppearanceFocusedCell { get; set; }
     }
 
     public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
@@ -150,6 +168,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public event MouseEventHandler MouseUp;
 
+        public event MouseEventHandler MouseDown;
+
+        public event KeyEventHandler KeyUp;
+
+        public event CellValueChangedEventHandler CellValueChanged;
+
+        public event RowCellClickEventHandler RowCellClick;
+
         /// <summary>
         /// Greater than 0: the rows are grouped by the first sort column, which is then not shown as a column.
         /// </summary>
@@ -182,7 +208,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>
         /// The handles of the selected rows in the order they are shown; group rows have negative handles.
         /// </summary>
-        public int[] GetSelectedRows()
+        public override int[] GetSelectedRows()
         {
             if (m_table == null)
             {
@@ -194,7 +220,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridHitInfo CalcHitInfo(Point point)
         {
             var hit = m_table == null ? DataGridView.HitTestInfo.Nowhere : m_table.HitTest(point.X, point.Y);
-            return new GridHitInfo(hit.RowIndex >= 0 && (hit.Type == DataGridViewHitTestType.Cell || hit.Type == DataGridViewHitTestType.RowHeader));
+            var column = hit.Type == DataGridViewHitTestType.ColumnHeader && hit.ColumnIndex >= 0 ? (GridColumn)m_table.Columns[hit.ColumnIndex].Tag : null;
+            return new GridHitInfo(hit.RowIndex >= 0 && (hit.Type == DataGridViewHitTestType.Cell || hit.Type == DataGridViewHitTestType.RowHeader), column);
         }
 
         int RowHandleAt(int index)
@@ -257,6 +284,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         void AttachTable()
         {
             m_table.MouseUp += (sender, e) => MouseUp?.Invoke(this, e);
+            m_table.MouseDown += (sender, e) => MouseDown?.Invoke(this, e);
+            m_table.KeyUp += (sender, e) => KeyUp?.Invoke(this, e);
             m_table.SelectionChanged += (sender, e) =>
             {
                 if (!m_filling)
@@ -277,14 +306,15 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>
-        /// Raises CellValueChanging, then sets the row's property of the column's field name.
+        /// Raises CellValueChanging, sets the row's property of the column's field name, then raises CellValueChanged.
         /// </summary>
-        void SetRowCellValue(int rowHandle, GridColumn column, object value)
+        public void SetRowCellValue(int rowHandle, GridColumn column, object value)
         {
             CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
             var row = GetRow(rowHandle);
             TypeDescriptor.GetProperties(row)[column.FieldName].SetValue(row, value);
             m_table.Invalidate();
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
         }
 
         /// <summary>
@@ -351,8 +381,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>
-        /// A plain left click on a group row expands or collapses it; on an editable cell it toggles a check box or
-        /// opens the list of an image combo.
+        /// A plain left click on a group row expands or collapses it; on a data cell it raises RowCellClick and, where
+        /// the view and the cell are editable, toggles a check box (raising its editor's EditValueChanged) or opens
+        /// the list of an image combo.
         /// </summary>
         void table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
@@ -372,7 +403,11 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             }
             var column = e.ColumnIndex < 0 ? null : (GridColumn)m_table.Columns[e.ColumnIndex].Tag;
-            if (column == null || !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly)
+            if (column != null)
+            {
+                RowCellClick?.Invoke(this, new RowCellClickEventArgs(handle, column, GetValue(GetRow(handle), column.FieldName)));
+            }
+            if (column == null || !OptionsBehavior.Editable || !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly)
             {
                 return;
             }
@@ -380,6 +415,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (editor is RepositoryItemCheckEdit)
             {
                 SetRowCellValue(handle, column, !Equals(GetValue(GetRow(handle), column.FieldName), true));
+                ((RepositoryItemCheckEdit)editor).OnEditValueChanged();
             }
             else if (editor is RepositoryItemImageComboBox)
             {

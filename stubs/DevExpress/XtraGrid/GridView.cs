@@ -66,7 +66,22 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>
         /// Reads the rows again from the grid control's data source.
         /// </summary>
-        internal abstract void RefreshData();
+        public abstract void RefreshData();
+    }
+
+    /// <summary>
+    /// A view of rows and columns.
+    /// </summary>
+    public abstract class ColumnView : BaseView
+    {
+        public abstract object GetRow(int rowHandle);
+
+        public abstract int[] GetSelectedRows();
+
+        /// <summary>
+        /// Closes the cell editor open.
+        /// </summary>
+        public abstract void CloseEditor();
     }
 }
 
@@ -84,6 +99,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AllowFilter { get; set; }
 
         public bool AllowGroup { get; set; }
+
+        public bool AllowQuickHideColumns { get; set; }
     }
 
     public class GridOptionsFilter
@@ -122,9 +139,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowDetailButtons { get; set; }
 
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
+
+        public GridAnimationType AnimationType { get; set; }
+
+        public DefaultBoolean ShowHorizontalLines { get; set; }
+
+        public DefaultBoolean ShowPreviewRowLines { get; set; }
+
+        public DefaultBoolean ShowVerticalLines { get; set; }
     }
 
-    public partial class GridView : BaseView, ISupportInitialize
+    public partial class GridView : ColumnView, ISupportInitialize
     {
         const int InvalidRowHandle = int.MinValue;
 
@@ -173,7 +198,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             get { return m_rows.Count; }
         }
 
-        public object GetRow(int rowHandle)
+        public override object GetRow(int rowHandle)
         {
             return rowHandle >= 0 && rowHandle < m_rows.Count ? m_rows[rowHandle] : null;
         }
@@ -188,7 +213,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             EndUpdate();
         }
 
-        internal override void RefreshData()
+        public override void RefreshData()
         {
             if (IsUpdateLocked || GridControl == null)
             {
@@ -213,7 +238,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         bool Fits(object row)
         {
-            return m_columns.All(c => c.FilterInfo == null || c.FilterInfo.FilterCriteria.Fit(name => GetValue(row, name)));
+            return m_columns.All(c => c.FilterInfo == null || c.FilterInfo.FilterCriteria.Fit(name => GetValue(row, name))) && FitsFindText(row);
         }
 
         /// <summary>
@@ -321,6 +346,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// </summary>
         void table_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
+            if (e.RowIndex == -1 && e.ColumnIndex >= 0)
+            {
+                PaintColumnHeader(e, (GridColumn)m_table.Columns[e.ColumnIndex].Tag);
+            }
             if (e.RowIndex < 0 || e.ColumnIndex < 0 || RowHandleAt(e.RowIndex) < 0)
             {
                 return;
