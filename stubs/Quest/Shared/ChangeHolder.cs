@@ -13,6 +13,15 @@ namespace Quest.Shared.Changing
 
     public class ChangeHolder<T> : IChangeHolder<T>
     {
+        public ChangeHolder()
+        {
+        }
+
+        public ChangeHolder(T value)
+        {
+            Value = value;
+        }
+
         public T Value { get; private set; }
 
         public event EventHandler Changed;
@@ -33,5 +42,21 @@ namespace Quest.Shared.Changing
                 handler(this, EventArgs.Empty);
             }
         }
+    }
+
+    /// <summary>
+    /// The value before and after a change.
+    /// </summary>
+    public class ValueChangedEventArgs<T> : EventArgs
+    {
+        public ValueChangedEventArgs(T oldValue, T newValue)
+        {
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public T OldValue { get; private set; }
+
+        public T NewValue { get; private set; }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Quest.Common.Forms.DE (the maker's forms library): the grid control with its grid view, and
 // the grid helpers.
 using System.Collections.Generic;
+using System.Linq;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
@@ -20,6 +21,23 @@ namespace Quest.Common.Forms.DE
 
     public static class DEGridHelper
     {
+        /// <summary>
+        /// The handles of the data rows the view shows, in their order, those in closed groups too.
+        /// </summary>
+        public static IEnumerable<int> GetDataHandles(GridView view)
+        {
+            return Enumerable.Range(0, view.RowCount);
+        }
+
+        /// <summary>
+        /// The handles of the data rows among the rows, a group row standing for its data rows.
+        /// </summary>
+        public static IEnumerable<int> GetDataHandles(GridView view, int[] rowHandles)
+        {
+            return rowHandles.SelectMany(handle => handle >= 0 ? new[] { handle }
+                : Enumerable.Range(0, view.GetChildRowCount(handle)).Select(i => view.GetChildRowHandle(handle, i))).Distinct();
+        }
+
         /// <summary>
         /// A filter that lets through the rows whose value of the column is one of the values.
         /// </summary>

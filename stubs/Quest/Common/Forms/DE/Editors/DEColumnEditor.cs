@@ -20,7 +20,11 @@ namespace Quest.Common.Forms.DE.Editors
         Filtering = 8,
         AdvancedFiltering = 16,
         ValueColumn = 32,
-        Basic = 64
+        Basic = 64,
+        /// <summary>
+        /// Only the value's own icon, centred.
+        /// </summary>
+        CustomImageOnly = IconEditor
     }
 
     public class DEColumnEditor : RepositoryItemImageComboBox

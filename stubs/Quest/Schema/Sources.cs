@@ -1,0 +1,102 @@
+// Stand-in for Quest.Schema.Common.Interfaces.Sources (the product's interface library): a comparison's
+// sources, each a connection or a snapshot, with the slots chosen as source and target.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using Quest.Shared.Changing;
+
+namespace Quest.Schema.Common.Interfaces
+{
+    /// <summary>
+    /// The name a source is shown by.
+    /// </summary>
+    public class FriendlyName
+    {
+        public FriendlyName(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Sources
+{
+    public enum SourceInfoTypes
+    {
+        Connection,
+        Snapshot
+    }
+
+    public class SourceInfo
+    {
+        public SourceInfo(SourceInfoTypes type, FriendlyName friendlyName)
+        {
+            Type = type;
+            FriendlyName = friendlyName;
+        }
+
+        public SourceInfoTypes Type { get; private set; }
+
+        public FriendlyName FriendlyName { get; private set; }
+    }
+
+    /// <summary>
+    /// The sources by slot number (their position), and the slots that are the source and the target; a slot
+    /// number changes with the entries removed before it, and is cleared when its entry is removed.
+    /// </summary>
+    public class SourceInfoCollection : Collection<SourceInfo>
+    {
+        int? m_sourceSlotNumber;
+        int? m_targetSlotNumber;
+
+        public event EventHandler<ValueChangedEventArgs<int?>> SourceIndexChanged;
+
+        public event EventHandler<ValueChangedEventArgs<int?>> TargetIndexChanged;
+
+        public IEnumerable<int> Slots
+        {
+            get { return Enumerable.Range(0, Count); }
+        }
+
+        public int? SourceSlotNumber
+        {
+            get { return m_sourceSlotNumber; }
+            set { SetSlot(ref m_sourceSlotNumber, value, SourceIndexChanged); }
+        }
+
+        public int? TargetSlotNumber
+        {
+            get { return m_targetSlotNumber; }
+            set { SetSlot(ref m_targetSlotNumber, value, TargetIndexChanged); }
+        }
+
+        void SetSlot(ref int? slot, int? value, EventHandler<ValueChangedEventArgs<int?>> changed)
+        {
+            if (slot == value)
+            {
+                return;
+            }
+            var old = slot;
+            slot = value;
+            if (changed != null)
+            {
+                changed(this, new ValueChangedEventArgs<int?>(old, value));
+            }
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            base.RemoveItem(index);
+            SourceSlotNumber = SlotAfterRemove(m_sourceSlotNumber, index);
+            TargetSlotNumber = SlotAfterRemove(m_targetSlotNumber, index);
+        }
+
+        static int? SlotAfterRemove(int? slot, int index)
+        {
+            return slot == index ? null : slot > index ? slot - 1 : slot;
+        }
+    }
+}
