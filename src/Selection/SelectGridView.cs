@@ -18,6 +18,7 @@ using Quest.Common.Forms.DE;
 using Quest.Schema.Common.Scripter;
 using Quest.Schema.Common.UI.Common;
 using Quest.Shared;
+using Changing = Quest.Shared.Changing;
 
 namespace Quest.Schema.Common.UI.Selection
 {
@@ -716,6 +717,7 @@ namespace Quest.Schema.Common.UI.Selection
                 }
             }
             RefreshData();
+            OnSelectionChanged(changesitems);
         }
 
         /// <summary>
@@ -750,6 +752,7 @@ namespace Quest.Schema.Common.UI.Selection
                 }
             }
             RefreshData();
+            OnSelectionChanged(changesitems);
         }
 
         /// <summary>
@@ -808,6 +811,7 @@ namespace Quest.Schema.Common.UI.Selection
 
         void gridView_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
         {
+            this.m_focusedObjectHolder.SetValue(this.FocusedRecord);
         }
 
         void gridView_CustomDrawCell(object sender, CustomRowCellEditEventArgs e)
@@ -850,7 +854,7 @@ namespace Quest.Schema.Common.UI.Selection
         {
             if (e.Column == this.clmnChecked)
             {
-                OnSelectionChanged(new List<SelectGridViewRecord>() { this.FocusedRecord });
+                OnSelectionChanged(new List<SelectGridViewRecord>() { (SelectGridViewRecord)this.gridView.GetRow(e.RowHandle) });
             }
         }
 
