@@ -32,6 +32,7 @@ namespace Quest.Schema.Common.UI.Example
             form.AddPage("Properties", new PropertiesPage());
             form.AddPage("Actions", new ActionsPage());
             form.AddPage("Mapping", new MappingPage());
+            form.AddPage("Selection", new SelectionPage());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }

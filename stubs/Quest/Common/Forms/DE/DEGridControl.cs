@@ -1,7 +1,8 @@
-// Stand-in for Quest.Common.Forms.DE (the maker's forms library): the grid control with its grid view, and
-// the grid helpers.
+// Stand-in for Quest.Common.Forms.DE (the maker's forms library): the grid control with its grid view and
+// popup menu, and the grid helpers.
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
@@ -12,9 +13,37 @@ namespace Quest.Common.Forms.DE
 {
     public class DEGridControl : GridControl
     {
-        public GridView GridView { get; set; }
+        GridView m_gridView;
+
+        /// <summary>
+        /// The grid's view; a right click on its rows shows the popup menu.
+        /// </summary>
+        public GridView GridView
+        {
+            get { return m_gridView; }
+            set
+            {
+                if (m_gridView != null)
+                {
+                    m_gridView.MouseUp -= gridView_MouseUp;
+                }
+                m_gridView = value;
+                if (m_gridView != null)
+                {
+                    m_gridView.MouseUp += gridView_MouseUp;
+                }
+            }
+        }
 
         public PopupMenu PopupMenu { get; set; }
+
+        void gridView_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Right && PopupMenu != null)
+            {
+                PopupMenu.ShowPopup(Control.MousePosition);
+            }
+        }
 
         public bool DisableGroupColumn { get; set; }
     }
