@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Linq;
 using Quest.Schema.Common.UI.TextViewer.CodeComparer;
 using Quest.Schema.Common.UI.TextViewer.CodeComparer.Repository;
 using Xunit;
@@ -66,6 +68,40 @@ namespace Quest.Schema.Common.UI.Tests
             Assert.Equal(-3, list.Search(0, -1, 15));
             Assert.Equal(-2, list.Search(2, 1, 10));
             Assert.Equal(10, list.KeyOfValue("b", 0));
+        }
+
+        [Fact]
+        public void CompareMarksTheAddedAndTheChangedLinesOnTheirSides()
+        {
+            const string source = "CREATE TABLE dbo.Orders (\r\n  Id int NOT NULL,\r\n  Customer nvarchar(50) NULL,\r\n  Status int NOT NULL,\r\n  Created datetime NOT NULL\r\n)";
+            const string target = "CREATE TABLE dbo.Orders (\r\n  Id int NOT NULL,\r\n  Customer nvarchar(100) NULL,\r\n  Status int NOT NULL,\r\n  Amount money NULL,\r\n  Created datetime NOT NULL\r\n)";
+            var mark = Color.FromArgb(230, 218, 241);
+            var language = SyntaxEditorAdv.GetSyntaxLanguages().GetLanguage(SyntaxLanguages.Language.SQL_MS, false);
+            var compare = new CodeCompareControl();
+            foreach (var editor in new[] { compare.LeftEditor, compare.RightEditor })
+            {
+                editor.HighlightBackColor = mark;
+                editor.HighlightForeColor = Color.Black;
+            }
+            compare.HighlightModificationBackColor = mark;
+            compare.HighlightModificationForeColor = Color.Black;
+            compare.SetSettingsSE(SyntaxEditorAdv.Settings.AutoOutlining | SyntaxEditorAdv.Settings.ReadOnly | SyntaxEditorAdv.Settings.IndicatorMarginOff);
+            compare.AddSettings(CodeCompareControl.Settings.HighlightByLines);
+            compare.AddParameter(CodeCompareControl.Parameters.LineNumberScrolling, false);
+            compare.SetSyntaxLanguage(language);
+
+            compare.SetTexts(source, target);
+            compare.Compare();
+
+            Assert.Equal("SQL (SqlServer)", compare.LeftEditor.Document.Language.Key);
+            Assert.Equal(new[] { 2 }, MarkedLines(compare.LeftEditor, mark));
+            Assert.Equal(new[] { 2, 4 }, MarkedLines(compare.RightEditor, mark));
+        }
+
+        static int[] MarkedLines(SyntaxEditorAdv editor, Color mark)
+        {
+            var lines = editor.Document.Lines;
+            return Enumerable.Range(0, lines.Count).Where(i => lines[i].BackColor == mark).ToArray();
         }
     }
 }

@@ -353,7 +353,7 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
 		/// <returns>the control settings mask</returns>
 		public Settings SetSettings(Settings settings)
 		{
-			RemoveSettings((Settings)(0x7FFFFFFF ^ settings));
+			RemoveSettings((Settings)0x7FFFFFFF ^ settings);
 			AddSettings(settings);
 			return m_nSettingsMask;
 		}

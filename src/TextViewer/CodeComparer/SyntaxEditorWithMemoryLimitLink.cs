@@ -101,7 +101,7 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
       this.containerView.SaveLayoutVersion = 0;
       this.containerView.SplitterPosition = 205;
       componentResourceManager.ApplyResources((object) this.viewer, "viewer");
-      sedocumentAdv.ComparedDocs = (SyntaxEditorAdv) null;
+      sedocumentAdv.ComparedDocs = null;
       this.viewer.Document = sedocumentAdv;
       this.viewer.HighlightBackColor = SystemColors.WindowText;
       this.viewer.HighlightForeColor = SystemColors.Window;

@@ -63,46 +63,46 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
                 switch (language)
                 {
                     case Language.SQL:
-                        strLanguageResourceName = @"TestSyntaxEditor.SyntaxEditor.Languages.Language.SQL.SqlServer.xml";
+                        strLanguageResourceName = @"Quest.Schema.Common.UI.TextViewer.Languages.Language.SQL.SqlServer.xml";
                         break;
                     case Language.XML:
-                        strLanguageResourceName = @"TestSyntaxEditor.SyntaxEditor.Languages.Language.XML.xml";
+                        strLanguageResourceName = @"Quest.Schema.Common.UI.TextViewer.Languages.Language.XML.xml";
                         break;
                     case Language.VBScript:
-                        strLanguageResourceName = @"TestSyntaxEditor.SyntaxEditor.Languages.Language.VBScript.xml";
+                        strLanguageResourceName = @"Quest.Schema.Common.UI.TextViewer.Languages.Language.VBScript.xml";
                         break;
                     case Language.JScript:
-                        strLanguageResourceName = @"TestSyntaxEditor.SyntaxEditor.Languages.Language.JScript.xml";
+                        strLanguageResourceName = @"Quest.Schema.Common.UI.TextViewer.Languages.Language.JScript.xml";
                         break;
                     case Language.CSharp_General:
-                        strLanguageResourceName = @"TestSyntaxEditor.SyntaxEditor.Languages.Language.CSharp.General.xml";
+                        strLanguageResourceName = @"Quest.Schema.Common.UI.TextViewer.Languages.Language.CSharp.General.xml";
                         break;
                     case Language.CSharp:
-                        strLanguageResourceName = @"TestSyntaxEditor.SyntaxEditor.Languages.Language.CSharp.xml";
+                        strLanguageResourceName = @"Quest.Schema.Common.UI.TextViewer.Languages.Language.CSharp.xml";
                         break;
                     case Language.SQL_MS_General:
-                        strLanguageResourceName = @"TestSyntaxEditor.SyntaxEditor.Languages.Language.SQL.SqlServer.General.xml";
+                        strLanguageResourceName = @"Quest.Schema.Common.UI.TextViewer.Languages.Language.SQL.SqlServer.General.xml";
                         break;
                     case Language.SQL_MS:
-                        strLanguageResourceName = @"TestSyntaxEditor.SyntaxEditor.Languages.Language.SQL.SqlServer.xml";
+                        strLanguageResourceName = @"Quest.Schema.Common.UI.TextViewer.Languages.Language.SQL.SqlServer.xml";
                         break;
                     case Language.SQL_My_General:
-                        strLanguageResourceName = @"TestSyntaxEditor.SyntaxEditor.Languages.Language.SQL.MySQL.General.xml";
+                        strLanguageResourceName = @"Quest.Schema.Common.UI.TextViewer.Languages.Language.SQL.MySQL.General.xml";
                         break;
                     case Language.SQL_My:
-                        strLanguageResourceName = @"TestSyntaxEditor.SyntaxEditor.Languages.Language.SQL.MySQL.xml";
+                        strLanguageResourceName = @"Quest.Schema.Common.UI.TextViewer.Languages.Language.SQL.MySQL.xml";
                         break;
                     case Language.SQL_DB2_General:
-                        strLanguageResourceName = @"TestSyntaxEditor.SyntaxEditor.Languages.Language.SQL.DB2.General.xml";
+                        strLanguageResourceName = @"Quest.Schema.Common.UI.TextViewer.Languages.Language.SQL.DB2.General.xml";
                         break;
                     case Language.SQL_DB2:
-                        strLanguageResourceName = @"TestSyntaxEditor.SyntaxEditor.Languages.Language.SQL.DB2.xml";
+                        strLanguageResourceName = @"Quest.Schema.Common.UI.TextViewer.Languages.Language.SQL.DB2.xml";
                         break;
                     case Language.SQL_ORACLE_General:
-                        strLanguageResourceName = @"TestSyntaxEditor.SyntaxEditor.Languages.Language.SQL.Oracle.General.xml";
+                        strLanguageResourceName = @"Quest.Schema.Common.UI.TextViewer.Languages.Language.SQL.Oracle.General.xml";
                         break;
                     case Language.SQL_ORACLE:
-                        strLanguageResourceName = @"TestSyntaxEditor.SyntaxEditor.Languages.Language.SQL.Oracle.xml";
+                        strLanguageResourceName = @"Quest.Schema.Common.UI.TextViewer.Languages.Language.SQL.Oracle.xml";
                         break;
                     case Language.Plain:
                         break;

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Text.RegularExpressions;
 
 namespace ActiproSoftware.SyntaxEditor
@@ -40,12 +41,16 @@ namespace ActiproSoftware.SyntaxEditor
     }
 
     /// <summary>
-    /// A line of a document: its offsets exclude the line terminator.
+    /// A line of a document: its offsets exclude the line terminator; its back colour is shown by the editor.
     /// </summary>
     public class DocumentLine
     {
-        internal DocumentLine(int startOffset, int endOffset)
+        readonly Document m_document;
+        Color m_backColor;
+
+        internal DocumentLine(Document document, int startOffset, int endOffset)
         {
+            m_document = document;
             StartOffset = startOffset;
             EndOffset = endOffset;
         }
@@ -53,20 +58,31 @@ namespace ActiproSoftware.SyntaxEditor
         public int StartOffset { get; private set; }
 
         public int EndOffset { get; private set; }
+
+        public Color BackColor
+        {
+            get { return m_backColor; }
+            set
+            {
+                m_backColor = value;
+                m_document.OnViewChanged();
+            }
+        }
     }
 
     public class DocumentLineCollection : IEnumerable
     {
         readonly List<DocumentLine> m_lines = new List<DocumentLine>();
 
-        internal DocumentLineCollection(string text)
+        internal DocumentLineCollection(Document document)
         {
+            string text = document.Text;
             int start = 0;
             for (int i = 0; i < text.Length; i++)
             {
                 if (text[i] == '\r' || text[i] == '\n')
                 {
-                    m_lines.Add(new DocumentLine(start, i));
+                    m_lines.Add(new DocumentLine(document, start, i));
                     if (text[i] == '\r' && i + 1 < text.Length && text[i + 1] == '\n')
                     {
                         i++;
@@ -74,7 +90,7 @@ namespace ActiproSoftware.SyntaxEditor
                     start = i + 1;
                 }
             }
-            m_lines.Add(new DocumentLine(start, text.Length));
+            m_lines.Add(new DocumentLine(document, start, text.Length));
         }
 
         public DocumentLine this[int index]
@@ -166,9 +182,19 @@ namespace ActiproSoftware.SyntaxEditor
 
     public class SyntaxLanguage
     {
+        static readonly SyntaxLanguage s_plainText = new SyntaxLanguage("Plain Text");
+
         public SyntaxLanguage(string key)
         {
             Key = key;
+        }
+
+        /// <summary>
+        /// The language of plain text: white space, words and single characters.
+        /// </summary>
+        public static SyntaxLanguage PlainText
+        {
+            get { return s_plainText; }
         }
 
         public string Key { get; internal set; }
@@ -241,7 +267,7 @@ namespace ActiproSoftware.SyntaxEditor
 
         public DocumentLineCollection Lines
         {
-            get { return m_lines ?? (m_lines = new DocumentLineCollection(m_text)); }
+            get { return m_lines ?? (m_lines = new DocumentLineCollection(this)); }
         }
 
         public SpanIndicatorLayerCollection SpanIndicatorLayers
@@ -304,7 +330,7 @@ namespace ActiproSoftware.SyntaxEditor
         /// </summary>
         public TokenStream GetTokenStream(int offset)
         {
-            var tokens = Tokens;
+            var tokens = Tokens.List;
             int index = 0;
             while (index < tokens.Count && tokens[index].EndOffset <= offset)
             {
@@ -313,12 +339,25 @@ namespace ActiproSoftware.SyntaxEditor
             return new TokenStream(tokens, m_text.Length, index);
         }
 
-        internal IList<IToken> Tokens
+        public TokenCollection Tokens
         {
-            get { return m_tokens ?? (m_tokens = (m_language ?? new SyntaxLanguage(string.Empty)).Tokenize(m_text)); }
+            get { return new TokenCollection(this, m_tokens ?? (m_tokens = (m_language ?? new SyntaxLanguage(string.Empty)).Tokenize(m_text))); }
+        }
+
+        public string GetTokenText(IToken token)
+        {
+            return m_text.Substring(token.StartOffset, token.EndOffset - token.StartOffset);
         }
 
         internal void PerformAutomaticOutlining()
+        {
+            PerformAutomaticOutlining(new DocumentModificationEventArgs(true));
+        }
+
+        /// <summary>
+        /// Builds the outlining nodes again; an outlining language is told when it is done.
+        /// </summary>
+        internal void PerformAutomaticOutlining(DocumentModificationEventArgs e)
         {
             var language = m_language as Addons.Dynamic.DynamicOutliningSyntaxLanguage;
             m_outlining.RootNode.Clear();
@@ -326,6 +365,7 @@ namespace ActiproSoftware.SyntaxEditor
             if (m_outlining.Mode == OutliningMode.Automatic && language != null)
             {
                 language.PerformAutomaticOutlining(this, new TextRange(0, m_text.Length));
+                language.AutomaticOutliningComplete(this, e);
             }
         }
 
@@ -354,11 +394,12 @@ namespace ActiproSoftware.SyntaxEditor
             m_text = text;
             m_lines = null;
             m_tokens = null;
-            PerformAutomaticOutlining();
+            var args = new DocumentModificationEventArgs(programmatic);
+            PerformAutomaticOutlining(args);
             var handler = TextChanged;
             if (handler != null)
             {
-                handler(this, new DocumentModificationEventArgs(programmatic));
+                handler(this, args);
             }
         }
 

@@ -16,6 +16,20 @@ namespace ActiproSoftware.SyntaxEditor
             BackColor = backColor;
         }
 
+        public HighlightingStyle(string key, string name, Color foreColor, Color backColor, ActiproSoftware.ComponentModel.DefaultableBoolean bold, ActiproSoftware.ComponentModel.DefaultableBoolean italic, HighlightingStyleLineStyle underlineStyle)
+            : this(key, name, foreColor, backColor)
+        {
+            Bold = bold;
+            Italic = italic;
+            UnderlineStyle = underlineStyle;
+        }
+
+        public ActiproSoftware.ComponentModel.DefaultableBoolean Bold { get; private set; }
+
+        public ActiproSoftware.ComponentModel.DefaultableBoolean Italic { get; private set; }
+
+        public HighlightingStyleLineStyle UnderlineStyle { get; private set; }
+
         public string Key { get; private set; }
 
         public string Name { get; private set; }
@@ -23,6 +37,12 @@ namespace ActiproSoftware.SyntaxEditor
         public Color ForeColor { get; private set; }
 
         public Color BackColor { get; private set; }
+    }
+
+    public enum HighlightingStyleLineStyle
+    {
+        None,
+        Solid
     }
 
     public abstract class SpanIndicator
@@ -42,6 +62,44 @@ namespace ActiproSoftware.SyntaxEditor
         public SpanIndicatorLayer Layer { get; internal set; }
 
         protected virtual void DrawMarks(PaintEventArgs e, EditorView view, Rectangle bounds, int displayLineIndex, TextRange textRange)
+        {
+        }
+
+        /// <summary>
+        /// Draws the indicator's glyph in the indicator margin, where HasGlyph says it has one.
+        /// </summary>
+        public virtual void DrawGlyph(PaintEventArgs e, Rectangle bounds)
+        {
+        }
+
+        public virtual bool HasGlyph
+        {
+            get { return false; }
+        }
+    }
+
+    /// <summary>
+    /// A breakpoint: its span in the given colours, a glyph in the indicator margin.
+    /// </summary>
+    public class BreakpointSpanIndicator : HighlightingStyleSpanIndicator
+    {
+        public BreakpointSpanIndicator(string name, Color foreColor, Color backColor)
+            : base(name, new HighlightingStyle("BreakpointStyle", name, foreColor, backColor))
+        {
+        }
+
+        public override bool HasGlyph
+        {
+            get { return true; }
+        }
+    }
+
+    /// <summary>
+    /// A compiler error: its span is underlined in red.
+    /// </summary>
+    public class CompilerErrorSpanIndicator : SpanIndicator
+    {
+        public CompilerErrorSpanIndicator() : base("CompilerError")
         {
         }
     }
@@ -109,6 +167,15 @@ namespace ActiproSoftware.SyntaxEditor
         public void Clear()
         {
             m_indicators.Clear();
+            Changed();
+        }
+
+        /// <summary>
+        /// Removes the indicators of the name.
+        /// </summary>
+        public void Clear(string name)
+        {
+            m_indicators.RemoveAll(i => i.Name == name);
             Changed();
         }
 

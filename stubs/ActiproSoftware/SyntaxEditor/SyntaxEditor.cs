@@ -1,10 +1,12 @@
 // Stand-in for ActiproSoftware.SyntaxEditor (Actipro SyntaxEditor): the editor control, built on a
 // RichTextBox that shows and edits the text of its Document. Mono's RichTextBox paints no text back
-// colours, so a highlighted span is shown in bold in its style's back colour.
+// colours, so a highlighted span is shown in bold in its style's back colour, and the back colours of
+// lines as bands in a margin left of the text.
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using ActiproSoftware.Drawing;
 
 namespace ActiproSoftware.SyntaxEditor
 {
@@ -41,12 +43,25 @@ namespace ActiproSoftware.SyntaxEditor
 
     public delegate void SelectionEventHandler(object sender, SelectionEventArgs e);
 
+    public class EditorViewEventArgs : EventArgs
+    {
+        internal EditorViewEventArgs(EditorView view)
+        {
+            View = view;
+        }
+
+        public EditorView View { get; private set; }
+    }
+
+    public delegate void EditorViewEventHandler(object sender, EditorViewEventArgs e);
+
     public class SyntaxEditor : UserControl
     {
         const int TabSize = 4;
 
         readonly RichTextBox m_textBox;
         readonly Panel m_lineNumberMargin;
+        readonly Panel m_lineColorMargin;
         readonly EditorView m_view;
         readonly Caret m_caret;
         readonly IntelliPrompt m_intelliPrompt;
@@ -55,6 +70,7 @@ namespace ActiproSoftware.SyntaxEditor
         WordWrapType m_wordWrap = WordWrapType.None;
         int m_paintingSuspended;
         bool m_updating;
+        bool m_scrolling;
 
         public SyntaxEditor()
         {
@@ -69,13 +85,16 @@ namespace ActiproSoftware.SyntaxEditor
             };
             m_lineNumberMargin = new Panel { Dock = DockStyle.Left, Width = 40, Visible = false };
             m_lineNumberMargin.Paint += lineNumberMargin_Paint;
+            m_lineColorMargin = new Panel { Dock = DockStyle.Left, Width = 10, Visible = false, BackColor = SystemColors.Window };
+            m_lineColorMargin.Paint += lineColorMargin_Paint;
             Controls.Add(m_textBox);
+            Controls.Add(m_lineColorMargin);
             Controls.Add(m_lineNumberMargin);
             m_textBox.TextChanged += textBox_TextChanged;
             m_textBox.SelectionChanged += textBox_SelectionChanged;
             m_textBox.KeyDown += textBox_KeyDown;
             m_textBox.KeyPress += textBox_KeyPress;
-            m_textBox.VScroll += (sender, e) => m_lineNumberMargin.Invalidate();
+            m_textBox.VScroll += textBox_VScroll;
             m_textBox.HandleCreated += (sender, e) => m_textBox.BeginInvoke(new MethodInvoker(ShowIndicators));
             m_view = new EditorView(this);
             m_caret = new Caret(this);
@@ -142,6 +161,11 @@ namespace ActiproSoftware.SyntaxEditor
 
         public bool IndicatorMarginVisible { get; set; }
 
+        /// <summary>
+        /// The renderer; the text area is painted in the colour of its TextAreaBackgroundFill.
+        /// </summary>
+        public ISyntaxEditorRenderer Renderer { get; set; }
+
         public SyntaxEditorSplitType SplitType { get; set; }
 
         public bool DefaultContextMenuEnabled { get; set; }
@@ -191,6 +215,11 @@ namespace ActiproSoftware.SyntaxEditor
         public event SelectionEventHandler SelectionChanged;
 
         /// <summary>
+        /// Raised when the view scrolls up or down, by the user or by FirstVisibleDisplayLineIndex.
+        /// </summary>
+        public event EditorViewEventHandler ViewVerticalScroll;
+
+        /// <summary>
         /// Raised before a key is handled; cancelling it drops the key.
         /// </summary>
         public event KeyTypingEventHandler KeyTyping;
@@ -214,6 +243,35 @@ namespace ActiproSoftware.SyntaxEditor
         }
 
         #region Offsets
+
+        /// <summary>
+        /// The zero-based index of the line at the top of the text box.
+        /// </summary>
+        internal int FirstVisibleLine
+        {
+            get { return m_textBox.GetLineFromCharIndex(m_textBox.GetCharIndexFromPosition(new Point(1, 1))); }
+            set
+            {
+                int line = Math.Max(0, Math.Min(value, m_document.Lines.Count - 1));
+                if (line == FirstVisibleLine)
+                {
+                    return;
+                }
+                // The caret is moved to the end and then to the line, so that the box scrolls the line to its top.
+                m_updating = true;
+                m_scrolling = true;
+                int start = m_textBox.SelectionStart;
+                int length = m_textBox.SelectionLength;
+                m_textBox.Select(m_textBox.TextLength, 0);
+                m_textBox.ScrollToCaret();
+                m_textBox.Select(m_textBox.GetFirstCharIndexFromLine(line), 0);
+                m_textBox.ScrollToCaret();
+                m_textBox.Select(start, length);
+                m_scrolling = false;
+                m_updating = false;
+                textBox_VScroll(m_textBox, EventArgs.Empty);
+            }
+        }
 
         /// <summary>
         /// The text box's character index of a document offset (the box may keep line ends in another form).
@@ -273,6 +331,19 @@ namespace ActiproSoftware.SyntaxEditor
             {
                 return;
             }
+            var renderer = Renderer as VisualStudio2005SyntaxEditorRenderer;
+            var fill = renderer == null ? null : renderer.TextAreaBackgroundFill as SolidColorBackgroundFill;
+            if (fill != null && m_textBox.BackColor != fill.Color)
+            {
+                m_textBox.BackColor = fill.Color;
+            }
+            bool lineColors = false;
+            foreach (DocumentLine line in m_document.Lines)
+            {
+                lineColors |= !line.BackColor.IsEmpty;
+            }
+            m_lineColorMargin.Visible = lineColors;
+            m_lineColorMargin.Invalidate();
             m_updating = true;
             int start = m_textBox.SelectionStart;
             int length = m_textBox.SelectionLength;
@@ -285,6 +356,13 @@ namespace ActiproSoftware.SyntaxEditor
                 foreach (var indicator in layer)
                 {
                     var highlighting = indicator as HighlightingStyleSpanIndicator;
+                    if (indicator is CompilerErrorSpanIndicator)
+                    {
+                        int errorStart = OffsetToBoxIndex(indicator.TextRange.StartOffset);
+                        m_textBox.Select(errorStart, OffsetToBoxIndex(indicator.TextRange.EndOffset) - errorStart);
+                        m_textBox.SelectionColor = Color.Red;
+                        m_textBox.SelectionFont = new Font(m_textBox.Font, FontStyle.Underline);
+                    }
                     if (highlighting == null)
                     {
                         continue;
@@ -299,6 +377,30 @@ namespace ActiproSoftware.SyntaxEditor
             }
             m_textBox.Select(start, length);
             m_updating = false;
+        }
+
+        /// <summary>
+        /// Paints a band in the back colour of each coloured line, level with the line.
+        /// </summary>
+        void lineColorMargin_Paint(object sender, PaintEventArgs e)
+        {
+            int first = FirstVisibleLine;
+            for (int line = first; line < m_document.Lines.Count; line++)
+            {
+                int y = m_textBox.GetPositionFromCharIndex(m_textBox.GetFirstCharIndexFromLine(line)).Y;
+                if (y > m_textBox.Height)
+                {
+                    break;
+                }
+                var color = m_document.Lines[line].BackColor;
+                if (!color.IsEmpty)
+                {
+                    using (var brush = new SolidBrush(color))
+                    {
+                        e.Graphics.FillRectangle(brush, 0, y, m_lineColorMargin.Width, m_textBox.Font.Height);
+                    }
+                }
+            }
         }
 
         void lineNumberMargin_Paint(object sender, PaintEventArgs e)
@@ -325,7 +427,26 @@ namespace ActiproSoftware.SyntaxEditor
             {
                 ShowText();
             }
+            OnDocumentTextChanged(e);
             OnTextChanged(EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Called when the text of the document changes.
+        /// </summary>
+        protected virtual void OnDocumentTextChanged(DocumentModificationEventArgs e)
+        {
+        }
+
+        void textBox_VScroll(object sender, EventArgs e)
+        {
+            m_lineNumberMargin.Invalidate();
+            m_lineColorMargin.Invalidate();
+            var handler = ViewVerticalScroll;
+            if (!m_scrolling && handler != null)
+            {
+                handler(this, new EditorViewEventArgs(m_view));
+            }
         }
 
         void document_ViewChanged(object sender, EventArgs e)

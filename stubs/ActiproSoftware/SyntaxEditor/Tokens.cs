@@ -77,6 +77,55 @@ namespace ActiproSoftware.SyntaxEditor
         }
     }
 
+    /// <summary>
+    /// The tokens of a document, in order.
+    /// </summary>
+    public class TokenCollection
+    {
+        readonly IList<IToken> m_tokens;
+        readonly IToken m_documentEnd;
+
+        internal TokenCollection(Document document, IList<IToken> tokens)
+        {
+            Document = document;
+            m_tokens = tokens;
+            m_documentEnd = new Token("DocumentEndToken", document.Length, document.Length, false, true);
+        }
+
+        internal IList<IToken> List
+        {
+            get { return m_tokens; }
+        }
+
+        public Document Document { get; private set; }
+
+        public int Count
+        {
+            get { return m_tokens.Count; }
+        }
+
+        /// <summary>
+        /// The token at the index; past the last one, the document end.
+        /// </summary>
+        public IToken this[int index]
+        {
+            get { return index < m_tokens.Count ? m_tokens[index] : m_documentEnd; }
+        }
+
+        /// <summary>
+        /// The index of the token that holds the offset; past the last token, Count.
+        /// </summary>
+        public int IndexOf(int offset)
+        {
+            int index = 0;
+            while (index < m_tokens.Count && m_tokens[index].EndOffset <= offset)
+            {
+                index++;
+            }
+            return index;
+        }
+    }
+
     public enum OutliningNodeAction
     {
         None,
@@ -109,6 +158,31 @@ namespace ActiproSoftware.SyntaxEditor
         public int EndOffset { get; internal set; }
 
         public string CollapsedText { get; set; }
+
+        public bool Expanded { get; set; } = true;
+
+        /// <summary>
+        /// Collapses every node below this one.
+        /// </summary>
+        public void CollapseDescendants()
+        {
+            CollapseDescendants(null);
+        }
+
+        /// <summary>
+        /// Collapses the nodes below this one that have the key; null collapses all.
+        /// </summary>
+        public void CollapseDescendants(string key)
+        {
+            foreach (var node in m_nodes)
+            {
+                if (key == null || node.Key == key)
+                {
+                    node.Expanded = false;
+                }
+                node.CollapseDescendants(key);
+            }
+        }
 
         public string Text
         {

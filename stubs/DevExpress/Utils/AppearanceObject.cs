@@ -61,6 +61,10 @@ namespace DevExpress.Utils
 
         public Font Font { get; set; }
 
+        public Image Image { get; set; }
+
+        public ContentAlignment ImageAlign { get; set; }
+
         public AppearanceOptions Options
         {
             get { return m_options; }

@@ -4,6 +4,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -16,6 +17,47 @@ namespace DevExpress.XtraEditors
 
     public class SimpleButton : Button
     {
+        readonly UserLookAndFeel m_lookAndFeel;
+
+        public SimpleButton()
+        {
+            m_lookAndFeel = new UserLookAndFeel(this);
+        }
+
+        public UserLookAndFeel LookAndFeel
+        {
+            get { return m_lookAndFeel; }
+        }
+    }
+
+    public class SpinEdit : NumericUpDown
+    {
+        readonly UserLookAndFeel m_lookAndFeel;
+
+        public SpinEdit()
+        {
+            m_lookAndFeel = new UserLookAndFeel(this);
+        }
+
+        public UserLookAndFeel LookAndFeel
+        {
+            get { return m_lookAndFeel; }
+        }
+    }
+
+    public class ColorEdit : ComboBox
+    {
+        readonly UserLookAndFeel m_lookAndFeel;
+
+        public ColorEdit()
+        {
+            m_lookAndFeel = new UserLookAndFeel(this);
+        }
+
+        public UserLookAndFeel LookAndFeel
+        {
+            get { return m_lookAndFeel; }
+        }
     }
 
     public enum LabelAutoSizeMode
@@ -24,6 +66,15 @@ namespace DevExpress.XtraEditors
         None,
         Horizontal,
         Vertical
+    }
+
+    public enum ImageAlignToText
+    {
+        None,
+        LeftCenter,
+        RightCenter,
+        TopCenter,
+        BottomCenter
     }
 
     public class LabelControl : Label
@@ -44,6 +95,30 @@ namespace DevExpress.XtraEditors
         {
             get { return AutoSize ? LabelAutoSizeMode.Default : LabelAutoSizeMode.None; }
             set { AutoSize = value != LabelAutoSizeMode.None; }
+        }
+
+        public new BorderStyles BorderStyle
+        {
+            get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Default; }
+            set { base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+        }
+
+        /// <summary>
+        /// Where the appearance's image stands beside the text; the label draws it at the appearance's ImageAlign.
+        /// </summary>
+        public ImageAlignToText ImageAlignToText { get; set; }
+
+        /// <summary>
+        /// Shows the appearance's image, which may change after the label is created.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (Image != m_appearance.Image)
+            {
+                Image = m_appearance.Image;
+                ImageAlign = m_appearance.ImageAlign;
+            }
+            base.OnPaint(e);
         }
 
         protected override void OnCreateControl()
@@ -73,7 +148,10 @@ namespace DevExpress.XtraEditors
         public CheckEdit()
         {
             m_properties = new RepositoryItemCheckEdit(this);
+            LookAndFeel = new UserLookAndFeel(this);
         }
+
+        public UserLookAndFeel LookAndFeel { get; private set; }
 
         public RepositoryItemCheckEdit Properties
         {
@@ -89,7 +167,10 @@ namespace DevExpress.XtraEditors
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
             m_properties = new RepositoryItemComboBox(this);
+            LookAndFeel = new UserLookAndFeel(this);
         }
+
+        public UserLookAndFeel LookAndFeel { get; private set; }
 
         public RepositoryItemComboBox Properties
         {
@@ -100,6 +181,18 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Controls
 {
+    public enum BorderStyles
+    {
+        Default,
+        NoBorder,
+        Simple,
+        Flat,
+        HotFlat,
+        UltraFlat,
+        Style3D,
+        Office2003
+    }
+
     public enum ButtonPredefines
     {
         Glyph,

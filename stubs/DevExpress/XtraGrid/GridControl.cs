@@ -24,8 +24,11 @@ namespace DevExpress.XtraGrid
         object m_dataSource;
         readonly GridControlNavigator m_embeddedNavigator = new GridControlNavigator();
 
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; private set; }
+
         public GridControl()
         {
+            LookAndFeel = new DevExpress.LookAndFeel.UserLookAndFeel(this);
             m_table = new GridTable();
             Controls.Add(m_table);
         }

@@ -65,6 +65,21 @@ namespace ActiproSoftware.SyntaxEditor.Addons.Dynamic
 
         public bool Secure { get; private set; }
 
+        /// <summary>
+        /// The text that opens a line comment.
+        /// </summary>
+        public string LineCommentDelimiter { get; set; }
+
+        public virtual void ResetLineCommentDelimiter()
+        {
+            LineCommentDelimiter = null;
+        }
+
+        public virtual bool ShouldSerializeLineCommentDelimiter()
+        {
+            return LineCommentDelimiter != null;
+        }
+
         internal IList<Trigger> Triggers
         {
             get { return m_triggers; }
@@ -166,6 +181,18 @@ namespace ActiproSoftware.SyntaxEditor.Addons.Dynamic
 
         public virtual void SetOutliningNodeCollapsedText(OutliningNode node)
         {
+        }
+
+        /// <summary>
+        /// Called when the document's nodes are built again after a change of its text.
+        /// </summary>
+        protected virtual void OnDocumentAutomaticOutliningComplete(Document document, DocumentModificationEventArgs e)
+        {
+        }
+
+        internal void AutomaticOutliningComplete(Document document, DocumentModificationEventArgs e)
+        {
+            OnDocumentAutomaticOutliningComplete(document, e);
         }
 
         /// <summary>
