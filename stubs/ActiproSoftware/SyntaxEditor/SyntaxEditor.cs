@@ -258,15 +258,13 @@ namespace ActiproSoftware.SyntaxEditor
                     return;
                 }
                 // The caret is moved to the end and then to the line, so that the box scrolls the line to its top.
+                // It stays there: Mono's text box scrolls back to the selection when it is restored.
                 m_updating = true;
                 m_scrolling = true;
-                int start = m_textBox.SelectionStart;
-                int length = m_textBox.SelectionLength;
                 m_textBox.Select(m_textBox.TextLength, 0);
                 m_textBox.ScrollToCaret();
                 m_textBox.Select(m_textBox.GetFirstCharIndexFromLine(line), 0);
                 m_textBox.ScrollToCaret();
-                m_textBox.Select(start, length);
                 m_scrolling = false;
                 m_updating = false;
                 textBox_VScroll(m_textBox, EventArgs.Empty);
