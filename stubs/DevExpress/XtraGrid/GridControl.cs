@@ -24,15 +24,15 @@ namespace DevExpress.XtraGrid
         object m_dataSource;
         readonly GridControlNavigator m_embeddedNavigator = new GridControlNavigator();
 
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; private set; }
+
         public GridControl()
         {
+            LookAndFeel = new DevExpress.LookAndFeel.UserLookAndFeel(this);
             m_table = new GridTable();
             m_table.KeyUp += (sender, e) => OnKeyUp(e);
             Controls.Add(m_table);
-            LookAndFeel = new DevExpress.LookAndFeel.UserLookAndFeel();
         }
-
-        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; private set; }
 
         internal DataGridView Table
         {
