@@ -20,17 +20,6 @@ namespace DevExpress.Data
     }
 }
 
-namespace DevExpress.LookAndFeel
-{
-    public class UserLookAndFeel
-    {
-        /// <summary>
-        /// Kept only: the stand-in draws with the system's colours.
-        /// </summary>
-        public string SkinName { get; set; }
-    }
-}
-
 namespace DevExpress.XtraGrid.Views.Base
 {
     public enum GridAnimationType
