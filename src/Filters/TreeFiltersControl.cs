@@ -460,6 +460,30 @@ namespace Quest.Schema.Common.UI.Filters
             return filtersCollection;
         }
 
+        /// <summary>
+        /// Gets a text of the checked filters, a line each: the filter's name and its checked values.
+        /// </summary>
+        /// <param name="allowHtmlText">If set to <c>true</c>, names are bold and lines end with a break tag.</param>
+        public string GetOverview(bool allowHtmlText)
+        {
+            System.Text.StringBuilder overview = new System.Text.StringBuilder();
+            foreach (KeyValuePair<FilterInfo, List<object>> pair in GetStatusFromFilterItems())
+            {
+                ILocalizerWithNameAndIcon<object> valueLocalizer = this.m_filterValuesLocalizers.GetValue(pair.Key);
+                string name = this.m_localizer.Localize(pair.Key).Name;
+                string values = string.Join(", ", pair.Value.Select(value => valueLocalizer.Localize(value).Name));
+                if (allowHtmlText)
+                {
+                    overview.Append("<b>" + System.Net.WebUtility.HtmlEncode(name) + "</b>: " + System.Net.WebUtility.HtmlEncode(values) + "<br>");
+                }
+                else
+                {
+                    overview.AppendLine(name + ": " + values);
+                }
+            }
+            return overview.ToString();
+        }
+
         public void ExpandAll()
         {
             filtersTree.ExpandAll();
@@ -511,11 +535,11 @@ namespace Quest.Schema.Common.UI.Filters
                             node.Visible = true;
                             node.Expanded = !layout.CollapsedFilters.Contains(info);
                             List<object> list;
-                            if (layout.HiddenItems.TryGetValue(info, out list))
+                            layout.HiddenItems.TryGetValue(info, out list);
                             {
                                 foreach (TreeListNode node2 in node.Nodes)
                                 {
-                                    node2.Visible = (!list.Contains(GetItemRecord(node2).Item));
+                                    node2.Visible = (list == null || !list.Contains(GetItemRecord(node2).Item));
                                 }
                             }
                         }

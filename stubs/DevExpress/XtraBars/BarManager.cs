@@ -42,6 +42,14 @@ namespace DevExpress.XtraBars
         PaintStyle = 1
     }
 
+    public enum BarItemVisibility
+    {
+        Always,
+        Never,
+        OnlyInCustomizing,
+        OnlyInRuntime
+    }
+
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
     public class ItemClickEventArgs : EventArgs
@@ -61,7 +69,7 @@ namespace DevExpress.XtraBars
         public BarManager(IContainer container)
         {
             container.Add(this);
-            Bars = new ItemCollection<Bar>();
+            Bars = new BarCollection(this);
             DockControls = new ItemCollection<BarDockControl>();
             Items = new ItemCollection<BarItem>();
         }
@@ -91,8 +99,14 @@ namespace DevExpress.XtraBars
 
         public bool AllowShowToolbarsPopup { get; set; }
 
+        /// <summary>
+        /// Whether the manager is between BeginInit and EndInit
+        /// </summary>
+        internal bool IsLoading { get; private set; }
+
         public void BeginInit()
         {
+            IsLoading = true;
         }
 
         /// <summary>
@@ -100,6 +114,7 @@ namespace DevExpress.XtraBars
         /// </summary>
         public void EndInit()
         {
+            IsLoading = false;
             for (var i = 0; i < DockControls.Count && i < s_docks.Length; i++)
             {
                 DockControls[i].Size = Size.Empty;
@@ -117,12 +132,9 @@ namespace DevExpress.XtraBars
                 var strip = new ToolStrip { ImageList = Images, GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Fill, Text = bar.Text };
                 foreach (var link in bar.LinksPersistInfo)
                 {
-                    if (link.BeginGroup && strip.Items.Count > 0)
-                    {
-                        strip.Items.Add(new ToolStripSeparator());
-                    }
-                    strip.Items.Add(link.Item.CreateLink());
+                    bar.ItemLinks.Add(link.Link);
                 }
+                bar.Strip = strip;
                 dockControl.Controls.Add(strip);
                 if (dock == DockStyle.Top || dock == DockStyle.Bottom)
                 {
@@ -140,12 +152,180 @@ namespace DevExpress.XtraBars
     {
     }
 
-    public class Bar
+    public class BarCollection : ItemCollection<Bar>
     {
+        readonly BarManager m_manager;
+
+        internal BarCollection(BarManager manager)
+        {
+            m_manager = manager;
+        }
+
+        protected override void InsertItem(int index, Bar item)
+        {
+            item.Manager = m_manager;
+            base.InsertItem(index, item);
+        }
+    }
+
+    /// <summary>
+    /// A bar, a submenu or a menu: the holder of item links
+    /// </summary>
+    public interface BarLinksHolder
+    {
+        BarItemLinkCollection ItemLinks { get; }
+
+        void BeginUpdate();
+
+        void EndUpdate();
+    }
+
+    /// <summary>
+    /// An item shown in a links holder, after a separator when it begins a group
+    /// </summary>
+    public class BarItemLink
+    {
+        bool m_beginGroup;
+
+        internal BarItemLink(BarItem item, bool beginGroup)
+        {
+            Item = item;
+            m_beginGroup = beginGroup;
+        }
+
+        public BarItem Item { get; private set; }
+
+        public bool BeginGroup
+        {
+            get { return m_beginGroup; }
+            set
+            {
+                m_beginGroup = value;
+                if (Owner != null)
+                {
+                    Owner.Refresh();
+                }
+            }
+        }
+
+        internal BarItemLinkCollection Owner { get; set; }
+    }
+
+    public class BarItemLinkCollection : System.Collections.ObjectModel.Collection<BarItemLink>
+    {
+        readonly Action m_changed;
+
+        internal BarItemLinkCollection(Action changed)
+        {
+            m_changed = changed;
+        }
+
+        public BarItemLink Add(BarItem item)
+        {
+            return Add(item, false);
+        }
+
+        public BarItemLink Add(BarItem item, bool beginGroup)
+        {
+            var link = new BarItemLink(item, beginGroup);
+            Add(link);
+            return link;
+        }
+
+        public BarItemLink Insert(int index, BarItem item)
+        {
+            var link = new BarItemLink(item, false);
+            Insert(index, link);
+            return link;
+        }
+
+        internal void Refresh()
+        {
+            m_changed();
+        }
+
+        protected override void InsertItem(int index, BarItemLink item)
+        {
+            item.Owner = this;
+            base.InsertItem(index, item);
+            Refresh();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            base.RemoveItem(index);
+            Refresh();
+        }
+    }
+
+    public class Bar : BarLinksHolder
+    {
+        ToolStrip m_strip;
+        int m_updateCount;
+
         public Bar()
         {
             LinksPersistInfo = new ItemCollection<LinkPersistInfo>();
             OptionsBar = new BarOptions();
+            ItemLinks = new BarItemLinkCollection(RefreshStrip);
+        }
+
+        internal BarManager Manager { get; set; }
+
+        /// <summary>
+        /// Whether the bar's manager is loading; links are then added to LinksPersistInfo
+        /// </summary>
+        public bool IsLoading
+        {
+            get { return Manager != null && Manager.IsLoading; }
+        }
+
+        /// <summary>
+        /// The links shown; filled from LinksPersistInfo when the manager ends its loading
+        /// </summary>
+        public BarItemLinkCollection ItemLinks { get; private set; }
+
+        /// <summary>
+        /// The tool strip that shows the bar, once its manager has loaded
+        /// </summary>
+        internal ToolStrip Strip
+        {
+            get { return m_strip; }
+            set
+            {
+                m_strip = value;
+                RefreshStrip();
+            }
+        }
+
+        public void BeginUpdate()
+        {
+            m_updateCount++;
+        }
+
+        public void EndUpdate()
+        {
+            if (m_updateCount > 0 && --m_updateCount == 0)
+            {
+                RefreshStrip();
+            }
+        }
+
+        void RefreshStrip()
+        {
+            if (m_strip == null || m_updateCount > 0)
+            {
+                return;
+            }
+            m_strip.Items.Clear();
+            foreach (var link in ItemLinks)
+            {
+                if (link.BeginGroup && m_strip.Items.Count > 0)
+                {
+                    m_strip.Items.Add(new ToolStripSeparator());
+                }
+                m_strip.Items.Add(link.Item.CreateLink());
+            }
         }
 
         public string BarName { get; set; }
@@ -186,12 +366,14 @@ namespace DevExpress.XtraBars
         public LinkPersistInfo(BarItem item)
         {
             Item = item;
+            Link = new BarItemLink(item, false);
         }
 
         public LinkPersistInfo(BarItem item, bool beginGroup)
         {
             Item = item;
             BeginGroup = beginGroup;
+            Link = new BarItemLink(item, beginGroup);
         }
 
         public LinkPersistInfo(BarLinkUserDefines userDefines, BarItem item, string caption, bool beginGroup, bool mostRecentlyUsed, bool visible, int width,
@@ -199,9 +381,15 @@ namespace DevExpress.XtraBars
         {
             Item = item;
             BeginGroup = beginGroup;
+            Link = new BarItemLink(item, beginGroup);
         }
 
         public BarItem Item { get; private set; }
+
+        /// <summary>
+        /// The link the bar shows for this entry once loaded
+        /// </summary>
+        public BarItemLink Link { get; private set; }
 
         /// <summary>
         /// Whether a separator comes before the link.
@@ -214,6 +402,9 @@ namespace DevExpress.XtraBars
         string m_caption;
         int m_imageIndex = -1;
         bool m_enabled = true;
+        string m_hint;
+        SuperToolTip m_superTip;
+        BarItemVisibility m_visibility;
 
         public event ItemClickEventHandler ItemClick;
 
@@ -260,6 +451,57 @@ namespace DevExpress.XtraBars
             }
         }
 
+        public object Tag { get; set; }
+
+        public bool CloseSubMenuOnClick { get; set; }
+
+        /// <summary>
+        /// The tool tip text; a super tip, when set, is shown instead
+        /// </summary>
+        public string Hint
+        {
+            get { return m_hint; }
+            set
+            {
+                m_hint = value;
+                UpdateToolTip();
+            }
+        }
+
+        public SuperToolTip SuperTip
+        {
+            get { return m_superTip; }
+            set
+            {
+                m_superTip = value;
+                UpdateToolTip();
+            }
+        }
+
+        /// <summary>
+        /// Never hides the item
+        /// </summary>
+        public BarItemVisibility Visibility
+        {
+            get { return m_visibility; }
+            set
+            {
+                m_visibility = value;
+                if (Button != null)
+                {
+                    Button.Visible = value != BarItemVisibility.Never;
+                }
+            }
+        }
+
+        void UpdateToolTip()
+        {
+            if (Button != null)
+            {
+                Button.ToolTipText = m_superTip != null ? m_superTip.ToString() : m_hint;
+            }
+        }
+
         /// <summary>
         /// Raises ItemClick, as a click on the item does.
         /// </summary>
@@ -275,8 +517,9 @@ namespace DevExpress.XtraBars
 
         internal ToolStripItem CreateLink()
         {
-            Button = new ToolStripButton(m_caption) { ImageIndex = m_imageIndex, Name = Name, Enabled = m_enabled };
+            Button = new ToolStripButton(m_caption) { ImageIndex = m_imageIndex, Name = Name, Enabled = m_enabled, Visible = m_visibility != BarItemVisibility.Never };
             Button.Click += (sender, e) => OnClick();
+            UpdateToolTip();
             UpdateButton();
             return Button;
         }
@@ -342,6 +585,59 @@ namespace DevExpress.XtraBars
                 Down = !m_down;
             }
             base.OnClick();
+        }
+    }
+
+    /// <summary>
+    /// A button that a click checks and unchecks
+    /// </summary>
+    public class BarCheckItem : BarItem
+    {
+        bool m_checked;
+
+        public bool Checked
+        {
+            get { return m_checked; }
+            set
+            {
+                m_checked = value;
+                UpdateButton();
+            }
+        }
+
+        protected override void UpdateButton()
+        {
+            if (Button != null)
+            {
+                Button.Checked = m_checked;
+            }
+        }
+
+        protected override void OnClick()
+        {
+            Checked = !m_checked;
+            base.OnClick();
+        }
+    }
+
+    /// <summary>
+    /// A submenu: the holder of the links of its items
+    /// </summary>
+    public class BarSubItem : BarItem, BarLinksHolder
+    {
+        public BarSubItem()
+        {
+            ItemLinks = new BarItemLinkCollection(() => { });
+        }
+
+        public BarItemLinkCollection ItemLinks { get; private set; }
+
+        public void BeginUpdate()
+        {
+        }
+
+        public void EndUpdate()
+        {
         }
     }
 }

@@ -14,6 +14,14 @@ namespace DevExpress.XtraEditors
     {
     }
 
+    public enum ImageLocation
+    {
+        Default,
+        MiddleCenter,
+        MiddleLeft,
+        MiddleRight
+    }
+
     public class SimpleButton : Button
     {
     }
@@ -129,9 +137,47 @@ namespace DevExpress.XtraEditors.Controls
             Visible = true;
         }
 
+        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, ImageLocation imageLocation, Image image,
+            KeyShortcut shortcut, SerializableAppearanceObject appearance, string toolTip, object tag, SuperToolTip superTip, bool enableImageTransparency)
+        {
+            Kind = kind;
+            Caption = caption;
+            Visible = visible;
+            Image = image;
+            ToolTip = toolTip;
+            Tag = tag;
+        }
+
         public ButtonPredefines Kind { get; private set; }
 
         public bool Visible { get; set; }
+
+        public string Caption { get; set; }
+
+        public Image Image { get; set; }
+
+        public string ToolTip { get; set; }
+
+        public object Tag { get; set; }
+    }
+
+    public class ButtonPressedEventArgs : EventArgs
+    {
+        public ButtonPressedEventArgs(EditorButton button)
+        {
+            Button = button;
+        }
+
+        public EditorButton Button { get; private set; }
+    }
+
+    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
+
+    public enum BorderStyles
+    {
+        Default,
+        NoBorder,
+        Simple
     }
 }
 

@@ -4,22 +4,28 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
     /// <summary>
-    /// Shows the description of the item whose value is the edit value.
+    /// Shows the icon and description of the item whose value is the edit value; choosing an item makes its
+    /// value the edit value. Its buttons but the drop-down ones are shown as small buttons at its right.
     /// </summary>
     public class ImageComboBoxEdit : ComboBox
     {
         readonly RepositoryItemImageComboBox m_properties = new RepositoryItemImageComboBox();
         object m_editValue;
+        int m_shownButtons = -1;
 
         public ImageComboBoxEdit()
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
+            DrawMode = DrawMode.OwnerDrawFixed;
         }
+
+        public event EventHandler EditValueChanged;
 
         public RepositoryItemImageComboBox Properties
         {
@@ -31,12 +37,90 @@ namespace DevExpress.XtraEditors
             get { return m_editValue; }
             set
             {
+                var changed = !Equals(m_editValue, value);
                 m_editValue = value;
                 Items.Clear();
                 Items.AddRange(m_properties.Items.Select(i => i.Description).ToArray());
                 var item = m_properties.Items.GetItem(value);
                 SelectedIndex = item == null ? -1 : m_properties.Items.IndexOf(item);
                 Enabled = !m_properties.ReadOnly;
+                if (changed)
+                {
+                    OnEditValueChanged();
+                }
+            }
+        }
+
+        void OnEditValueChanged()
+        {
+            var handler = EditValueChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        protected override void OnSelectionChangeCommitted(EventArgs e)
+        {
+            base.OnSelectionChangeCommitted(e);
+            if (SelectedIndex >= 0 && SelectedIndex < m_properties.Items.Count && !Equals(m_editValue, m_properties.Items[SelectedIndex].Value))
+            {
+                m_editValue = m_properties.Items[SelectedIndex].Value;
+                OnEditValueChanged();
+            }
+        }
+
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0 && e.Index < m_properties.Items.Count)
+            {
+                var item = m_properties.Items[e.Index];
+                var images = m_properties.SmallImages;
+                var x = e.Bounds.X + 2;
+                if (images != null && item.ImageIndex >= 0 && item.ImageIndex < images.Images.Count)
+                {
+                    e.Graphics.DrawImage(images.Images[item.ImageIndex], x, e.Bounds.Y + (e.Bounds.Height - images.ImageSize.Height) / 2, images.ImageSize.Width, images.ImageSize.Height);
+                    x += images.ImageSize.Width + 2;
+                }
+                TextRenderer.DrawText(e.Graphics, item.Description, e.Font, new System.Drawing.Rectangle(x, e.Bounds.Y, e.Bounds.Right - x, e.Bounds.Height), e.ForeColor,
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            }
+        }
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            ShowButtons();
+        }
+
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            ShowButtons();
+            base.OnLayout(levent);
+        }
+
+        /// <summary>
+        /// Puts a small button for each visible button but the drop-down ones inside the editor, left of its arrow
+        /// </summary>
+        void ShowButtons()
+        {
+            var buttons = m_properties.Buttons.Where(b => b.Visible && b.Kind != ButtonPredefines.Combo && b.Kind != ButtonPredefines.DropDown).ToList();
+            if (buttons.Count == m_shownButtons)
+            {
+                return;
+            }
+            m_shownButtons = buttons.Count;
+            Controls.Clear();
+            var right = ClientSize.Width - SystemInformation.VerticalScrollBarWidth - 2;
+            foreach (var button in Enumerable.Reverse(buttons))
+            {
+                var shown = new Button { Text = button.Caption, Image = button.Image, FlatStyle = FlatStyle.Flat, Height = ClientSize.Height - 2, Anchor = AnchorStyles.Top | AnchorStyles.Right, Tag = button };
+                shown.Width = TextRenderer.MeasureText(button.Caption ?? string.Empty, shown.Font).Width + 10;
+                shown.Location = new System.Drawing.Point(right - shown.Width, 1);
+                right -= shown.Width;
+                shown.Click += (sender, e) => m_properties.RaiseButtonClick((EditorButton)((Control)sender).Tag);
+                Controls.Add(shown);
             }
         }
     }

@@ -79,12 +79,49 @@ namespace DevExpress.XtraTreeList
     {
         public TreeListOptionsView()
         {
-            ShowHorzLines = ShowIndicator = true;
+            ShowHorzLines = ShowIndicator = ShowColumns = ShowVertLines = true;
         }
 
         public bool ShowHorzLines { get; set; }
 
         public bool ShowIndicator { get; set; }
+
+        /// <summary>
+        /// Whether each node shows a check box before its image and text
+        /// </summary>
+        public bool ShowCheckBoxes { get; set; }
+
+        public bool ShowColumns { get; set; }
+
+        public bool ShowVertLines { get; set; }
+    }
+
+    public class TreeListOptionsBehavior
+    {
+        /// <summary>
+        /// Whether a click on a check box goes from unchecked to indeterminate (checked, unchecked, indeterminate)
+        /// </summary>
+        public bool AllowIndeterminateCheckState { get; set; }
+
+        public bool AutoMoveRowFocus { get; set; }
+
+        public bool Editable { get; set; }
+
+        public bool ImmediateEditor { get; set; }
+    }
+
+    public class TreeListOptionsLayout
+    {
+        public bool AddNewColumns { get; set; }
+    }
+
+    public class TreeListOptionsSelection
+    {
+        public bool EnableAppearanceFocusedCell { get; set; }
+
+        public bool EnableAppearanceFocusedRow { get; set; }
+
+        public bool MultiSelect { get; set; }
     }
 
     public class TreeList : UserControl, ISupportInitialize
@@ -112,6 +149,79 @@ namespace DevExpress.XtraTreeList
             Appearance = new TreeListAppearanceCollection();
             OptionsMenu = new TreeListOptionsMenu();
             OptionsView = new TreeListOptionsView();
+            OptionsBehavior = new TreeListOptionsBehavior();
+            OptionsLayout = new TreeListOptionsLayout();
+            OptionsSelection = new TreeListOptionsSelection();
+            KeyFieldName = "ID";
+            ParentFieldName = "ParentID";
+            ImageIndexFieldName = "ImageIndex";
+        }
+
+        /// <summary>
+        /// Raised when a click on its check box has changed a node's check state
+        /// </summary>
+        public event NodeEventHandler AfterCheckNode;
+
+        public event NodeEventHandler AfterExpand;
+
+        public event NodeEventHandler AfterCollapse;
+
+        public TreeListOptionsBehavior OptionsBehavior { get; private set; }
+
+        public TreeListOptionsLayout OptionsLayout { get; private set; }
+
+        public TreeListOptionsSelection OptionsSelection { get; private set; }
+
+        /// <summary>
+        /// The node images, drawn before the text by the index the record's ImageIndexFieldName field gives
+        /// </summary>
+        public ImageList SelectImageList { get; set; }
+
+        public string ImageIndexFieldName { get; set; }
+
+        /// <summary>
+        /// Builds the nodes from the data source again
+        /// </summary>
+        public void RefreshDataSource()
+        {
+            BuildNodes();
+        }
+
+        /// <summary>
+        /// Kept only: the nodes are built as soon as the data source is set
+        /// </summary>
+        public void ForceInitialize()
+        {
+        }
+
+        public void ExpandAll()
+        {
+            SetExpanded(true);
+        }
+
+        public void CollapseAll()
+        {
+            SetExpanded(false);
+        }
+
+        void SetExpanded(bool expanded)
+        {
+            BeginUpdate();
+            foreach (var node in AllNodes(m_nodes).Where(n => n.HasChildren))
+            {
+                node.Expanded = expanded;
+            }
+            EndUpdate();
+        }
+
+        internal void OnExpandedChanged(TreeListNode node)
+        {
+            RefreshRows();
+            var handler = node.Expanded ? AfterExpand : AfterCollapse;
+            if (handler != null)
+            {
+                handler(this, new NodeEventArgs(node));
+            }
         }
 
         public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
@@ -223,6 +333,10 @@ namespace DevExpress.XtraTreeList
         {
             m_nodes.Clear();
             var records = (m_dataSource as IEnumerable ?? new object[0]).Cast<object>().ToList();
+            if (m_columns.Count == 0)
+            {
+                PopulateColumns();
+            }
             var nodes = new Dictionary<object, TreeListNode>();
             foreach (var record in records)
             {
@@ -249,7 +363,26 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>
-        /// Shows the nodes whose parents are all expanded.
+        /// With no columns, the data source's item type gives one for each public property but the key, parent and
+        /// image index fields.
+        /// </summary>
+        void PopulateColumns()
+        {
+            var list = m_dataSource == null ? null : m_dataSource.GetType().GetInterfaces()
+                .FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>));
+            if (list == null)
+            {
+                return;
+            }
+            var hidden = new[] { KeyFieldName, ParentFieldName, ImageIndexFieldName };
+            foreach (var property in list.GetGenericArguments()[0].GetProperties().Where(p => !hidden.Contains(p.Name)))
+            {
+                m_columns.Add(new TreeListColumn { Caption = property.Name, FieldName = property.Name, Name = "col" + property.Name, Visible = true, VisibleIndex = m_columns.Count });
+            }
+        }
+
+        /// <summary>
+        /// Shows the visible nodes whose parents are all expanded.
         /// </summary>
         internal void RefreshRows()
         {
@@ -275,6 +408,7 @@ namespace DevExpress.XtraTreeList
                 });
             }
             m_table.RowHeadersVisible = OptionsView.ShowIndicator;
+            m_table.ColumnHeadersVisible = OptionsView.ShowColumns;
             m_table.CellBorderStyle = OptionsView.ShowHorzLines ? DataGridViewCellBorderStyle.Single : DataGridViewCellBorderStyle.SingleVertical;
             if (m_table.ColumnCount > 0)
             {
@@ -291,7 +425,7 @@ namespace DevExpress.XtraTreeList
 
         void AddRows(TreeListNodes nodes)
         {
-            foreach (var node in nodes)
+            foreach (var node in nodes.Where(n => n.Visible))
             {
                 m_rows.Add(node);
                 if (node.Expanded)
@@ -372,7 +506,28 @@ namespace DevExpress.XtraTreeList
                 var text = e.CellBounds;
                 if (e.ColumnIndex == 0)
                 {
-                    text = new Rectangle(text.X + (node.Level + 1) * LevelIndent, text.Y, Math.Max(0, text.Width - (node.Level + 1) * LevelIndent), text.Height);
+                    var left = text.X + (node.Level + 1) * LevelIndent;
+                    if (OptionsView.ShowCheckBoxes)
+                    {
+                        var box = CheckBox(e.CellBounds, node);
+                        if (node.CheckState == CheckState.Indeterminate)
+                        {
+                            ControlPaint.DrawMixedCheckBox(e.Graphics, box, ButtonState.Checked);
+                        }
+                        else
+                        {
+                            ControlPaint.DrawCheckBox(e.Graphics, box, node.CheckState == CheckState.Checked ? ButtonState.Checked | ButtonState.Flat : ButtonState.Flat);
+                        }
+                        left = box.Right + 3;
+                    }
+                    var image = SelectImageList == null ? -1 : Convert.ToInt32(GridView.GetValue(node.Record, ImageIndexFieldName) ?? -1);
+                    if (image >= 0 && image < SelectImageList.Images.Count)
+                    {
+                        e.Graphics.DrawImage(SelectImageList.Images[image], left, text.Y + (text.Height - SelectImageList.ImageSize.Height) / 2,
+                            SelectImageList.ImageSize.Width, SelectImageList.ImageSize.Height);
+                        left += SelectImageList.ImageSize.Width + 2;
+                    }
+                    text = new Rectangle(left, text.Y, Math.Max(0, text.Right - left), text.Height);
                 }
                 TextRenderer.DrawText(e.Graphics, Convert.ToString(e.Value), e.CellStyle.Font, text,
                     selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor,
@@ -397,8 +552,38 @@ namespace DevExpress.XtraTreeList
             e.Handled = true;
         }
 
+        /// <summary>
+        /// The check box of a node, after its expand box
+        /// </summary>
+        static Rectangle CheckBox(Rectangle cell, TreeListNode node)
+        {
+            return new Rectangle(cell.X + (node.Level + 1) * LevelIndent, cell.Y + (cell.Height - 13) / 2, 13, 13);
+        }
+
+        /// <summary>
+        /// A click on a check box goes checked, unchecked, then indeterminate when allowed, and raises AfterCheckNode
+        /// </summary>
+        void ClickCheckBox(TreeListNode node)
+        {
+            node.CheckState = node.CheckState == CheckState.Checked ? CheckState.Unchecked
+                : node.CheckState == CheckState.Unchecked && OptionsBehavior.AllowIndeterminateCheckState ? CheckState.Indeterminate : CheckState.Checked;
+            var handler = AfterCheckNode;
+            if (handler != null)
+            {
+                handler(this, new NodeEventArgs(node));
+            }
+        }
+
         void table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
+            if (e.ColumnIndex == 0 && e.RowIndex >= 0 && e.RowIndex < m_rows.Count && OptionsView.ShowCheckBoxes)
+            {
+                if (CheckBox(new Rectangle(0, 0, m_table.Columns[0].Width, m_table.Rows[e.RowIndex].Height), m_rows[e.RowIndex]).Contains(e.Location))
+                {
+                    ClickCheckBox(m_rows[e.RowIndex]);
+                    return;
+                }
+            }
             if (e.ColumnIndex == 0 && e.RowIndex >= 0 && e.RowIndex < m_rows.Count && m_rows[e.RowIndex].HasChildren)
             {
                 var node = m_rows[e.RowIndex];
@@ -417,6 +602,8 @@ namespace DevExpress.XtraTreeList.Nodes
     public class TreeListNode
     {
         bool m_expanded;
+        bool m_visible = true;
+        CheckState m_checkState;
 
         internal TreeListNode(TreeList treeList, object record)
         {
@@ -462,9 +649,44 @@ namespace DevExpress.XtraTreeList.Nodes
                 if (m_expanded != value)
                 {
                     m_expanded = value;
+                    TreeList.OnExpandedChanged(this);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A hidden node is not shown, nor are its children
+        /// </summary>
+        public bool Visible
+        {
+            get { return m_visible; }
+            set
+            {
+                if (m_visible != value)
+                {
+                    m_visible = value;
                     TreeList.RefreshRows();
                 }
             }
+        }
+
+        public CheckState CheckState
+        {
+            get { return m_checkState; }
+            set
+            {
+                m_checkState = value;
+                TreeList.Invalidate(true);
+            }
+        }
+
+        /// <summary>
+        /// Whether the check state is Checked; setting it checks or unchecks the node
+        /// </summary>
+        public bool Checked
+        {
+            get { return m_checkState == CheckState.Checked; }
+            set { CheckState = value ? CheckState.Checked : CheckState.Unchecked; }
         }
 
         internal object Record { get; private set; }
@@ -477,6 +699,11 @@ namespace DevExpress.XtraTreeList.Nodes
         internal TreeListNodes(TreeListNode owner)
         {
             m_owner = owner;
+        }
+
+        public TreeListNode FirstNode
+        {
+            get { return Count == 0 ? null : this[0]; }
         }
 
         protected override void InsertItem(int index, TreeListNode item)

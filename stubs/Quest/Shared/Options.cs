@@ -64,6 +64,14 @@ namespace Quest.Shared.Options
             get { return s_instance.m_options; }
         }
 
+        /// <summary>
+        /// The loaded options set; null before one is set
+        /// </summary>
+        internal T Options
+        {
+            get { return m_options; }
+        }
+
         public OptionsWorkerStatus Status
         {
             get { return m_options == null ? OptionsWorkerStatus.NotLoaded : OptionsWorkerStatus.Loaded; }

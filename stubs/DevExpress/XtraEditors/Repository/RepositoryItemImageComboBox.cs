@@ -21,6 +21,20 @@ namespace DevExpress.XtraEditors.Repository
         public ImageComboBoxItemCollection Items { get; private set; }
 
         /// <summary>
+        /// Raised when a button of the editor but its drop-down button is clicked
+        /// </summary>
+        public event ButtonPressedEventHandler ButtonClick;
+
+        internal void RaiseButtonClick(EditorButton button)
+        {
+            var handler = ButtonClick;
+            if (handler != null)
+            {
+                handler(this, new ButtonPressedEventArgs(button));
+            }
+        }
+
+        /// <summary>
         /// The editor's buttons, the drop-down button first.
         /// </summary>
         public System.Collections.Generic.List<EditorButton> Buttons { get; private set; }

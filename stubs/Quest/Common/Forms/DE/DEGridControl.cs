@@ -23,7 +23,7 @@ namespace Quest.Common.Forms.DE
         /// <summary>
         /// A filter that lets through the rows whose value of the column is one of the values.
         /// </summary>
-        public static CriteriaOperator CreateFilter(GridColumn column, List<int> values)
+        public static CriteriaOperator CreateFilter(this GridColumn column, IEnumerable<int> values)
         {
             return new InOperator(column.FieldName, values);
         }

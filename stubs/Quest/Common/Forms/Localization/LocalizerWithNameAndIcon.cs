@@ -37,6 +37,18 @@ namespace Quest.Common.Forms.Localization
         ILocalizerWithNameAndIcon<T> Clone();
     }
 
+    public static class ImageFillerExtensions
+    {
+        /// <summary>
+        /// Empties the list, then appends the icons
+        /// </summary>
+        public static void Fill(this IImageFiller filler, ImageList list)
+        {
+            list.Images.Clear();
+            filler.FillAppend(list);
+        }
+    }
+
     public static class ImageHostExtensions
     {
         public static ImageHost ToHost(this ImageList list)

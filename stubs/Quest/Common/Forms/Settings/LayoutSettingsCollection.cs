@@ -1,0 +1,195 @@
+// Stand-in for Quest.Common.Forms.Settings (the maker's forms library): named settings (profiles) kept as
+// streams in a public and a private store, with a default one that is always listed.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Quest.Shared.Memorizing;
+using Quest.Shared.Resources;
+
+namespace Quest.Common.Forms.Settings
+{
+    public enum LayoutSettingsTypes
+    {
+        Public,
+        Private
+    }
+
+    /// <summary>
+    /// Names one settings stream and the store (public or private) it is kept in
+    /// </summary>
+    public sealed class LayoutSettingsInfo
+    {
+        public LayoutSettingsInfo(string name, bool isPublic)
+        {
+            Name = name;
+            IsPublic = isPublic;
+        }
+
+        public string Name { get; private set; }
+
+        public bool IsPublic { get; private set; }
+
+        public LayoutSettingsTypes Type
+        {
+            get { return IsPublic ? LayoutSettingsTypes.Public : LayoutSettingsTypes.Private; }
+        }
+
+        public override bool Equals(object obj)
+        {
+            var other = obj as LayoutSettingsInfo;
+            return other != null && other.IsPublic == IsPublic && string.Equals(other.Name, Name, StringComparison.OrdinalIgnoreCase);
+        }
+
+        public override int GetHashCode()
+        {
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(Name ?? string.Empty) ^ IsPublic.GetHashCode();
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+
+    /// <summary>
+    /// What a save is for: the settings written and whether they are new
+    /// </summary>
+    public sealed class SaveSettingsContext
+    {
+        public SaveSettingsContext(LayoutSettingsInfo info, bool saveNew)
+        {
+            Info = info;
+            SaveNew = saveNew;
+        }
+
+        public LayoutSettingsInfo Info { get; private set; }
+
+        public bool SaveNew { get; private set; }
+    }
+
+    /// <summary>
+    /// The settings of the public and the private store; saving hands the caller's function a holder of the
+    /// stream to write
+    /// </summary>
+    public class LayoutSettingsCollection
+    {
+        readonly Func<ThreadSafeObjectHolder<Stream>, SaveSettingsContext, bool> m_save;
+        INamedStreamExtractor m_public;
+        INamedStreamExtractor m_private;
+
+        public LayoutSettingsCollection(Func<ThreadSafeObjectHolder<Stream>, SaveSettingsContext, bool> save)
+        {
+            if (save == null)
+            {
+                throw new ArgumentNullException("save");
+            }
+            m_save = save;
+        }
+
+        /// <summary>
+        /// Raised when the list of settings changes
+        /// </summary>
+        internal event EventHandler ListChanged;
+
+        /// <summary>
+        /// Whether a store was handed in
+        /// </summary>
+        public bool IsInitialized
+        {
+            get { return m_public != null || m_private != null; }
+        }
+
+        public LayoutSettingsInfo DefaultSettings { get; private set; }
+
+        public void Initialize(INamedStreamExtractor publicExtractor, INamedStreamExtractor privateExtractor, LayoutSettingsInfo defaultSettings)
+        {
+            m_public = publicExtractor;
+            m_private = privateExtractor;
+            DefaultSettings = defaultSettings;
+            OnListChanged();
+        }
+
+        /// <summary>
+        /// The default settings, then the stored public and private ones by name
+        /// </summary>
+        internal List<LayoutSettingsInfo> GetSettings()
+        {
+            var result = new List<LayoutSettingsInfo>();
+            if (DefaultSettings != null)
+            {
+                result.Add(DefaultSettings);
+            }
+            foreach (var type in new[] { LayoutSettingsTypes.Public, LayoutSettingsTypes.Private })
+            {
+                var extractor = GetExtractor(type);
+                if (extractor != null)
+                {
+                    result.AddRange(extractor.Names.OrderBy(n => n, StringComparer.OrdinalIgnoreCase)
+                        .Select(n => new LayoutSettingsInfo(n, type == LayoutSettingsTypes.Public)).Where(i => !i.Equals(DefaultSettings)));
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Opens the stored stream of the settings; null when they are not stored
+        /// </summary>
+        internal Stream GetStream(LayoutSettingsInfo info)
+        {
+            var extractor = info == null ? null : GetExtractor(info.Type);
+            return extractor != null && extractor.Names.Contains(info.Name) ? extractor.GetStream(info.Name) : null;
+        }
+
+        /// <summary>
+        /// Has the caller's function write the settings into their store; false when there is no store or the
+        /// function refuses
+        /// </summary>
+        internal bool Save(LayoutSettingsInfo info, bool saveNew)
+        {
+            var extractor = GetExtractor(info.Type);
+            if (extractor == null)
+            {
+                return false;
+            }
+            var saved = m_save(new ThreadSafeObjectHolder<Stream>(() => extractor.GenerateStream(info.Name)), new SaveSettingsContext(info, saveNew));
+            if (saved && saveNew)
+            {
+                OnListChanged();
+            }
+            return saved;
+        }
+
+        internal void Delete(LayoutSettingsInfo info)
+        {
+            var extractor = GetExtractor(info.Type);
+            if (extractor != null && extractor.Names.Contains(info.Name))
+            {
+                extractor.Delete(info.Name);
+                OnListChanged();
+            }
+        }
+
+        /// <summary>
+        /// The store new settings go to: the private one, else the public one
+        /// </summary>
+        internal bool NewSettingsArePublic
+        {
+            get { return m_private == null; }
+        }
+
+        INamedStreamExtractor GetExtractor(LayoutSettingsTypes type)
+        {
+            return type == LayoutSettingsTypes.Public ? m_public : m_private;
+        }
+
+        void OnListChanged()
+        {
+            var handler = ListChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+    }
+}
