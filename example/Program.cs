@@ -24,6 +24,7 @@ namespace Quest.Schema.Common.UI.Example
             GlobalServices.Register(Platform, new ExampleSchemaService());
             GlobalServices.Register(Platform, new ExampleSchemaUIService());
             GlobalServices.Register(Platform, new ExampleMappingUIService());
+            GlobalServices.Register(Platform, new ExampleFilterUIService());
 
             var form = new MainForm();
             form.AddPage("Script", ScriptPage.Create());
@@ -32,6 +33,7 @@ namespace Quest.Schema.Common.UI.Example
             form.AddPage("Properties", new PropertiesPage());
             form.AddPage("Actions", new ActionsPage());
             form.AddPage("Mapping", new MappingPage());
+            form.AddPage("Filters", new FiltersPage());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }

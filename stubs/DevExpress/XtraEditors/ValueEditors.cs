@@ -11,13 +11,14 @@ namespace DevExpress.XtraEditors
 {
     /// <summary>
     /// Shows the icon and description of the item whose value is the edit value; choosing an item makes its
-    /// value the edit value. Its buttons but the drop-down ones are shown as small buttons at its right.
+    /// value the edit value. Its buttons but the drop-down ones are shown as small buttons at its right, in its
+    /// parent.
     /// </summary>
     public class ImageComboBoxEdit : ComboBox
     {
         readonly RepositoryItemImageComboBox m_properties = new RepositoryItemImageComboBox();
         object m_editValue;
-        int m_shownButtons = -1;
+        readonly System.Collections.Generic.List<Button> m_shown = new System.Collections.Generic.List<Button>();
 
         public ImageComboBoxEdit()
         {
@@ -101,26 +102,37 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>
-        /// Puts a small button for each visible button but the drop-down ones inside the editor, left of its arrow
+        /// Puts a small button for each visible button but the drop-down ones right of the editor, in its parent,
+        /// narrowing the editor by their width
         /// </summary>
         void ShowButtons()
         {
             var buttons = m_properties.Buttons.Where(b => b.Visible && b.Kind != ButtonPredefines.Combo && b.Kind != ButtonPredefines.DropDown).ToList();
-            if (buttons.Count == m_shownButtons)
+            if (Parent == null || buttons.Count == m_shown.Count)
             {
                 return;
             }
-            m_shownButtons = buttons.Count;
-            Controls.Clear();
-            var right = ClientSize.Width - SystemInformation.VerticalScrollBarWidth - 2;
-            foreach (var button in Enumerable.Reverse(buttons))
+            foreach (var shown in m_shown)
             {
-                var shown = new Button { Text = button.Caption, Image = button.Image, FlatStyle = FlatStyle.Flat, Height = ClientSize.Height - 2, Anchor = AnchorStyles.Top | AnchorStyles.Right, Tag = button };
-                shown.Width = TextRenderer.MeasureText(button.Caption ?? string.Empty, shown.Font).Width + 10;
-                shown.Location = new System.Drawing.Point(right - shown.Width, 1);
-                right -= shown.Width;
+                Parent.Controls.Remove(shown);
+                Width += shown.Width;
+            }
+            m_shown.Clear();
+            foreach (var button in buttons)
+            {
+                var shown = new Button { Text = button.Caption, Image = button.Image, Height = Math.Max(Height, 23), Tag = button,
+                    Anchor = AnchorStyles.Top | ((Anchor & AnchorStyles.Right) != 0 ? AnchorStyles.Right : AnchorStyles.Left) };
+                shown.Width = TextRenderer.MeasureText(button.Caption ?? string.Empty, shown.Font).Width + 12;
                 shown.Click += (sender, e) => m_properties.RaiseButtonClick((EditorButton)((Control)sender).Tag);
-                Controls.Add(shown);
+                m_shown.Add(shown);
+            }
+            Width -= m_shown.Sum(b => b.Width);
+            var x = Right;
+            foreach (var shown in m_shown)
+            {
+                shown.Location = new System.Drawing.Point(x, Top + (Height - shown.Height) / 2);
+                x += shown.Width;
+                Parent.Controls.Add(shown);
             }
         }
     }
