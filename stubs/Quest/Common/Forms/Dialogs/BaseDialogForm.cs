@@ -41,7 +41,9 @@ namespace Quest.Common.Forms.Dialogs
                     m_buttons.Controls.Add(cancel);
                     CancelButton = cancel;
                 }
-                m_buttons.Controls.Add(new Button { Text = "OK", DialogResult = DialogResult.OK });
+                var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
+                m_buttons.Controls.Add(ok);
+                AcceptButton = ok;
             }
         }
     }
