@@ -10,14 +10,6 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarItemVisibility
-    {
-        Always,
-        Never,
-        OnlyInCustomizing,
-        OnlyInRuntime
-    }
-
     public enum BarItemLinkAlignment
     {
         Default,
@@ -46,22 +38,6 @@ namespace DevExpress.XtraBars
         public Guid Guid { get; set; }
     }
 
-    public class BarItemLink
-    {
-        internal BarItemLink(BarItem item, bool beginGroup)
-        {
-            Item = item;
-            BeginGroup = beginGroup;
-        }
-
-        public BarItem Item { get; private set; }
-
-        /// <summary>
-        /// Whether a separator comes before the link.
-        /// </summary>
-        public bool BeginGroup { get; set; }
-    }
-
     public class BarCheckItemLink : BarItemLink
     {
         internal BarCheckItemLink(BarCheckItem item, bool beginGroup)
@@ -70,62 +46,28 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public class BarItemLinkCollection : Collection<BarItemLink>
-    {
-        public BarItemLink Add(BarItem item)
-        {
-            return Add(item, false);
-        }
-
-        public BarItemLink Add(BarItem item, bool beginGroup)
-        {
-            var link = CreateLink(item, beginGroup);
-            Add(link);
-            return link;
-        }
-
-        public BarItemLink Insert(int index, BarItem item)
-        {
-            var link = CreateLink(item, false);
-            Insert(index, link);
-            return link;
-        }
-
-        static BarItemLink CreateLink(BarItem item, bool beginGroup)
-        {
-            var checkItem = item as BarCheckItem;
-            return checkItem != null ? new BarCheckItemLink(checkItem, beginGroup) : new BarItemLink(item, beginGroup);
-        }
-
-        /// <summary>
-        /// Fills the menu with the links' items as they are now, separators before the groups.
-        /// </summary>
-        internal void FillMenu(ToolStripItemCollection menu)
-        {
-            menu.Clear();
-            foreach (var link in this)
-            {
-                var item = link.Item.CreateMenuItem();
-                if (link.BeginGroup && menu.Count > 0 && item.Available)
-                {
-                    menu.Add(new ToolStripSeparator());
-                }
-                menu.Add(item);
-            }
-        }
-    }
-
     /// <summary>
     /// A sub menu: a drop-down button on a bar, a sub menu in a menu; its links are listed when it opens.
     /// </summary>
-    public class BarSubItem : BarItem
+    public class BarSubItem : BarItem, BarLinksHolder
     {
         public BarSubItem()
         {
-            ItemLinks = new BarItemLinkCollection();
+            ItemLinks = new BarItemLinkCollection(() => { });
         }
 
         public BarItemLinkCollection ItemLinks { get; private set; }
+
+        /// <summary>
+        /// Kept only: the links are listed when the sub menu opens.
+        /// </summary>
+        public void BeginUpdate()
+        {
+        }
+
+        public void EndUpdate()
+        {
+        }
 
         public BarItemLinkAlignment Alignment { get; set; }
 
@@ -168,7 +110,7 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>
-    /// A check item: a click toggles it; Checked and Down are one state.
+    /// A check item, a button that a click checks and unchecks; Checked and Down are one state.
     /// </summary>
     public class BarCheckItem : BarButtonItem
     {

@@ -21,14 +21,7 @@ namespace DevExpress.XtraEditors.Repository
         public ImageComboBoxItemCollection Items { get; private set; }
 
         /// <summary>
-        /// The editor's buttons, the drop-down button first.
-        /// </summary>
-        public System.Collections.Generic.List<EditorButton> Buttons { get; private set; }
-
-        public ImageList SmallImages { get; set; }
-
-        /// <summary>
-        /// Raised when one of the editor's buttons is pressed.
+        /// Raised when a button of the editor but its drop-down button is clicked
         /// </summary>
         public event ButtonPressedEventHandler ButtonClick;
 
@@ -40,6 +33,13 @@ namespace DevExpress.XtraEditors.Repository
                 handler(this, new ButtonPressedEventArgs(button));
             }
         }
+
+        /// <summary>
+        /// The editor's buttons, the drop-down button first.
+        /// </summary>
+        public System.Collections.Generic.List<EditorButton> Buttons { get; private set; }
+
+        public ImageList SmallImages { get; set; }
 
         /// <summary>
         /// Center shows the icon alone, without the description.
