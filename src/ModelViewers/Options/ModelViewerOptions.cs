@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Xml.Serialization;
 using Quest.Common.Forms.Settings;
 using Quest.Schema.Common.UI.Properties;
+using Quest.Shared;
 using Quest.Shared.Settings;
 
 namespace Quest.Schema.Common.UI.ModelViewers.Options
@@ -86,7 +87,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Options
 			[DebuggerStepThrough]
 			get { return m_templatesCurrentSettings; }
 			[DebuggerStepThrough]
-			set { ChangeOption<LayoutSettingsInfo>("TemplatesCurrentSettings", ref m_templatesCurrentSettings, value, false, Defaults.CurrentSettings); }
+			set { ChangeOption<LayoutSettingsInfo>("TemplatesCurrentSettings", ref m_templatesCurrentSettings, value, false, Defaults.TemplateCurrentSettings); }
 		}
 
 		/// <summary>Уровни.</summary>

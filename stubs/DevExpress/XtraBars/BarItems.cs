@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
@@ -138,14 +139,13 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>
-    /// An editor on a bar: its caption, a drop-down list of an image combo box's items and the editor's other
-    /// buttons.
+    /// An editor on a bar: its caption and an image combo box over its image combo settings, with the
+    /// settings' other buttons beside it.
     /// </summary>
     public class BarEditItem : BarItem
     {
         object m_editValue;
-        ComboBox m_combo;
-        bool m_filling;
+        ImageComboBoxEdit m_editor;
 
         public event EventHandler EditValueChanged;
 
@@ -163,12 +163,32 @@ namespace DevExpress.XtraBars
                     return;
                 }
                 m_editValue = value;
-                FillCombo();
+                if (m_editor != null)
+                {
+                    m_editor.EditValue = value;
+                }
                 var handler = EditValueChanged;
                 if (handler != null)
                 {
                     handler(this, EventArgs.Empty);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The editor that shows the item on its bar; choosing in it sets the edit value.
+        /// </summary>
+        public ImageComboBoxEdit Editor
+        {
+            get
+            {
+                if (m_editor == null)
+                {
+                    m_editor = new ImageComboBoxEdit((RepositoryItemImageComboBox)Edit) { Width = Width > 0 ? Width : 150, Name = Name + "Editor" };
+                    m_editor.EditValue = m_editValue;
+                    m_editor.EditValueChanged += (sender, e) => EditValue = m_editor.EditValue;
+                }
+                return m_editor;
             }
         }
 
@@ -179,73 +199,9 @@ namespace DevExpress.XtraBars
             {
                 panel.Controls.Add(new Label { Text = Caption, AutoSize = true, Anchor = AnchorStyles.Left, Margin = new Padding(3, 5, 0, 0) });
             }
-            m_combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = Width > 0 ? Width : 150, Name = Name + "Combo" };
-            m_combo.DropDown += (sender, e) => FillCombo();
-            m_combo.SelectionChangeCommitted += (sender, e) =>
-            {
-                var item = m_combo.SelectedItem as ComboItem;
-                if (item != null)
-                {
-                    EditValue = item.Item.Value;
-                }
-            };
-            panel.Controls.Add(m_combo);
-            var imageCombo = Edit as RepositoryItemImageComboBox;
-            if (imageCombo != null)
-            {
-                foreach (var editorButton in imageCombo.Buttons.Where(b => b.Kind != ButtonPredefines.Combo && b.Visible))
-                {
-                    var pressed = editorButton;
-                    var button = new Button
-                    {
-                        Text = string.IsNullOrEmpty(pressed.Caption) ? "..." : pressed.Caption,
-                        AutoSize = true,
-                        AutoSizeMode = AutoSizeMode.GrowAndShrink,
-                        Margin = new Padding(1, 0, 1, 0)
-                    };
-                    button.Click += (sender, e) => imageCombo.RaiseButtonClick(pressed);
-                    panel.Controls.Add(button);
-                }
-            }
-            FillCombo();
+            panel.Controls.Add(Editor);
+            Editor.EditValue = m_editValue;
             return new ToolStripControlHost(panel) { Name = Name };
-        }
-
-        /// <summary>
-        /// Lists the image combo's items as they are now and selects the edit value's.
-        /// </summary>
-        void FillCombo()
-        {
-            var imageCombo = Edit as RepositoryItemImageComboBox;
-            if (m_combo == null || imageCombo == null || m_filling)
-            {
-                return;
-            }
-            m_filling = true;
-            m_combo.BeginUpdate();
-            m_combo.Items.Clear();
-            foreach (var item in imageCombo.Items)
-            {
-                m_combo.Items.Add(new ComboItem(item));
-            }
-            m_combo.SelectedItem = m_combo.Items.Cast<ComboItem>().FirstOrDefault(i => Equals(i.Item.Value, m_editValue));
-            m_combo.EndUpdate();
-            m_filling = false;
-        }
-
-        sealed class ComboItem
-        {
-            public ComboItem(ImageComboBoxItem item)
-            {
-                Item = item;
-            }
-
-            public ImageComboBoxItem Item { get; private set; }
-
-            public override string ToString()
-            {
-                return Item.Description;
-            }
         }
     }
 }

@@ -16,12 +16,21 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public class ImageComboBoxEdit : ComboBox
     {
-        readonly RepositoryItemImageComboBox m_properties = new RepositoryItemImageComboBox();
+        readonly RepositoryItemImageComboBox m_properties;
         object m_editValue;
         readonly System.Collections.Generic.List<Button> m_shown = new System.Collections.Generic.List<Button>();
 
         public ImageComboBoxEdit()
+            : this(new RepositoryItemImageComboBox())
         {
+        }
+
+        /// <summary>
+        /// An editor over the settings of a bar's editor item.
+        /// </summary>
+        internal ImageComboBoxEdit(RepositoryItemImageComboBox properties)
+        {
+            m_properties = properties;
             DropDownStyle = ComboBoxStyle.DropDownList;
             DrawMode = DrawMode.OwnerDrawFixed;
         }

@@ -70,7 +70,7 @@ namespace Quest.Shared.Options.Base
         /// <summary>
         /// Sets the named child set; a null one takes away the child.
         /// </summary>
-        protected void ChangeChildOptions(string name, BaseOptions value, bool force)
+        protected void ChangeChildOptions<T>(string name, T value, bool force) where T : BaseOptions
         {
             if (value == null)
             {

@@ -82,13 +82,17 @@ namespace Quest.Shared.Serialization
 
     /// <summary>
     /// Finds the formatter of a type: the one its SerializableFormatter attribute names (on the type or a base
-    /// class), or a list formatter over the formatter of the items
+    /// class), a list formatter over the formatter of the items, or a formatter of an enum's number
     /// </summary>
     public static class Formatters
     {
         public static Formatter<T> GetFormatter<T>()
         {
             var type = typeof(T);
+            if (type.IsEnum)
+            {
+                return (Formatter<T>)Activator.CreateInstance(typeof(EnumFormatter<>).MakeGenericType(type));
+            }
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var listFormatter = typeof(ListFormatter<>).MakeGenericType(type.GetGenericArguments());
@@ -103,6 +107,22 @@ namespace Quest.Shared.Serialization
                 }
             }
             throw new InvalidOperationException("No formatter for " + type.FullName + ".");
+        }
+
+        /// <summary>
+        /// Writes an enum value as its number.
+        /// </summary>
+        sealed class EnumFormatter<TEnum> : Formatter<TEnum>
+        {
+            public override void SerializeTo(TEnum value, BinaryWriter writer)
+            {
+                writer.Write(Convert.ToInt64(value));
+            }
+
+            public override TEnum DeserializeFrom(BinaryReader reader)
+            {
+                return (TEnum)Enum.ToObject(typeof(TEnum), reader.ReadInt64());
+            }
         }
 
         sealed class ListFormatter<TItem> : CompatibilityByteClassFormatter<List<TItem>>

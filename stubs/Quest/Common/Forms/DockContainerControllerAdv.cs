@@ -10,10 +10,11 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using Quest.Shared.Localization;
+using Quest.Shared.Resources;
 
 namespace Quest.Common.Forms.Controls.Docking
 {
-    public partial class DockContainerControllerAdv : IDockContainerController
+    public class DockContainerControllerAdv : IDockContainerController
     {
         const int FormatVersion = 1;
 
@@ -49,6 +50,25 @@ namespace Quest.Common.Forms.Controls.Docking
         public IEnumerable<PanelControlHolder> Holders
         {
             get { return m_controller.Holders; }
+        }
+
+        /// <summary>
+        /// Creates the panels and their menu; the layouts are the default one of the public store and the
+        /// current one of the private store, where changes are saved.
+        /// </summary>
+        public void Initialize(PanelInfoDictionary panels, ILocalizer<PanelInfo, string> localizer, BarSubItem layoutsMenu,
+            INamedStreamExtractor publicExtractor, string defaultName, INamedStreamExtractor privateExtractor, string currentName,
+            DockContainerControllerAdvConfig config)
+        {
+            m_readDefault = () => Open(publicExtractor, defaultName);
+            m_readCurrent = () => Open(privateExtractor, currentName);
+            m_writeCurrent = () => privateExtractor == null ? null : privateExtractor.GenerateStream(currentName);
+            InitializePanels(panels, localizer, layoutsMenu, config);
+        }
+
+        static Stream Open(INamedStreamExtractor extractor, string name)
+        {
+            return extractor != null && extractor.Names.Contains(name) ? extractor.GetStream(name) : null;
         }
 
         /// <summary>

@@ -4,6 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Xml;
+using System.Xml.Schema;
+using System.Xml.Serialization;
 using Quest.Shared.Memorizing;
 using Quest.Shared.Resources;
 
@@ -18,12 +21,24 @@ namespace Quest.Common.Forms.Settings
     /// <summary>
     /// Names one settings stream and the store (public or private) it is kept in
     /// </summary>
-    public sealed class LayoutSettingsInfo
+    public sealed class LayoutSettingsInfo : IXmlSerializable
     {
+        /// <summary>
+        /// No settings chosen.
+        /// </summary>
+        public static readonly LayoutSettingsInfo Empty = new LayoutSettingsInfo(string.Empty, false);
+
         public LayoutSettingsInfo(string name, bool isPublic)
         {
             Name = name;
             IsPublic = isPublic;
+        }
+
+        /// <summary>
+        /// For reading from XML options.
+        /// </summary>
+        LayoutSettingsInfo()
+        {
         }
 
         public string Name { get; private set; }
@@ -49,6 +64,37 @@ namespace Quest.Common.Forms.Settings
         public override string ToString()
         {
             return Name;
+        }
+
+        /// <summary>
+        /// Compares by value: the name (in any case) and the store.
+        /// </summary>
+        public static bool operator ==(LayoutSettingsInfo left, LayoutSettingsInfo right)
+        {
+            return ReferenceEquals(left, null) ? ReferenceEquals(right, null) : left.Equals(right);
+        }
+
+        public static bool operator !=(LayoutSettingsInfo left, LayoutSettingsInfo right)
+        {
+            return !(left == right);
+        }
+
+        XmlSchema IXmlSerializable.GetSchema()
+        {
+            return null;
+        }
+
+        void IXmlSerializable.ReadXml(XmlReader reader)
+        {
+            IsPublic = reader.GetAttribute("Public") == "true";
+            Name = reader.GetAttribute("Name") ?? string.Empty;
+            reader.Skip();
+        }
+
+        void IXmlSerializable.WriteXml(XmlWriter writer)
+        {
+            writer.WriteAttributeString("Name", Name);
+            writer.WriteAttributeString("Public", IsPublic ? "true" : "false");
         }
     }
 
@@ -152,7 +198,12 @@ namespace Quest.Common.Forms.Settings
             {
                 return false;
             }
-            var saved = m_save(new ThreadSafeObjectHolder<Stream>(() => extractor.GenerateStream(info.Name)), new SaveSettingsContext(info, saveNew));
+            var holder = new ThreadSafeObjectHolder<Stream>(() => extractor.GenerateStream(info.Name));
+            var saved = m_save(holder, new SaveSettingsContext(info, saveNew));
+            if (holder.IsInitialized)
+            {
+                holder.Value.Dispose();
+            }
             if (saved && saveNew)
             {
                 OnListChanged();

@@ -17,11 +17,17 @@ namespace Quest.Common.Forms.Settings
     [Flags]
     public enum SettingsControllerButtons
     {
+        None = 0,
         Save = 1,
         SaveAs = 2,
         Delete = 4,
         Apply = 8,
-        All = Save | SaveAs | Delete | Apply
+        All = Save | SaveAs | Delete | Apply,
+        /// <summary>
+        /// The settings are changed only through the collection's save function (an editor it opens): the
+        /// controller offers Save (edit the chosen settings) and Save As (new settings), and applies the result
+        /// </summary>
+        NotEditable = 16
     }
 
     /// <summary>
@@ -54,6 +60,7 @@ namespace Quest.Common.Forms.Settings
         readonly ILocalizer<LayoutSettingsTypes, Image> m_icons;
         readonly ILocalizer<LayoutSettingsTypes, string> m_types;
         readonly int m_iconOffset;
+        readonly bool m_notEditable;
         ISettingsControllerPropertiesHolder m_holder;
         LayoutSettingsInfo m_current;
         bool m_filling;
@@ -71,6 +78,11 @@ namespace Quest.Common.Forms.Settings
             m_strings = strings;
             m_icons = icons;
             m_types = types;
+            m_notEditable = (buttons & SettingsControllerButtons.NotEditable) != 0;
+            if (m_notEditable)
+            {
+                buttons |= SettingsControllerButtons.Save | SettingsControllerButtons.SaveAs;
+            }
             if (editor.Properties.SmallImages == null)
             {
                 editor.Properties.SmallImages = new ImageList();
@@ -93,6 +105,16 @@ namespace Quest.Common.Forms.Settings
             editor.EditValueChanged += editor_EditValueChanged;
             collection.ListChanged += (sender, e) => FillItems();
             FillItems();
+        }
+
+        /// <summary>
+        /// Takes over the bar item's editor; the chosen buttons come after its own first one
+        /// </summary>
+        public SettingsController(DevExpress.XtraBars.BarEditItem barEditItem, LayoutSettingsCollection collection, ILocalizer<SettingsControllerStrings, string> strings,
+            ILocalizer<LayoutSettingsTypes, Image> icons, ILocalizer<LayoutSettingsTypes, string> types, ILocalizer<SettingsControllerButtons, string> buttonNames,
+            SettingsControllerButtons buttons)
+            : this(barEditItem.Editor, collection, strings, icons, types, buttonNames, 1, buttons)
+        {
         }
 
         /// <summary>
@@ -143,6 +165,16 @@ namespace Quest.Common.Forms.Settings
             {
                 Select(m_holder.CurrentSettings);
             }
+            RaiseSettingsChanged();
+        }
+
+        /// <summary>
+        /// Chooses the settings, if listed, else the default ones, and raises Changed
+        /// </summary>
+        public void SetCurrentSettings(LayoutSettingsInfo info)
+        {
+            FillItems();
+            Select(info != null && m_collection.GetSettings().Contains(info) ? info : m_collection.DefaultSettings);
             RaiseSettingsChanged();
         }
 
@@ -204,7 +236,7 @@ namespace Quest.Common.Forms.Settings
             }
         }
 
-        void SaveAs()
+        bool SaveAs()
         {
             using (var dialog = new BaseDialogForm { DialogButtonContent = DialogFormButtonContent.OkCancel, Text = m_strings.Localize(SettingsControllerStrings.SaveAsCaption), ClientSize = new Size(300, 90) })
             {
@@ -214,13 +246,15 @@ namespace Quest.Common.Forms.Settings
                 dialog.Shown += (sender, e) => name.Focus();
                 if (dialog.ShowDialog(m_editor.FindForm()) != DialogResult.OK || name.Text.Trim().Length == 0)
                 {
-                    return;
+                    return false;
                 }
                 var info = new LayoutSettingsInfo(name.Text.Trim(), m_collection.NewSettingsArePublic);
                 if (m_collection.Save(info, true))
                 {
                     Select(info);
+                    return true;
                 }
+                return false;
             }
         }
 
@@ -233,10 +267,16 @@ namespace Quest.Common.Forms.Settings
             switch ((SettingsControllerButtons)e.Button.Tag)
             {
                 case SettingsControllerButtons.Save:
-                    RaiseSave();
+                    if (RaiseSave() && m_notEditable)
+                    {
+                        RaiseSettingsChanged();
+                    }
                     break;
                 case SettingsControllerButtons.SaveAs:
-                    SaveAs();
+                    if (SaveAs() && m_notEditable)
+                    {
+                        RaiseSettingsChanged();
+                    }
                     break;
                 case SettingsControllerButtons.Delete:
                     if (m_current != null && MessageBox.Show(m_editor.FindForm(), string.Format(m_strings.Localize(SettingsControllerStrings.DeleteQuestion), m_current.Name),
