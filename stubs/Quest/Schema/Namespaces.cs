@@ -13,3 +13,24 @@ namespace Quest.Schema.Common.Interfaces.Search
     {
     }
 }
+
+namespace Quest.Schema.Common.Interfaces.Base
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Model.Viewers
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.SyncObjects
+{
+    static class NamespaceMarker
+    {
+    }
+}

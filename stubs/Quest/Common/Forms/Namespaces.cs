@@ -12,3 +12,10 @@ namespace Quest.Common.Forms.Localization.Localizers
     {
     }
 }
+
+namespace Quest.Common.Forms.Base
+{
+    static class NamespaceMarker
+    {
+    }
+}
