@@ -37,6 +37,7 @@ namespace Quest.Schema.Common.UI.ModelViewers
 			void Clear();
 
 			IEnumerable GetSelectedRows();
+			void OpenSearchPanel();
 
 			/// <summary>
 			/// Lets callers recognise the do-nothing implementation without checking its type.
@@ -100,9 +101,6 @@ namespace Quest.Schema.Common.UI.ModelViewers
 			get { return true; }
 		}
 
-		/// <summary>
-		/// Not a member of IViewerControl, so it can be reached only through the concrete class.
-		/// </summary>
 		public void OpenSearchPanel()
 		{
 		}
