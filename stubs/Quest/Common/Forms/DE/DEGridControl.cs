@@ -53,7 +53,7 @@ namespace Quest.Common.Forms.DE
         /// <summary>
         /// The handles of the data rows the view shows, in their order, those in closed groups too.
         /// </summary>
-        public static IEnumerable<int> GetDataHandles(GridView view)
+        public static IEnumerable<int> GetDataHandles(this GridView view)
         {
             return Enumerable.Range(0, view.RowCount);
         }
@@ -61,7 +61,7 @@ namespace Quest.Common.Forms.DE
         /// <summary>
         /// The handles of the data rows among the rows, a group row standing for its data rows.
         /// </summary>
-        public static IEnumerable<int> GetDataHandles(GridView view, int[] rowHandles)
+        public static IEnumerable<int> GetDataHandles(this GridView view, int[] rowHandles)
         {
             return rowHandles.SelectMany(handle => handle >= 0 ? new[] { handle }
                 : Enumerable.Range(0, view.GetChildRowCount(handle)).Select(i => view.GetChildRowHandle(handle, i))).Distinct();
