@@ -59,8 +59,13 @@ namespace DevExpress.XtraBars
         static readonly DockStyle[] s_docks = { DockStyle.Top, DockStyle.Bottom, DockStyle.Left, DockStyle.Right };
 
         public BarManager(IContainer container)
+            : this()
         {
             container.Add(this);
+        }
+
+        public BarManager()
+        {
             Bars = new ItemCollection<Bar>();
             DockControls = new ItemCollection<BarDockControl>();
             Items = new ItemCollection<BarItem>();

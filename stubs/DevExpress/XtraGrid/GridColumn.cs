@@ -62,6 +62,15 @@ namespace DevExpress.XtraGrid.Columns
         public ColumnSortMode SortMode { get; set; }
 
         /// <summary>
+        /// The column's place among those the view groups its rows by; -1 for none.
+        /// </summary>
+        public int GroupIndex
+        {
+            get { return View == null ? -1 : View.GetGroupIndex(this); }
+            set { View.SetGroupIndex(this, value); }
+        }
+
+        /// <summary>
         /// Kept only: a column reads the row property its field name names whatever this says.
         /// </summary>
         public UnboundColumnType UnboundType { get; set; }

@@ -17,6 +17,11 @@ namespace DevExpress.XtraGrid
 
     public class GridControl : UserControl, ISupportInitialize
     {
+        /// <summary>
+        /// The handle of no row.
+        /// </summary>
+        public const int InvalidRowHandle = int.MinValue;
+
         readonly DataGridView m_table;
         readonly ItemCollection<BaseView> m_viewCollection = new ItemCollection<BaseView>();
         readonly RepositoryItemCollection m_repositoryItems = new RepositoryItemCollection();

@@ -120,6 +120,22 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool EnableAppearanceFocusedCell { get; set; }
     }
 
+    public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);
+
+    /// <summary>
+    /// A click on a data row: the mouse button, the number of clicks (2 for a double click) and the row.
+    /// </summary>
+    public class RowClickEventArgs : MouseEventArgs
+    {
+        public RowClickEventArgs(MouseEventArgs e, int rowHandle)
+            : base(e.Button, e.Clicks, e.X, e.Y, e.Delta)
+        {
+            RowHandle = rowHandle;
+        }
+
+        public int RowHandle { get; private set; }
+    }
+
     public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
 
     public class CustomRowCellEditEventArgs : EventArgs
@@ -176,6 +192,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public event RowCellClickEventHandler RowCellClick;
 
+        public event RowClickEventHandler RowClick;
+
+        public event EventHandler Click;
+
         /// <summary>
         /// Greater than 0: the rows are grouped by the first sort column, which is then not shown as a column.
         /// </summary>
@@ -201,6 +221,46 @@ namespace DevExpress.XtraGrid.Views.Grid
             foreach (var group in m_groups)
             {
                 m_expandedGroups.Add(group.Value);
+            }
+            RefreshData();
+        }
+
+        public void CollapseAllGroups()
+        {
+            m_expandedGroups.Clear();
+            RefreshData();
+        }
+
+        /// <summary>
+        /// The column's place among the grouping columns, which lead the sort; -1 where the rows are not grouped by it.
+        /// </summary>
+        internal int GetGroupIndex(GridColumn column)
+        {
+            for (var i = 0; i < GroupCount && i < m_sortInfo.Count; i++)
+            {
+                if (m_sortInfo[i].Column == column)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// Groups the rows by the column at the place (its sort kept, else ascending), or no longer by it for -1.
+        /// </summary>
+        internal void SetGroupIndex(GridColumn column, int index)
+        {
+            var sort = m_sortInfo.FirstOrDefault(i => i.Column == column);
+            if (GetGroupIndex(column) >= 0)
+            {
+                GroupCount--;
+            }
+            m_sortInfo.Remove(sort);
+            if (index >= 0)
+            {
+                m_sortInfo.Insert(Math.Min(index, GroupCount), sort ?? new GridColumnSortInfo(column, ColumnSortOrder.Ascending));
+                GroupCount++;
             }
             RefreshData();
         }
@@ -286,6 +346,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_table.MouseUp += (sender, e) => MouseUp?.Invoke(this, e);
             m_table.MouseDown += (sender, e) => MouseDown?.Invoke(this, e);
             m_table.KeyUp += (sender, e) => KeyUp?.Invoke(this, e);
+            m_table.Click += (sender, e) => Click?.Invoke(this, e);
+            m_table.CellMouseClick += (sender, e) => table_RowClick(e, 1);
+            m_table.CellMouseDoubleClick += (sender, e) => table_RowClick(e, 2);
             m_table.SelectionChanged += (sender, e) =>
             {
                 if (!m_filling)
@@ -296,6 +359,18 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_table.RowPrePaint += table_RowPrePaint;
             m_table.CellMouseClick += table_CellMouseClick;
             m_table.Scroll += (sender, e) => CloseComboEditor();
+        }
+
+        /// <summary>
+        /// Raises RowClick for a click on a data row, with the number of clicks.
+        /// </summary>
+        void table_RowClick(DataGridViewCellMouseEventArgs e, int clicks)
+        {
+            var handle = RowHandleAt(e.RowIndex);
+            if (handle >= 0)
+            {
+                RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, clicks, e.X, e.Y, e.Delta), handle));
+            }
         }
 
         RepositoryItem GetCellEditor(int rowHandle, GridColumn column)

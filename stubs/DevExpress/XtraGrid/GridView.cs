@@ -151,7 +151,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public partial class GridView : ColumnView, ISupportInitialize
     {
-        const int InvalidRowHandle = int.MinValue;
+        const int InvalidRowHandle = GridControl.InvalidRowHandle;
 
         readonly GridColumnCollection m_columns;
         readonly ItemCollection<GridColumnSortInfo> m_sortInfo = new ItemCollection<GridColumnSortInfo>();

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 
 namespace Quest.Common.Forms.DE
@@ -26,6 +27,8 @@ namespace Quest.Common.Forms.DE
     public interface IGridViewController
     {
         void Initialize(GridView view, ImageList images, IToolTipSupportedControl caption);
+
+        IEnumerable Values { get; }
 
         void SetDataSource(IEnumerable dataSource);
 
@@ -77,6 +80,14 @@ namespace Quest.Common.Forms.DE
         public virtual void Clear()
         {
             SetDataSource(Enumerable.Empty<T>());
+        }
+
+        /// <summary>
+        /// The columns a report binds to another field than the one they show, with that field; none here.
+        /// </summary>
+        public virtual Dictionary<GridColumn, string> GetReportBindingList()
+        {
+            return new Dictionary<GridColumn, string>();
         }
     }
 }
