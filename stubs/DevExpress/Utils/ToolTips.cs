@@ -1,6 +1,8 @@
-// Stand-in for DevExpress.Utils (DevExpress WinForms): super tips and the tool tip controller, shown as plain
-// Windows Forms tool tips.
+// Stand-in for DevExpress.Utils (DevExpress WinForms): tool tips (a plain hint or a super tip of a title and
+// lines) and the tool tip controller, shown as plain Windows Forms tool tips; the appearance of an editor
+// button and a key shortcut.
 using System;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
@@ -17,24 +19,68 @@ namespace DevExpress.Utils
     public class ToolTipItem
     {
         public string Text { get; set; }
+
+        public ImageList Images { get; set; }
+
+        public int ImageIndex { get; set; }
+    }
+
+    public class ToolTipTitleItem : ToolTipItem
+    {
+    }
+
+    public class ToolTipItemCollection : Collection<ToolTipItem>
+    {
+        public ToolTipTitleItem AddTitle(string text)
+        {
+            var item = new ToolTipTitleItem { Text = text };
+            Add(item);
+            return item;
+        }
+
+        public ToolTipItem Add(string text)
+        {
+            var item = new ToolTipItem { Text = text };
+            Add(item);
+            return item;
+        }
     }
 
     /// <summary>
-    /// A tool tip of several items, shown as their texts one a line.
+    /// A tool tip of a title and lines; shown as their text, one a line
     /// </summary>
     public class SuperToolTip
     {
-        readonly ItemCollection<ToolTipItem> m_items = new ItemCollection<ToolTipItem>();
-
-        public ItemCollection<ToolTipItem> Items
+        public SuperToolTip()
         {
-            get { return m_items; }
+            Items = new ToolTipItemCollection();
         }
+
+        public ToolTipItemCollection Items { get; private set; }
 
         internal string Text
         {
-            get { return string.Join(Environment.NewLine, m_items.Select(i => i.Text)); }
+            get { return ToString(); }
         }
+
+        public override string ToString()
+        {
+            return string.Join(Environment.NewLine, Items.Select(i => i.Text));
+        }
+    }
+
+    public class SerializableAppearanceObject : AppearanceObject
+    {
+    }
+
+    public class KeyShortcut
+    {
+        public KeyShortcut(Keys key)
+        {
+            Key = key;
+        }
+
+        public Keys Key { get; private set; }
     }
 
     /// <summary>
