@@ -35,6 +35,7 @@ namespace Quest.Schema.Common.UI.Example
             form.AddPage("Mapping", new MappingPage());
             form.AddPage("Selection", new SelectionPage());
             form.AddPage("Filters", new FiltersPage());
+            form.AddPage("Objects", new ObjectsPage());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }

@@ -70,6 +70,14 @@ namespace Quest.Schema.Common.Interfaces.Tree.Search
             return this.Aggregate(Count, (hash, level) => hash * 31 ^ level.GetHashCode());
         }
 
+        /// <summary>
+        /// The names of the levels joined by dots, as in dbo.Orders.
+        /// </summary>
+        public override string ToString()
+        {
+            return string.Join(".", this.Select(level => level.Name));
+        }
+
         public static bool operator ==(SearchLevels<T> left, SearchLevels<T> right)
         {
             return ReferenceEquals(left, null) ? ReferenceEquals(right, null) : left.Equals(right);
