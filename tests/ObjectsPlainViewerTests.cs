@@ -157,5 +157,28 @@ namespace Quest.Schema.Common.UI.Tests
             Assert.Equal(new[] { "Orders", "Customers" }, Names(m_selected.Select(o => o.Levels)));
             Assert.Equal(new[] { true, true, false }, Records().Select(r => r.Checked));
         }
+
+        [Fact]
+        public void FocusedObjectFindsTheRowByEqualLevels()
+        {
+            m_viewer.FocusedObject = Levels("Customers");
+
+            Assert.Equal("Customers", m_viewer.FocusedRecord.Levels.LastLevel.Name);
+            Assert.Equal(Levels("Customers"), m_viewer.FocusedObjectHolder.Value);
+        }
+
+        [Fact]
+        public void SyncSelectedObjectsDropsThoseNotInTheGrid()
+        {
+            var collection = new SelectedObjectCollection();
+            collection.Add(new SelectedObject(Levels("Orders"), SelectTypes.Selected, 2));
+            collection.Add(new SelectedObject(Levels("Invoices"), SelectTypes.Selected, 2));
+            m_selected.Initialize(collection);
+            Assert.Equal(new[] { true, false, false }, Records().Select(r => r.Checked));
+
+            m_viewer.SyncSelectedObjects();
+
+            Assert.Equal(new[] { "Orders" }, Names(m_selected.Select(o => o.Levels)));
+        }
     }
 }
