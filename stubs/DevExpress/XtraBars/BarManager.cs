@@ -67,8 +67,13 @@ namespace DevExpress.XtraBars
         static readonly DockStyle[] s_docks = { DockStyle.Top, DockStyle.Bottom, DockStyle.Left, DockStyle.Right };
 
         public BarManager(IContainer container)
+            : this()
         {
             container.Add(this);
+        }
+
+        public BarManager()
+        {
             Bars = new BarCollection(this);
             DockControls = new ItemCollection<BarDockControl>();
             Items = new ItemCollection<BarItem>();
