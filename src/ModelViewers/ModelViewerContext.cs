@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using Quest.Common.Forms.Controls.Docking;
 using Quest.Common.Forms.DE;
 using Quest.Schema.Common.Interfaces.Compare;
+using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.DataGrouping;
 using Quest.Schema.Common.Interfaces.Model;
 using Quest.Schema.Common.Interfaces.TraceabilityTree.Model;

@@ -19,3 +19,10 @@ namespace Quest.Schema.Common.UI.ModelViewers.Interfaces.Filters
     {
     }
 }
+
+namespace Quest.Schema.Common.UI.Tree.Viewer.Context
+{
+    static class NamespaceMarker
+    {
+    }
+}

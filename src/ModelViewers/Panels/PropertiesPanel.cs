@@ -41,7 +41,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Panels
 		{
 			m_propertiesViewer.View = viewType == ViewTypes.TreeView
 			                          	? TreeViewerViews.Properties
-			                          	: TreeViewerViews.Table;
+			                          	: TreeViewerViews.Both;
 		}
 
 		public virtual void InitializeContext(PropertyViewerContext context)

@@ -34,3 +34,24 @@ namespace Quest.Schema.Common.Interfaces.SyncObjects
     {
     }
 }
+
+namespace Quest.Schema.Common.Interfaces.TraceabilityTree.Model
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Activation.Change.ObjectProperties
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Model.Single.Script
+{
+    static class NamespaceMarker
+    {
+    }
+}

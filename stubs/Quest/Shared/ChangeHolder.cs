@@ -59,4 +59,77 @@ namespace Quest.Shared.Changing
 
         public T NewValue { get; private set; }
     }
+
+    /// <summary>
+    /// Follows the value holders added to it: while enabled, hands each new value of one of them to its action;
+    /// on being enabled, and on a holder's adding, it hands over the value held if that is not the one it
+    /// handed over last.
+    /// </summary>
+    public class ChangeHolderController<T>
+    {
+        readonly Action<T> m_action;
+        readonly List<IChangeHolder<T>> m_holders = new List<IChangeHolder<T>>();
+        IChangeHolder<T> m_last;
+        T m_lastValue;
+        bool m_enabled = true;
+
+        public ChangeHolderController(Action<T> action)
+        {
+            m_action = action;
+        }
+
+        public bool Enabled
+        {
+            get { return m_enabled; }
+            set
+            {
+                m_enabled = value;
+                if (value && m_last != null)
+                {
+                    Deliver(m_last);
+                }
+            }
+        }
+
+        public void Add(IChangeHolder<T> holder)
+        {
+            m_holders.Add(holder);
+            holder.Changed += holder_Changed;
+            m_last = holder;
+            if (m_enabled)
+            {
+                Deliver(holder);
+            }
+        }
+
+        public void Clear()
+        {
+            foreach (var holder in m_holders)
+            {
+                holder.Changed -= holder_Changed;
+            }
+            m_holders.Clear();
+            m_last = null;
+        }
+
+        void holder_Changed(object sender, EventArgs e)
+        {
+            m_last = (IChangeHolder<T>)sender;
+            if (m_enabled)
+            {
+                Deliver(m_last);
+            }
+        }
+
+        void Deliver(IChangeHolder<T> holder)
+        {
+            var value = holder.Value;
+            if (EqualityComparer<T>.Default.Equals(value, m_lastValue))
+            {
+                return;
+            }
+            m_lastValue = value;
+            m_action(value);
+        }
+    }
 }

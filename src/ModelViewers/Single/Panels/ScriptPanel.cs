@@ -6,7 +6,7 @@ using Quest.Schema.Common.UI.TextViewer.Languages;
 
 namespace Quest.Schema.Common.UI.ModelViewers.Single.Panels
 {
-	public class ScriptPanel : SingleModelPanel
+	public partial class ScriptPanel : SingleModelPanel
 	{
 		public ScriptPanel()
 		{

@@ -19,3 +19,17 @@ namespace Quest.Common.Forms.Base
     {
     }
 }
+
+namespace Quest.Common.Forms.ComponentModel
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Common.Forms.Data.Grid
+{
+    static class NamespaceMarker
+    {
+    }
+}
