@@ -26,3 +26,10 @@ namespace Quest.Schema.Common.UI.Tree.Viewer.Context
     {
     }
 }
+
+namespace Quest.Schema.Common.UI.ModelViewers.Script
+{
+    static class NamespaceMarker
+    {
+    }
+}

@@ -55,3 +55,17 @@ namespace Quest.Schema.Common.Interfaces.Model.Single.Script
     {
     }
 }
+
+namespace Quest.Schema.Common.Interfaces.Options
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Dependencies
+{
+    static class NamespaceMarker
+    {
+    }
+}

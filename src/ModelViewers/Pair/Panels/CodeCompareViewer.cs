@@ -10,7 +10,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Panels
     using Quest.Schema.Common.Interfaces;
     using Quest.Schema.Common.UI.ModelViewers.Pair.Single;
     using Quest.Schema.Common.UI.TextViewer.CodeComparer;
-    using Quest.Schema.Common.UI.TextViewer.CodeComparer.SyntaxEditorAdv;
+    using static Quest.Schema.Common.UI.TextViewer.CodeComparer.SyntaxEditorAdv;
 
     public sealed class CodeCompareViewer : ScriptsCompareViewer
     {

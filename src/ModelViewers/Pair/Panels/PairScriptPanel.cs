@@ -9,7 +9,7 @@ using Quest.Shared.Changing;
 
 namespace Quest.Schema.Common.UI.ModelViewers.Pair.Panels
 {
-	public class PairScriptPanel : PairModelPanel, IPairPanelsView
+	public partial class PairScriptPanel : PairModelPanel, IPairPanelsView
 	{
 		#region Construction
 		public PairScriptPanel()

@@ -33,3 +33,17 @@ namespace Quest.Common.Forms.Data.Grid
     {
     }
 }
+
+namespace Quest.Common.Forms.Forms.Splash
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Common.Forms.Helpers
+{
+    static class NamespaceMarker
+    {
+    }
+}
