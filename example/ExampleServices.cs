@@ -62,6 +62,11 @@ namespace Quest.Schema.Common.UI.Example
             return new TypeLocalizer(Get<SchemaService>().Types);
         }
 
+        public override ILocalizerWithNameAndIcon<int> GetPluralTypeLocalizer()
+        {
+            return new TypeLocalizer(Get<SchemaService>().Types);
+        }
+
         public override ILocalizerWithNameAndIcon<CompareStatuses> GetCompareStatusLocalizer()
         {
             return new CompareStatusLocalizer();

@@ -73,6 +73,11 @@ namespace Quest.Schema.Common.UI.Tests
                 return this;
             }
 
+            public override ILocalizerWithNameAndIcon<int> GetPluralTypeLocalizer()
+            {
+                return this;
+            }
+
             public override ILocalizerWithNameAndIcon<CompareStatuses> GetCompareStatusLocalizer()
             {
                 return this;

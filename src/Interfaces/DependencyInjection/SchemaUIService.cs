@@ -16,6 +16,11 @@ namespace Quest.Schema.Common.UI.Interfaces.DependencyInjection
         public abstract ILocalizerWithNameAndIcon<int> GetTypeLocalizer();
 
         /// <summary>
+        /// Returns a localizer of object type indexes to their names in the plural and icons
+        /// </summary>
+        public abstract ILocalizerWithNameAndIcon<int> GetPluralTypeLocalizer();
+
+        /// <summary>
         /// Returns a localizer of compare statuses to their names and icons
         /// </summary>
         public abstract ILocalizerWithNameAndIcon<CompareStatuses> GetCompareStatusLocalizer();

@@ -59,16 +59,39 @@ namespace DevExpress.XtraEditors
     public class TextEdit : TextBox
     {
         readonly RepositoryItemTextEdit m_properties = new RepositoryItemTextEdit();
+        object m_editValue;
 
         public RepositoryItemTextEdit Properties
         {
             get { return m_properties; }
+        }
+
+        public event ChangingEventHandler EditValueChanging;
+
+        public event EventHandler EditValueChanged;
+
+        /// <summary>
+        /// The text; null until the first text is typed or set.
+        /// </summary>
+        public object EditValue
+        {
+            get { return m_editValue; }
+            set { Text = value == null ? string.Empty : value.ToString(); }
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            EditValueChanging?.Invoke(this, new ChangingEventArgs(m_editValue, Text));
+            m_editValue = Text;
+            base.OnTextChanged(e);
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 
     public class CheckEdit : CheckBox
     {
         readonly RepositoryItemCheckEdit m_properties;
+        System.Windows.Forms.ToolTip m_toolTip;
 
         public CheckEdit()
         {
@@ -78,6 +101,25 @@ namespace DevExpress.XtraEditors
         public RepositoryItemCheckEdit Properties
         {
             get { return m_properties; }
+        }
+
+        public object EditValue
+        {
+            get { return Checked; }
+            set { Checked = value is bool && (bool)value; }
+        }
+
+        public string ToolTip
+        {
+            get { return m_toolTip == null ? string.Empty : m_toolTip.GetToolTip(this); }
+            set
+            {
+                if (m_toolTip == null)
+                {
+                    m_toolTip = new System.Windows.Forms.ToolTip();
+                }
+                m_toolTip.SetToolTip(this, value);
+            }
         }
     }
 
@@ -123,6 +165,11 @@ namespace DevExpress.XtraEditors.Controls
 
     public class EditorButton
     {
+        public EditorButton()
+            : this(ButtonPredefines.Ellipsis)
+        {
+        }
+
         public EditorButton(ButtonPredefines kind)
         {
             Kind = kind;
@@ -132,6 +179,27 @@ namespace DevExpress.XtraEditors.Controls
         public ButtonPredefines Kind { get; private set; }
 
         public bool Visible { get; set; }
+    }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
+
+    /// <summary>
+    /// The value an editor holds and the one it is about to hold.
+    /// </summary>
+    public class ChangingEventArgs : CancelEventArgs
+    {
+        public ChangingEventArgs(object oldValue, object newValue)
+        {
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public object OldValue { get; private set; }
+
+        public object NewValue { get; set; }
     }
 }
 

@@ -43,5 +43,75 @@ namespace Quest.Common.Forms.Localization
         {
             return new ImageHost(list);
         }
+
+        /// <summary>
+        /// Empties the list and puts the filler's icons in it.
+        /// </summary>
+        public static void Fill(this IImageFiller filler, ImageList list)
+        {
+            list.Images.Clear();
+            filler.FillAppend(list);
+        }
+
+        public static void FillAppend(this IImageFiller filler, ImageHost host)
+        {
+            filler.FillAppend(host.Images);
+        }
+    }
+
+    /// <summary>
+    /// A localizer to a name and an icon whose icons count from a shift in the list they were appended to.
+    /// </summary>
+    public abstract class LocalizerWithNameAndIcon<T> : ILocalizerWithNameAndIcon<T>
+    {
+        public virtual int IcoIndexShift
+        {
+            get { return 0; }
+        }
+
+        public virtual bool CloneSupported
+        {
+            get { return false; }
+        }
+
+        public virtual ILocalizerWithNameAndIcon<T> Clone()
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public abstract NameAndIconPair Localize(T value);
+
+        public abstract void FillAppend(ImageList list);
+    }
+
+    /// <summary>
+    /// Localizes each value once to a name and an icon and keeps the result until icons are appended again.
+    /// </summary>
+    public abstract class CachedLocalizerWithNameAndIcon<T> : LocalizerWithNameAndIcon<T>
+    {
+        readonly System.Collections.Generic.Dictionary<T, NameAndIconPair> m_cache = new System.Collections.Generic.Dictionary<T, NameAndIconPair>();
+
+        public override NameAndIconPair Localize(T value)
+        {
+            NameAndIconPair item;
+            if (!m_cache.TryGetValue(value, out item))
+            {
+                item = GetLocalizedItem(value);
+                m_cache.Add(value, item);
+            }
+            return item;
+        }
+
+        public override void FillAppend(ImageList list)
+        {
+            ProtectedFill(list.ToHost());
+            m_cache.Clear();
+        }
+
+        protected abstract string GetName(T value);
+
+        protected abstract NameAndIconPair GetLocalizedItem(T value);
+
+        protected abstract void ProtectedFill(ImageHost list);
     }
 }
