@@ -135,7 +135,6 @@ namespace Quest.Schema.Common.UI.Searching
             // 
             // panelButtons
             // 
-            this.panelButtons.BorderStyle = BorderStyle.None;
             this.panelButtons.Controls.Add(this.buttonOK);
             this.panelButtons.Controls.Add(this.buttonCancel);
             this.panelButtons.Dock = DockStyle.Bottom;

@@ -294,7 +294,10 @@ namespace Quest.Schema.Common.UI.Searching
                 }
             }
 
-            SelectItems(m_lastSelectedTypes);
+            if (!ReferenceEquals(m_lastSelectedTypes, null))
+            {
+                SelectItems(m_lastSelectedTypes);
+            }
             checkList.ResumeLayout(false);
         }
 

@@ -107,7 +107,7 @@ namespace Quest.Schema.Common.UI.Searching
       {
       }
     }
-    void ISearchInstanceControl.InitializeObjTypeVisibilityController(Schema.Common.Interfaces.Searching.IObjTypeVisibilityController controller)
+    void ISearchInstanceControl.InitializeObjTypeVisibilityController(IObjTypeVisibilityController controller)
     {
     }
     #endregion
@@ -369,7 +369,7 @@ namespace Quest.Schema.Common.UI.Searching
       List<SearchInstance> _instances = new List<SearchInstance>();
       nodesIterator.DoOperation(delegate(TreeListNode node)
       {
-        if (!ReferenceEquals(node.Tag, null)) _instances.Add(((Schema.Common.Interfaces.Searching.History.HistorySearchInstance)node.Tag).GetRealInstance(baseInstance));
+        if (node.Checked && !ReferenceEquals(node.Tag, null)) _instances.Add(((HistorySearchInstance)node.Tag).GetRealInstance(baseInstance));
       });
       return _instances;
     }
@@ -381,7 +381,7 @@ namespace Quest.Schema.Common.UI.Searching
       if (e.Button == MouseButtons.Left)
       {
         TreeListHitInfo info = treeList.CalcHitInfo(e.Location);
-        if (!ReferenceEquals(info.Node, null))
+        if (!ReferenceEquals(getInstance(info.Node), null))
         {
           OnRestoreInstanceClicked(getInstance(info.Node));
         }

@@ -17,6 +17,12 @@ namespace DevExpress.Utils
     public class ToolTipItem
     {
         public string Text { get; set; }
+
+        public int LeftIndent { get; set; }
+    }
+
+    public class ToolTipTitleItem : ToolTipItem
+    {
     }
 
     /// <summary>
@@ -75,5 +81,12 @@ namespace DevExpress.Utils
             }
             base.Dispose(disposing);
         }
+    }
+}
+
+namespace DevExpress.Utils.Drawing
+{
+    static class NamespaceMarker
+    {
     }
 }

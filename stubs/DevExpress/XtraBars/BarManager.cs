@@ -91,6 +91,20 @@ namespace DevExpress.XtraBars
 
         public bool AllowShowToolbarsPopup { get; set; }
 
+        /// <summary>
+        /// Shows the popup menu where the control is right-clicked.
+        /// </summary>
+        public void SetPopupContextMenu(Control control, PopupMenu menu)
+        {
+            control.MouseUp += (sender, e) =>
+            {
+                if (e.Button == MouseButtons.Right)
+                {
+                    menu.ShowPopup(control.PointToScreen(e.Location));
+                }
+            };
+        }
+
         public void BeginInit()
         {
         }
@@ -122,6 +136,11 @@ namespace DevExpress.XtraBars
                         strip.Items.Add(new ToolStripSeparator());
                     }
                     strip.Items.Add(link.Item.CreateLink());
+                    var dropDown = link.Item is BarButtonItem ? ((BarButtonItem)link.Item).CreateDropDownLink() : null;
+                    if (dropDown != null)
+                    {
+                        strip.Items.Add(dropDown);
+                    }
                 }
                 dockControl.Controls.Add(strip);
                 if (dock == DockStyle.Top || dock == DockStyle.Bottom)
@@ -212,6 +231,8 @@ namespace DevExpress.XtraBars
     public class BarItem : Component
     {
         string m_caption;
+        string m_hint;
+        DevExpress.Utils.SuperToolTip m_superTip;
         int m_imageIndex = -1;
         bool m_enabled = true;
 
@@ -220,6 +241,40 @@ namespace DevExpress.XtraBars
         public string Name { get; set; }
 
         public int Id { get; set; }
+
+        /// <summary>
+        /// The tool tip of the item's button; a super tip shows as its texts when no hint is given.
+        /// </summary>
+        public string Hint
+        {
+            get { return m_hint; }
+            set
+            {
+                m_hint = value;
+                if (Button != null)
+                {
+                    Button.ToolTipText = ToolTipText;
+                }
+            }
+        }
+
+        public DevExpress.Utils.SuperToolTip SuperTip
+        {
+            get { return m_superTip; }
+            set
+            {
+                m_superTip = value;
+                if (Button != null)
+                {
+                    Button.ToolTipText = ToolTipText;
+                }
+            }
+        }
+
+        string ToolTipText
+        {
+            get { return !string.IsNullOrEmpty(m_hint) || m_superTip == null ? m_hint : m_superTip.Text; }
+        }
 
         public string Caption
         {
@@ -275,7 +330,7 @@ namespace DevExpress.XtraBars
 
         internal ToolStripItem CreateLink()
         {
-            Button = new ToolStripButton(m_caption) { ImageIndex = m_imageIndex, Name = Name, Enabled = m_enabled };
+            Button = new ToolStripButton(m_caption) { ImageIndex = m_imageIndex, Name = Name, Enabled = m_enabled, ToolTipText = ToolTipText };
             Button.Click += (sender, e) => OnClick();
             UpdateButton();
             return Button;
@@ -308,6 +363,28 @@ namespace DevExpress.XtraBars
     public class BarButtonItem : BarItem
     {
         bool m_down;
+
+        /// <summary>
+        /// The menu a drop-down button opens from the arrow beside it.
+        /// </summary>
+        public PopupMenu DropDownControl { get; set; }
+
+        /// <summary>
+        /// An arrow after a drop-down button that opens its menu's items.
+        /// </summary>
+        internal ToolStripItem CreateDropDownLink()
+        {
+            if (ButtonStyle != BarButtonStyle.DropDown || DropDownControl == null)
+            {
+                return null;
+            }
+            var arrow = new ToolStripDropDownButton { DisplayStyle = ToolStripItemDisplayStyle.None, ShowDropDownArrow = true };
+            foreach (var link in DropDownControl.LinksPersistInfo)
+            {
+                arrow.DropDownItems.Add(link.Item.CreateMenuItem());
+            }
+            return arrow;
+        }
 
         public BarButtonStyle ButtonStyle { get; set; }
 

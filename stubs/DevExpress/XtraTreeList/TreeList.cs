@@ -13,6 +13,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
+using DevExpress.XtraTreeList.Nodes.Operations;
 
 namespace DevExpress.XtraTreeList
 {
@@ -79,12 +80,78 @@ namespace DevExpress.XtraTreeList
     {
         public TreeListOptionsView()
         {
-            ShowHorzLines = ShowIndicator = true;
+            ShowHorzLines = ShowIndicator = ShowVertLines = true;
         }
 
         public bool ShowHorzLines { get; set; }
 
         public bool ShowIndicator { get; set; }
+
+        public bool ShowVertLines { get; set; }
+
+        /// <summary>
+        /// Whether the first column shows each node's check box.
+        /// </summary>
+        public bool ShowCheckBoxes { get; set; }
+    }
+
+    public class TreeListOptionsBehavior
+    {
+        public bool AllowIncrementalSearch { get; set; }
+
+        public bool AutoChangeParent { get; set; }
+
+        public bool AutoMoveRowFocus { get; set; }
+
+        public bool AutoSelectAllInEditor { get; set; }
+
+        public bool CanCloneNodesOnDrop { get; set; }
+
+        public bool DragNodes { get; set; }
+
+        public bool Editable { get; set; }
+    }
+
+    public class TreeListOptionsSelection
+    {
+        public bool EnableAppearanceFocusedCell { get; set; }
+    }
+
+    public class BeforeDragNodeEventArgs : NodeEventArgs
+    {
+        public BeforeDragNodeEventArgs(TreeListNode node) : base(node)
+        {
+            CanDrag = true;
+        }
+
+        public bool CanDrag { get; set; }
+    }
+
+    public delegate void BeforeDragNodeEventHandler(object sender, BeforeDragNodeEventArgs e);
+
+    /// <summary>
+    /// The icon drawn before a node's text; a handler may change it.
+    /// </summary>
+    public class CustomDrawNodeImagesEventArgs : NodeEventArgs
+    {
+        public CustomDrawNodeImagesEventArgs(TreeListNode node, int selectImageIndex) : base(node)
+        {
+            SelectImageIndex = selectImageIndex;
+        }
+
+        public int SelectImageIndex { get; set; }
+    }
+
+    public delegate void CustomDrawNodeImagesEventHandler(object sender, CustomDrawNodeImagesEventArgs e);
+
+    public class TreeListHitInfo
+    {
+        public TreeListHitInfo(TreeListNode node)
+        {
+            Node = node;
+        }
+
+        public TreeListNode Node { get; private set; }
     }
 
     public class TreeList : UserControl, ISupportInitialize
@@ -94,7 +161,7 @@ namespace DevExpress.XtraTreeList
         readonly DataGridView m_table;
         readonly TreeListColumnCollection m_columns = new TreeListColumnCollection();
         readonly RepositoryItemCollection m_repositoryItems = new RepositoryItemCollection();
-        readonly TreeListNodes m_nodes = new TreeListNodes(null);
+        readonly TreeListNodes m_nodes;
         List<TreeListNode> m_rows = new List<TreeListNode>();
         object m_dataSource;
         TreeListNode m_focusedNode;
@@ -108,13 +175,75 @@ namespace DevExpress.XtraTreeList
             m_table.CellPainting += table_CellPainting;
             m_table.CellMouseClick += table_CellMouseClick;
             m_table.CurrentCellChanged += table_CurrentCellChanged;
+            m_table.MouseDoubleClick += (sender, e) => OnMouseDoubleClick(e);
             Controls.Add(m_table);
+            m_nodes = new TreeListNodes(null) { TreeList = this };
             Appearance = new TreeListAppearanceCollection();
             OptionsMenu = new TreeListOptionsMenu();
             OptionsView = new TreeListOptionsView();
+            OptionsBehavior = new TreeListOptionsBehavior();
+            OptionsSelection = new TreeListOptionsSelection();
         }
 
         public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
+
+        public event CustomDrawNodeImagesEventHandler CustomDrawNodeImages;
+
+        public event NodeEventHandler AfterCheckNode;
+
+        public event NodeEventHandler AfterDragNode;
+
+        public event BeforeDragNodeEventHandler BeforeDragNode;
+
+        public TreeListOptionsBehavior OptionsBehavior { get; private set; }
+
+        public TreeListOptionsSelection OptionsSelection { get; private set; }
+
+        public string ImageIndexFieldName { get; set; }
+
+        /// <summary>
+        /// The icons drawn before the nodes' texts.
+        /// </summary>
+        public ImageList SelectImageList { get; set; }
+
+        public TreeListNodesIterator NodesIterator
+        {
+            get { return new TreeListNodesIterator(m_nodes); }
+        }
+
+        /// <summary>
+        /// Adds a node holding the values, one for each column, under the parent or at the root.
+        /// </summary>
+        public TreeListNode AppendNode(object[] values, TreeListNode parent)
+        {
+            var node = new TreeListNode(this, null) { Values = values };
+            (parent == null ? m_nodes : parent.Nodes).Add(node);
+            return node;
+        }
+
+        public TreeListNode AppendNode(object[] values, int parentNodeId)
+        {
+            return AppendNode(values, (TreeListNode)null);
+        }
+
+        /// <summary>
+        /// Removes the focused node with its children.
+        /// </summary>
+        public void DeleteSelectedNodes()
+        {
+            var node = m_focusedNode;
+            if (node != null)
+            {
+                (node.ParentNode == null ? m_nodes : node.ParentNode.Nodes).Remove(node);
+                SetFocusedNode(null);
+            }
+        }
+
+        public TreeListHitInfo CalcHitInfo(Point point)
+        {
+            var hit = m_table.HitTest(point.X - m_table.Left, point.Y - m_table.Top);
+            return new TreeListHitInfo(hit.RowIndex >= 0 && hit.RowIndex < m_rows.Count ? m_rows[hit.RowIndex] : null);
+        }
 
         public event NodeEventHandler AfterFocusNode;
 
@@ -191,6 +320,12 @@ namespace DevExpress.XtraTreeList
             RefreshRows();
         }
 
+        internal void OnAfterCheckNode(TreeListNode node)
+        {
+            RefreshRows();
+            AfterCheckNode?.Invoke(this, new NodeEventArgs(node));
+        }
+
         public void BeginUpdate()
         {
             m_updateCount++;
@@ -221,6 +356,7 @@ namespace DevExpress.XtraTreeList
 
         void BuildNodes()
         {
+            m_updateCount++;
             m_nodes.Clear();
             var records = (m_dataSource as IEnumerable ?? new object[0]).Cast<object>().ToList();
             var nodes = new Dictionary<object, TreeListNode>();
@@ -244,6 +380,7 @@ namespace DevExpress.XtraTreeList
                 var parentKey = GridView.GetValue(record, ParentFieldName);
                 (parentKey != null && nodes.TryGetValue(parentKey, out parent) && parent != node ? parent.Nodes : m_nodes).Add(node);
             }
+            m_updateCount--;
             SetFocusedNode(null);
             RefreshRows();
         }
@@ -334,7 +471,7 @@ namespace DevExpress.XtraTreeList
             if (e.RowIndex < m_rows.Count)
             {
                 var column = (TreeListColumn)m_table.Columns[e.ColumnIndex].Tag;
-                var value = GridView.GetValue(m_rows[e.RowIndex].Record, column.FieldName);
+                var value = m_rows[e.RowIndex].GetValue(column);
                 var combo = column.ColumnEdit as RepositoryItemImageComboBox;
                 e.Value = combo == null ? Convert.ToString(value) : combo.GetDisplayText(value);
             }
@@ -359,7 +496,7 @@ namespace DevExpress.XtraTreeList
             var combo = column.ColumnEdit as RepositoryItemImageComboBox;
             if (combo != null)
             {
-                combo.PaintCell(e, GridView.GetValue(node.Record, column.FieldName));
+                combo.PaintCell(e, node.GetValue(column));
             }
             else
             {
@@ -372,7 +509,8 @@ namespace DevExpress.XtraTreeList
                 var text = e.CellBounds;
                 if (e.ColumnIndex == 0)
                 {
-                    text = new Rectangle(text.X + (node.Level + 1) * LevelIndent, text.Y, Math.Max(0, text.Width - (node.Level + 1) * LevelIndent), text.Height);
+                    int indent = (node.Level + 1) * LevelIndent + PaintCheckAndImage(e.Graphics, e.CellBounds, node);
+                    text = new Rectangle(text.X + indent, text.Y, Math.Max(0, text.Width - indent), text.Height);
                 }
                 TextRenderer.DrawText(e.Graphics, Convert.ToString(e.Value), e.CellStyle.Font, text,
                     selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor,
@@ -397,8 +535,58 @@ namespace DevExpress.XtraTreeList
             e.Handled = true;
         }
 
+        static Rectangle CheckBox(Rectangle cell, TreeListNode node)
+        {
+            return new Rectangle(cell.X + (node.Level + 1) * LevelIndent, cell.Y + (cell.Height - 13) / 2, 13, 13);
+        }
+
+        /// <summary>
+        /// Draws the node's check box and icon after its indent, and returns their width.
+        /// </summary>
+        int PaintCheckAndImage(Graphics graphics, Rectangle cell, TreeListNode node)
+        {
+            int width = 0;
+            if (OptionsView.ShowCheckBoxes)
+            {
+                var box = CheckBox(cell, node);
+                var state = node.CheckState == CheckState.Checked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal
+                    : node.CheckState == CheckState.Indeterminate ? System.Windows.Forms.VisualStyles.CheckBoxState.MixedNormal
+                    : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal;
+                CheckBoxRenderer.DrawCheckBox(graphics, box.Location, state);
+                width += 16;
+            }
+            int image = node.SelectImageIndex;
+            var handler = CustomDrawNodeImages;
+            if (handler != null)
+            {
+                var args = new CustomDrawNodeImagesEventArgs(node, image);
+                handler(this, args);
+                image = args.SelectImageIndex;
+            }
+            if (SelectImageList != null)
+            {
+                if (image >= 0 && image < SelectImageList.Images.Count)
+                {
+                    graphics.DrawImage(SelectImageList.Images[image], cell.X + (node.Level + 1) * LevelIndent + width, cell.Y + (cell.Height - 16) / 2, 16, 16);
+                }
+                width += 18;
+            }
+            return width;
+        }
+
         void table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
+            if (e.ColumnIndex == 0 && e.RowIndex >= 0 && e.RowIndex < m_rows.Count && OptionsView.ShowCheckBoxes)
+            {
+                var node = m_rows[e.RowIndex];
+                var cell = m_table.GetCellDisplayRectangle(0, e.RowIndex, false);
+                if (CheckBox(new Rectangle(0, 0, cell.Width, cell.Height), node).Contains(e.Location))
+                {
+                    node.Checked = !node.Checked;
+                    OnAfterCheckNode(node);
+                    return;
+                }
+            }
             if (e.ColumnIndex == 0 && e.RowIndex >= 0 && e.RowIndex < m_rows.Count && m_rows[e.RowIndex].HasChildren)
             {
                 var node = m_rows[e.RowIndex];
@@ -417,6 +605,7 @@ namespace DevExpress.XtraTreeList.Nodes
     public class TreeListNode
     {
         bool m_expanded;
+        CheckState m_checkState;
 
         internal TreeListNode(TreeList treeList, object record)
         {
@@ -468,6 +657,48 @@ namespace DevExpress.XtraTreeList.Nodes
         }
 
         internal object Record { get; private set; }
+
+        /// <summary>
+        /// The values of a node appended without a record, one for each column.
+        /// </summary>
+        internal object[] Values { get; set; }
+
+        public object Tag { get; set; }
+
+        public int ImageIndex { get; set; }
+
+        public int SelectImageIndex { get; set; }
+
+        public TreeListNode FirstNode
+        {
+            get { return Nodes.Count == 0 ? null : Nodes[0]; }
+        }
+
+        public CheckState CheckState
+        {
+            get { return m_checkState; }
+            set
+            {
+                m_checkState = value;
+                TreeList.RefreshRows();
+            }
+        }
+
+        public bool Checked
+        {
+            get { return m_checkState == CheckState.Checked; }
+            set { CheckState = value ? CheckState.Checked : CheckState.Unchecked; }
+        }
+
+        public object GetValue(DevExpress.XtraTreeList.Columns.TreeListColumn column)
+        {
+            if (Values != null)
+            {
+                int index = TreeList.Columns.IndexOf(column);
+                return index >= 0 && index < Values.Length ? Values[index] : null;
+            }
+            return DevExpress.XtraGrid.Views.Grid.GridView.GetValue(Record, column.FieldName);
+        }
     }
 
     public class TreeListNodes : System.Collections.ObjectModel.Collection<TreeListNode>
@@ -479,10 +710,67 @@ namespace DevExpress.XtraTreeList.Nodes
             m_owner = owner;
         }
 
+        /// <summary>
+        /// The tree of the root nodes; the others reach it through their owner.
+        /// </summary>
+        internal TreeList TreeList { get; set; }
+
         protected override void InsertItem(int index, TreeListNode item)
         {
             item.ParentNode = m_owner;
             base.InsertItem(index, item);
+            Refresh();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            base.RemoveItem(index);
+            Refresh();
+        }
+
+        protected override void ClearItems()
+        {
+            base.ClearItems();
+            Refresh();
+        }
+
+        void Refresh()
+        {
+            var tree = m_owner == null ? TreeList : m_owner.TreeList;
+            if (tree != null)
+            {
+                tree.RefreshRows();
+            }
+        }
+    }
+}
+
+namespace DevExpress.XtraTreeList.Nodes.Operations
+{
+    /// <summary>
+    /// Runs an operation on every node, parents before their children.
+    /// </summary>
+    public class TreeListNodesIterator
+    {
+        readonly TreeListNodes m_nodes;
+
+        public TreeListNodesIterator(TreeListNodes nodes)
+        {
+            m_nodes = nodes;
+        }
+
+        public void DoOperation(Action<TreeListNode> operation)
+        {
+            DoOperation(m_nodes, operation);
+        }
+
+        static void DoOperation(TreeListNodes nodes, Action<TreeListNode> operation)
+        {
+            foreach (var node in nodes.ToList())
+            {
+                operation(node);
+                DoOperation(node.Nodes, operation);
+            }
         }
     }
 }

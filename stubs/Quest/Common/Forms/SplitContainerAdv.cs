@@ -7,6 +7,7 @@ namespace Quest.Common.Forms.Layouts
 {
     public enum SaveModes
     {
+        None,
         ToFile,
         Context,
         DoNotSave
