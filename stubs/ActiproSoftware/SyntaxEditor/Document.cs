@@ -223,6 +223,7 @@ namespace ActiproSoftware.SyntaxEditor
         readonly DocumentOutlining m_outlining;
         string m_text = string.Empty;
         bool m_readOnly;
+        bool m_multiline = true;
         DocumentLineCollection m_lines;
         SyntaxLanguage m_language;
         IList<IToken> m_tokens;
@@ -250,6 +251,19 @@ namespace ActiproSoftware.SyntaxEditor
             set
             {
                 m_readOnly = value;
+                OnViewChanged();
+            }
+        }
+
+        /// <summary>
+        /// Whether the text may hold several lines; a single-line document takes no line breaks from the keyboard.
+        /// </summary>
+        public bool Multiline
+        {
+            get { return m_multiline; }
+            set
+            {
+                m_multiline = value;
                 OnViewChanged();
             }
         }

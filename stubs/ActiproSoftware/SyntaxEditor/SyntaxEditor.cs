@@ -18,6 +18,14 @@ namespace ActiproSoftware.SyntaxEditor
         Character
     }
 
+    public enum ScrollBarType
+    {
+        None,
+        Horizontal,
+        Vertical,
+        Both
+    }
+
     public enum SyntaxEditorSplitType
     {
         None,
@@ -160,6 +168,22 @@ namespace ActiproSoftware.SyntaxEditor
         }
 
         public bool IndicatorMarginVisible { get; set; }
+
+        public ScrollBarType ScrollBarType
+        {
+            get { return (ScrollBarType)(int)m_textBox.ScrollBars; }
+            set { m_textBox.ScrollBars = (RichTextBoxScrollBars)(int)value; }
+        }
+
+        public int SelectionMarginWidth { get; set; }
+
+        public bool SelectionMovesOnRightClick { get; set; }
+
+        public bool WhitespaceLineEndsVisible { get; set; }
+
+        public bool WhitespaceSpacesVisible { get; set; }
+
+        public bool WhitespaceTabsVisible { get; set; }
 
         /// <summary>
         /// The renderer; the text area is painted in the colour of its TextAreaBackgroundFill.
@@ -316,6 +340,7 @@ namespace ActiproSoftware.SyntaxEditor
                 m_updating = false;
             }
             m_textBox.ReadOnly = m_document.ReadOnly;
+            m_textBox.Multiline = m_document.Multiline;
             ShowIndicators();
             m_lineNumberMargin.Invalidate();
         }
@@ -450,6 +475,7 @@ namespace ActiproSoftware.SyntaxEditor
         void document_ViewChanged(object sender, EventArgs e)
         {
             m_textBox.ReadOnly = m_document.ReadOnly;
+            m_textBox.Multiline = m_document.Multiline;
             ShowIndicators();
         }
 

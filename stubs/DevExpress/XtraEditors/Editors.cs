@@ -15,8 +15,29 @@ namespace DevExpress.XtraEditors
     {
     }
 
+    public enum ImageLocation
+    {
+        Default,
+        MiddleCenter,
+        MiddleLeft,
+        MiddleRight
+    }
+
     public class SimpleButton : Button
     {
+        /// <summary>
+        /// Where the image stands beside the text.
+        /// </summary>
+        public ImageLocation ImageLocation
+        {
+            get { return ImageAlign == ContentAlignment.MiddleLeft ? ImageLocation.MiddleLeft : ImageAlign == ContentAlignment.MiddleRight ? ImageLocation.MiddleRight : ImageLocation.MiddleCenter; }
+            set
+            {
+                ImageAlign = value == ImageLocation.MiddleLeft ? ContentAlignment.MiddleLeft : value == ImageLocation.MiddleRight ? ContentAlignment.MiddleRight : ContentAlignment.MiddleCenter;
+                TextImageRelation = value == ImageLocation.MiddleLeft ? TextImageRelation.ImageBeforeText : value == ImageLocation.MiddleRight ? TextImageRelation.TextBeforeImage : TextImageRelation.Overlay;
+            }
+        }
+
         ToolTip m_toolTip;
 
         /// <summary>
@@ -104,8 +125,48 @@ namespace DevExpress.XtraEditors
         BottomCenter
     }
 
+    public enum LineLocation
+    {
+        Default,
+        Top,
+        Center,
+        Bottom
+    }
+
+    public enum LabelLineOrientation
+    {
+        Default,
+        Horizontal,
+        Vertical
+    }
+
     public class LabelControl : Label
     {
+        /// <summary>
+        /// Whether the label draws a line across itself, at the line location.
+        /// </summary>
+        public bool LineVisible { get; set; }
+
+        public LineLocation LineLocation { get; set; }
+
+        public LabelLineOrientation LineOrientation { get; set; }
+
+        void PaintLine(PaintEventArgs e)
+        {
+            if (LineVisible)
+            {
+                if (LineOrientation == LabelLineOrientation.Vertical)
+                {
+                    e.Graphics.DrawLine(SystemPens.ControlDark, Width / 2, 0, Width / 2, Height);
+                }
+                else
+                {
+                    int y = LineLocation == LineLocation.Top ? 0 : LineLocation == LineLocation.Bottom ? Height - 1 : Height / 2;
+                    e.Graphics.DrawLine(SystemPens.ControlDark, 0, y, Width, y);
+                }
+            }
+        }
+
         readonly AppearanceObject m_appearance = new AppearanceObject();
         readonly ToolTip m_ownToolTip = new ToolTip();
         string m_toolTip = string.Empty;
@@ -212,6 +273,7 @@ namespace DevExpress.XtraEditors
                 ImageAlign = m_appearance.ImageAlign;
             }
             base.OnPaint(e);
+            PaintLine(e);
         }
 
         protected override void OnCreateControl()
@@ -362,9 +424,28 @@ namespace DevExpress.XtraEditors.Controls
             Visible = true;
         }
 
+        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, ImageLocation imageLocation, Image image,
+            KeyShortcut shortcut, SerializableAppearanceObject appearance, string toolTip, object tag, SuperToolTip superTip, bool enableImageTransparency)
+        {
+            Kind = kind;
+            Caption = caption;
+            Visible = visible;
+            Image = image;
+            ToolTip = toolTip;
+            Tag = tag;
+        }
+
         public ButtonPredefines Kind { get; private set; }
 
         public bool Visible { get; set; }
+
+        public string Caption { get; set; }
+
+        public Image Image { get; set; }
+
+        public string ToolTip { get; set; }
+
+        public object Tag { get; set; }
     }
 }
 

@@ -8,7 +8,16 @@ namespace DevExpress.XtraEditors
     {
         public PanelControl()
         {
-            BorderStyle = BorderStyle.FixedSingle;
+            base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+        }
+
+        /// <summary>
+        /// NoBorder shows the panel without a border
+        /// </summary>
+        public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle
+        {
+            get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? DevExpress.XtraEditors.Controls.BorderStyles.NoBorder : DevExpress.XtraEditors.Controls.BorderStyles.Default; }
+            set { base.BorderStyle = value == DevExpress.XtraEditors.Controls.BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
         }
 
         public void BeginInit()

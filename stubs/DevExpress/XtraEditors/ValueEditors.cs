@@ -21,6 +21,20 @@ namespace DevExpress.XtraEditors
             DropDownStyle = ComboBoxStyle.DropDownList;
         }
 
+        public event EventHandler EditValueChanged;
+
+        /// <summary>
+        /// The user's choice becomes the edit value.
+        /// </summary>
+        protected override void OnSelectionChangeCommitted(EventArgs e)
+        {
+            base.OnSelectionChangeCommitted(e);
+            if (SelectedIndex >= 0 && SelectedIndex < m_properties.Items.Count)
+            {
+                EditValue = m_properties.Items[SelectedIndex].Value;
+            }
+        }
+
         public RepositoryItemImageComboBox Properties
         {
             get { return m_properties; }
@@ -37,6 +51,7 @@ namespace DevExpress.XtraEditors
                 var item = m_properties.Items.GetItem(value);
                 SelectedIndex = item == null ? -1 : m_properties.Items.IndexOf(item);
                 Enabled = !m_properties.ReadOnly;
+                EditValueChanged?.Invoke(this, EventArgs.Empty);
             }
         }
     }

@@ -40,6 +40,14 @@ namespace Quest.Shared.Misc
 
 namespace Quest.Shared.Utils
 {
+    public static class StringHelper
+    {
+        public static string CombineWithDelimiter(string delimiter, System.Collections.Generic.IEnumerable<string> values)
+        {
+            return string.Join(delimiter, values);
+        }
+    }
+
     public static class StringExtensions
     {
         /// <summary>

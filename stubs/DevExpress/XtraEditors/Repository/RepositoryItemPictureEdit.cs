@@ -15,7 +15,8 @@ namespace DevExpress.XtraEditors.Controls
     public enum TextEditStyles
     {
         Standard,
-        DisableTextEditor
+        DisableTextEditor,
+        HideTextEditor
     }
 
     public enum StyleIndeterminate

@@ -17,6 +17,28 @@ namespace Quest.Common.Forms.Localization
         {
             FillItems(items);
         }
+
+        /// <summary>
+        /// Fills the items, then orders them all by their descriptions.
+        /// </summary>
+        public void FillItems(ImageComboBoxItemCollection items, Quest.Common.Forms.DE.Editors.DEColumnEditorConfig config, System.Windows.Forms.SortOrder order)
+        {
+            FillItems(items, config);
+            if (order == System.Windows.Forms.SortOrder.None)
+            {
+                return;
+            }
+            var sorted = items.OrderBy(i => i.Description, System.StringComparer.CurrentCulture).ToList();
+            if (order == System.Windows.Forms.SortOrder.Descending)
+            {
+                sorted.Reverse();
+            }
+            items.Clear();
+            foreach (var item in sorted)
+            {
+                items.Add(item);
+            }
+        }
     }
 
     /// <summary>

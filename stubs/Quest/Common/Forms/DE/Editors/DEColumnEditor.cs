@@ -21,6 +21,8 @@ namespace Quest.Common.Forms.DE.Editors
         AdvancedFiltering = 16,
         ValueColumn = 32,
         Basic = 64,
+        BaseInfoWithImages = 128,
+        All_Image = 256,
         /// <summary>
         /// Only the value's own icon, centred.
         /// </summary>
