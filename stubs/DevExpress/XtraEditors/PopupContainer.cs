@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraEditors (DevExpress WinForms): the popup container editor, a drop-down button
-// whose popup shows a container control; the key shortcut and serializable appearance of editor buttons.
+// whose popup window shows a container control; the key shortcut and serializable appearance of editor buttons.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -35,10 +35,27 @@ namespace DevExpress.XtraEditors
 {
     public class PopupContainerProperties
     {
+        readonly Control m_owner;
+        Size m_popupFormSize;
+
+        internal PopupContainerProperties(Control owner)
+        {
+            m_owner = owner;
+        }
+
         /// <summary>
-        /// The size of the popup that shows the container.
+        /// The size of the popup that shows the container; the container takes it at once, so that what it holds
+        /// is laid out at that size.
         /// </summary>
-        public Size PopupFormSize { get; set; }
+        public Size PopupFormSize
+        {
+            get { return m_popupFormSize; }
+            set
+            {
+                m_popupFormSize = value;
+                m_owner.Size = value;
+            }
+        }
     }
 
     /// <summary>
@@ -48,7 +65,7 @@ namespace DevExpress.XtraEditors
     {
         public PopupContainerControl()
         {
-            PopupContainerProperties = new PopupContainerProperties();
+            PopupContainerProperties = new PopupContainerProperties(this);
             Visible = false;
         }
 
@@ -81,7 +98,7 @@ namespace DevExpress.XtraEditors
     public class PopupContainerEdit : SimpleButton
     {
         readonly RepositoryItemPopupContainerEdit m_properties = new RepositoryItemPopupContainerEdit();
-        ToolStripDropDown m_popup;
+        Form m_popup;
 
         public PopupContainerEdit()
         {
@@ -109,6 +126,10 @@ namespace DevExpress.XtraEditors
             ShowPopup();
         }
 
+        /// <summary>
+        /// Shows the popup control in a borderless window under the button, right-aligned; the window closes when it
+        /// loses the focus and gives the control back.
+        /// </summary>
         public void ShowPopup()
         {
             var control = m_properties.PopupControl;
@@ -118,19 +139,39 @@ namespace DevExpress.XtraEditors
             }
             ClosePopup();
             var size = control.PopupContainerProperties.PopupFormSize;
+            m_popup = new Form
+            {
+                FormBorderStyle = FormBorderStyle.None,
+                ShowInTaskbar = false,
+                StartPosition = FormStartPosition.Manual,
+                Size = size.IsEmpty ? control.Size : size
+            };
+            m_popup.Location = PointToScreen(new Point(Width - m_popup.Width, Height));
+            control.Dock = DockStyle.Fill;
             control.Visible = true;
-            var host = new ToolStripControlHost(control) { AutoSize = false, Size = size.IsEmpty ? control.Size : size, Margin = Padding.Empty };
-            m_popup = new ToolStripDropDown { Padding = Padding.Empty };
-            m_popup.Items.Add(host);
-            m_popup.Show(this, new Point(Width - host.Width, Height));
+            m_popup.Controls.Add(control);
+            var popup = m_popup;
+            popup.Deactivate += (sender, e) =>
+            {
+                if (m_popup == popup)
+                {
+                    ClosePopup();
+                }
+            };
+            popup.Show(FindForm());
         }
 
         public void ClosePopup()
         {
-            if (m_popup != null)
+            var popup = m_popup;
+            m_popup = null;
+            if (popup != null)
             {
-                m_popup.Close();
-                m_popup = null;
+                var control = m_properties.PopupControl;
+                popup.Controls.Remove(control);
+                control.Visible = false;
+                popup.Close();
+                popup.Dispose();
             }
         }
     }
