@@ -468,6 +468,18 @@ namespace DevExpress.XtraEditors.Controls
 
         public object NewValue { get; set; }
     }
+
+    public class ButtonPressedEventArgs : EventArgs
+    {
+        public ButtonPressedEventArgs(EditorButton button)
+        {
+            Button = button;
+        }
+
+        public EditorButton Button { get; private set; }
+    }
+
+    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
 }
 
 namespace DevExpress.XtraEditors.Repository

@@ -1,28 +1,11 @@
 // Stand-in for DevExpress.XtraEditors (DevExpress WinForms): the popup container editor, a drop-down button
-// whose popup window shows a container control; the key shortcut and serializable appearance of editor buttons.
+// whose popup window shows a container control.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
-
-namespace DevExpress.Utils
-{
-    public class KeyShortcut
-    {
-        public KeyShortcut(Keys key)
-        {
-            Key = key;
-        }
-
-        public Keys Key { get; private set; }
-    }
-
-    public class SerializableAppearanceObject : AppearanceObject
-    {
-    }
-}
 
 namespace DevExpress.XtraEditors.Mask
 {

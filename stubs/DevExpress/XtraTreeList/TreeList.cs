@@ -80,28 +80,33 @@ namespace DevExpress.XtraTreeList
     {
         public TreeListOptionsView()
         {
-            ShowHorzLines = ShowIndicator = ShowVertLines = true;
+            ShowHorzLines = ShowIndicator = ShowColumns = ShowVertLines = true;
         }
 
         public bool ShowHorzLines { get; set; }
 
         public bool ShowIndicator { get; set; }
 
-        public bool ShowVertLines { get; set; }
-
         /// <summary>
-        /// Whether the first column shows each node's check box.
+        /// Whether each node shows a check box before its image and text
         /// </summary>
         public bool ShowCheckBoxes { get; set; }
+
+        public bool ShowColumns { get; set; }
+
+        public bool ShowVertLines { get; set; }
     }
 
     public class TreeListOptionsBehavior
     {
+        /// <summary>
+        /// Whether a click on a check box goes from unchecked to indeterminate (checked, unchecked, indeterminate)
+        /// </summary>
+        public bool AllowIndeterminateCheckState { get; set; }
+
         public bool AllowIncrementalSearch { get; set; }
 
         public bool AutoChangeParent { get; set; }
-
-        public bool AutoMoveRowFocus { get; set; }
 
         public bool AutoSelectAllInEditor { get; set; }
 
@@ -109,12 +114,11 @@ namespace DevExpress.XtraTreeList
 
         public bool DragNodes { get; set; }
 
-        public bool Editable { get; set; }
-    }
+        public bool AutoMoveRowFocus { get; set; }
 
-    public class TreeListOptionsSelection
-    {
-        public bool EnableAppearanceFocusedCell { get; set; }
+        public bool Editable { get; set; }
+
+        public bool ImmediateEditor { get; set; }
     }
 
     public class BeforeDragNodeEventArgs : NodeEventArgs
@@ -154,6 +158,20 @@ namespace DevExpress.XtraTreeList
         public TreeListNode Node { get; private set; }
     }
 
+    public class TreeListOptionsLayout
+    {
+        public bool AddNewColumns { get; set; }
+    }
+
+    public class TreeListOptionsSelection
+    {
+        public bool EnableAppearanceFocusedCell { get; set; }
+
+        public bool EnableAppearanceFocusedRow { get; set; }
+
+        public bool MultiSelect { get; set; }
+    }
+
     public class TreeList : UserControl, ISupportInitialize
     {
         const int LevelIndent = 16;
@@ -182,29 +200,25 @@ namespace DevExpress.XtraTreeList
             OptionsMenu = new TreeListOptionsMenu();
             OptionsView = new TreeListOptionsView();
             OptionsBehavior = new TreeListOptionsBehavior();
+            OptionsLayout = new TreeListOptionsLayout();
             OptionsSelection = new TreeListOptionsSelection();
+            KeyFieldName = "ID";
+            ParentFieldName = "ParentID";
+            ImageIndexFieldName = "ImageIndex";
         }
 
-        public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
-
-        public event CustomDrawNodeImagesEventHandler CustomDrawNodeImages;
-
+        /// <summary>
+        /// Raised when a click on its check box has changed a node's check state
+        /// </summary>
         public event NodeEventHandler AfterCheckNode;
+
+        public event NodeEventHandler AfterExpand;
 
         public event NodeEventHandler AfterDragNode;
 
         public event BeforeDragNodeEventHandler BeforeDragNode;
 
-        public TreeListOptionsBehavior OptionsBehavior { get; private set; }
-
-        public TreeListOptionsSelection OptionsSelection { get; private set; }
-
-        public string ImageIndexFieldName { get; set; }
-
-        /// <summary>
-        /// The icons drawn before the nodes' texts.
-        /// </summary>
-        public ImageList SelectImageList { get; set; }
+        public event CustomDrawNodeImagesEventHandler CustomDrawNodeImages;
 
         public TreeListNodesIterator NodesIterator
         {
@@ -244,6 +258,68 @@ namespace DevExpress.XtraTreeList
             var hit = m_table.HitTest(point.X - m_table.Left, point.Y - m_table.Top);
             return new TreeListHitInfo(hit.RowIndex >= 0 && hit.RowIndex < m_rows.Count ? m_rows[hit.RowIndex] : null);
         }
+
+        public event NodeEventHandler AfterCollapse;
+
+        public TreeListOptionsBehavior OptionsBehavior { get; private set; }
+
+        public TreeListOptionsLayout OptionsLayout { get; private set; }
+
+        public TreeListOptionsSelection OptionsSelection { get; private set; }
+
+        /// <summary>
+        /// The node images, drawn before the text by the index the record's ImageIndexFieldName field gives
+        /// </summary>
+        public ImageList SelectImageList { get; set; }
+
+        public string ImageIndexFieldName { get; set; }
+
+        /// <summary>
+        /// Builds the nodes from the data source again
+        /// </summary>
+        public void RefreshDataSource()
+        {
+            BuildNodes();
+        }
+
+        /// <summary>
+        /// Kept only: the nodes are built as soon as the data source is set
+        /// </summary>
+        public void ForceInitialize()
+        {
+        }
+
+        public void ExpandAll()
+        {
+            SetExpanded(true);
+        }
+
+        public void CollapseAll()
+        {
+            SetExpanded(false);
+        }
+
+        void SetExpanded(bool expanded)
+        {
+            BeginUpdate();
+            foreach (var node in AllNodes(m_nodes).Where(n => n.HasChildren))
+            {
+                node.Expanded = expanded;
+            }
+            EndUpdate();
+        }
+
+        internal void OnExpandedChanged(TreeListNode node)
+        {
+            RefreshRows();
+            var handler = node.Expanded ? AfterExpand : AfterCollapse;
+            if (handler != null)
+            {
+                handler(this, new NodeEventArgs(node));
+            }
+        }
+
+        public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
 
         public event NodeEventHandler AfterFocusNode;
 
@@ -320,12 +396,6 @@ namespace DevExpress.XtraTreeList
             RefreshRows();
         }
 
-        internal void OnAfterCheckNode(TreeListNode node)
-        {
-            RefreshRows();
-            AfterCheckNode?.Invoke(this, new NodeEventArgs(node));
-        }
-
         public void BeginUpdate()
         {
             m_updateCount++;
@@ -359,6 +429,10 @@ namespace DevExpress.XtraTreeList
             m_updateCount++;
             m_nodes.Clear();
             var records = (m_dataSource as IEnumerable ?? new object[0]).Cast<object>().ToList();
+            if (m_columns.Count == 0)
+            {
+                PopulateColumns();
+            }
             var nodes = new Dictionary<object, TreeListNode>();
             foreach (var record in records)
             {
@@ -386,7 +460,26 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>
-        /// Shows the nodes whose parents are all expanded.
+        /// With no columns, the data source's item type gives one for each public property but the key, parent and
+        /// image index fields.
+        /// </summary>
+        void PopulateColumns()
+        {
+            var list = m_dataSource == null ? null : m_dataSource.GetType().GetInterfaces()
+                .FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>));
+            if (list == null)
+            {
+                return;
+            }
+            var hidden = new[] { KeyFieldName, ParentFieldName, ImageIndexFieldName };
+            foreach (var property in list.GetGenericArguments()[0].GetProperties().Where(p => !hidden.Contains(p.Name)))
+            {
+                m_columns.Add(new TreeListColumn { Caption = property.Name, FieldName = property.Name, Name = "col" + property.Name, Visible = true, VisibleIndex = m_columns.Count });
+            }
+        }
+
+        /// <summary>
+        /// Shows the visible nodes whose parents are all expanded.
         /// </summary>
         internal void RefreshRows()
         {
@@ -412,6 +505,7 @@ namespace DevExpress.XtraTreeList
                 });
             }
             m_table.RowHeadersVisible = OptionsView.ShowIndicator;
+            m_table.ColumnHeadersVisible = OptionsView.ShowColumns;
             m_table.CellBorderStyle = OptionsView.ShowHorzLines ? DataGridViewCellBorderStyle.Single : DataGridViewCellBorderStyle.SingleVertical;
             if (m_table.ColumnCount > 0)
             {
@@ -428,7 +522,7 @@ namespace DevExpress.XtraTreeList
 
         void AddRows(TreeListNodes nodes)
         {
-            foreach (var node in nodes)
+            foreach (var node in nodes.Where(n => n.Visible))
             {
                 m_rows.Add(node);
                 if (node.Expanded)
@@ -509,8 +603,35 @@ namespace DevExpress.XtraTreeList
                 var text = e.CellBounds;
                 if (e.ColumnIndex == 0)
                 {
-                    int indent = (node.Level + 1) * LevelIndent + PaintCheckAndImage(e.Graphics, e.CellBounds, node);
-                    text = new Rectangle(text.X + indent, text.Y, Math.Max(0, text.Width - indent), text.Height);
+                    var left = text.X + (node.Level + 1) * LevelIndent;
+                    if (OptionsView.ShowCheckBoxes)
+                    {
+                        var box = CheckBox(e.CellBounds, node);
+                        if (node.CheckState == CheckState.Indeterminate)
+                        {
+                            ControlPaint.DrawMixedCheckBox(e.Graphics, box, ButtonState.Checked);
+                        }
+                        else
+                        {
+                            ControlPaint.DrawCheckBox(e.Graphics, box, node.CheckState == CheckState.Checked ? ButtonState.Checked | ButtonState.Flat : ButtonState.Flat);
+                        }
+                        left = box.Right + 3;
+                    }
+                    var image = SelectImageList == null ? -1 : node.Record == null ? node.SelectImageIndex : Convert.ToInt32(GridView.GetValue(node.Record, ImageIndexFieldName) ?? -1);
+                    var drawImages = CustomDrawNodeImages;
+                    if (SelectImageList != null && drawImages != null)
+                    {
+                        var args = new CustomDrawNodeImagesEventArgs(node, image);
+                        drawImages(this, args);
+                        image = args.SelectImageIndex;
+                    }
+                    if (image >= 0 && image < SelectImageList.Images.Count)
+                    {
+                        e.Graphics.DrawImage(SelectImageList.Images[image], left, text.Y + (text.Height - SelectImageList.ImageSize.Height) / 2,
+                            SelectImageList.ImageSize.Width, SelectImageList.ImageSize.Height);
+                        left += SelectImageList.ImageSize.Width + 2;
+                    }
+                    text = new Rectangle(left, text.Y, Math.Max(0, text.Right - left), text.Height);
                 }
                 TextRenderer.DrawText(e.Graphics, Convert.ToString(e.Value), e.CellStyle.Font, text,
                     selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor,
@@ -535,55 +656,35 @@ namespace DevExpress.XtraTreeList
             e.Handled = true;
         }
 
+        /// <summary>
+        /// The check box of a node, after its expand box
+        /// </summary>
         static Rectangle CheckBox(Rectangle cell, TreeListNode node)
         {
             return new Rectangle(cell.X + (node.Level + 1) * LevelIndent, cell.Y + (cell.Height - 13) / 2, 13, 13);
         }
 
         /// <summary>
-        /// Draws the node's check box and icon after its indent, and returns their width.
+        /// A click on a check box goes checked, unchecked, then indeterminate when allowed, and raises AfterCheckNode
         /// </summary>
-        int PaintCheckAndImage(Graphics graphics, Rectangle cell, TreeListNode node)
+        void ClickCheckBox(TreeListNode node)
         {
-            int width = 0;
-            if (OptionsView.ShowCheckBoxes)
-            {
-                var box = CheckBox(cell, node);
-                var state = node.CheckState == CheckState.Checked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal
-                    : node.CheckState == CheckState.Indeterminate ? System.Windows.Forms.VisualStyles.CheckBoxState.MixedNormal
-                    : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal;
-                CheckBoxRenderer.DrawCheckBox(graphics, box.Location, state);
-                width += 16;
-            }
-            int image = node.SelectImageIndex;
-            var handler = CustomDrawNodeImages;
+            node.CheckState = node.CheckState == CheckState.Checked ? CheckState.Unchecked
+                : node.CheckState == CheckState.Unchecked && OptionsBehavior.AllowIndeterminateCheckState ? CheckState.Indeterminate : CheckState.Checked;
+            var handler = AfterCheckNode;
             if (handler != null)
             {
-                var args = new CustomDrawNodeImagesEventArgs(node, image);
-                handler(this, args);
-                image = args.SelectImageIndex;
+                handler(this, new NodeEventArgs(node));
             }
-            if (SelectImageList != null)
-            {
-                if (image >= 0 && image < SelectImageList.Images.Count)
-                {
-                    graphics.DrawImage(SelectImageList.Images[image], cell.X + (node.Level + 1) * LevelIndent + width, cell.Y + (cell.Height - 16) / 2, 16, 16);
-                }
-                width += 18;
-            }
-            return width;
         }
 
         void table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             if (e.ColumnIndex == 0 && e.RowIndex >= 0 && e.RowIndex < m_rows.Count && OptionsView.ShowCheckBoxes)
             {
-                var node = m_rows[e.RowIndex];
-                var cell = m_table.GetCellDisplayRectangle(0, e.RowIndex, false);
-                if (CheckBox(new Rectangle(0, 0, cell.Width, cell.Height), node).Contains(e.Location))
+                if (CheckBox(new Rectangle(0, 0, m_table.Columns[0].Width, m_table.Rows[e.RowIndex].Height), m_rows[e.RowIndex]).Contains(e.Location))
                 {
-                    node.Checked = !node.Checked;
-                    OnAfterCheckNode(node);
+                    ClickCheckBox(m_rows[e.RowIndex]);
                     return;
                 }
             }
@@ -605,6 +706,7 @@ namespace DevExpress.XtraTreeList.Nodes
     public class TreeListNode
     {
         bool m_expanded;
+        bool m_visible = true;
         CheckState m_checkState;
 
         internal TreeListNode(TreeList treeList, object record)
@@ -651,9 +753,44 @@ namespace DevExpress.XtraTreeList.Nodes
                 if (m_expanded != value)
                 {
                     m_expanded = value;
+                    TreeList.OnExpandedChanged(this);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A hidden node is not shown, nor are its children
+        /// </summary>
+        public bool Visible
+        {
+            get { return m_visible; }
+            set
+            {
+                if (m_visible != value)
+                {
+                    m_visible = value;
                     TreeList.RefreshRows();
                 }
             }
+        }
+
+        public CheckState CheckState
+        {
+            get { return m_checkState; }
+            set
+            {
+                m_checkState = value;
+                TreeList.Invalidate(true);
+            }
+        }
+
+        /// <summary>
+        /// Whether the check state is Checked; setting it checks or unchecks the node
+        /// </summary>
+        public bool Checked
+        {
+            get { return m_checkState == CheckState.Checked; }
+            set { CheckState = value ? CheckState.Checked : CheckState.Unchecked; }
         }
 
         internal object Record { get; private set; }
@@ -671,23 +808,7 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public TreeListNode FirstNode
         {
-            get { return Nodes.Count == 0 ? null : Nodes[0]; }
-        }
-
-        public CheckState CheckState
-        {
-            get { return m_checkState; }
-            set
-            {
-                m_checkState = value;
-                TreeList.RefreshRows();
-            }
-        }
-
-        public bool Checked
-        {
-            get { return m_checkState == CheckState.Checked; }
-            set { CheckState = value ? CheckState.Checked : CheckState.Unchecked; }
+            get { return Nodes.FirstNode; }
         }
 
         public object GetValue(DevExpress.XtraTreeList.Columns.TreeListColumn column)
@@ -708,6 +829,11 @@ namespace DevExpress.XtraTreeList.Nodes
         internal TreeListNodes(TreeListNode owner)
         {
             m_owner = owner;
+        }
+
+        public TreeListNode FirstNode
+        {
+            get { return Count == 0 ? null : this[0]; }
         }
 
         /// <summary>

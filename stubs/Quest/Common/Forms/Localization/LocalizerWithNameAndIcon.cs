@@ -37,20 +37,23 @@ namespace Quest.Common.Forms.Localization
         ILocalizerWithNameAndIcon<T> Clone();
     }
 
-    public static class ImageHostExtensions
+    public static class ImageFillerExtensions
     {
-        public static ImageHost ToHost(this ImageList list)
-        {
-            return new ImageHost(list);
-        }
-
         /// <summary>
-        /// Empties the list and puts the filler's icons in it.
+        /// Empties the list, then appends the icons
         /// </summary>
         public static void Fill(this IImageFiller filler, ImageList list)
         {
             list.Images.Clear();
             filler.FillAppend(list);
+        }
+    }
+
+    public static class ImageHostExtensions
+    {
+        public static ImageHost ToHost(this ImageList list)
+        {
+            return new ImageHost(list);
         }
 
         public static void FillAppend(this IImageFiller filler, ImageHost host)
