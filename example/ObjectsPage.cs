@@ -33,7 +33,7 @@ namespace Quest.Schema.Common.UI.Example
 
         public ObjectsPage()
         {
-            var split = new SplitContainerControl { Size = new Size(1000, 600), SplitterDistance = 680, FixedPanel = FixedPanel.Panel2, Dock = DockStyle.Fill };
+            var split = new SplitContainerControl { Size = new Size(1000, 600), SplitterDistance = 680, FixedPanel = SplitFixedPanel.Panel2, Dock = DockStyle.Fill };
             split.Panel1.Controls.Add(m_objects);
             split.Panel2.Controls.Add(m_selected);
             Controls.Add(split);

@@ -219,7 +219,7 @@ namespace Quest.Schema.Common.UI.Searching
             set
             {
                 this.objectsViewer.EnableSelection = value;
-                this.splitContainerSearch.PanelVisibility = value ? SplitPanelVisibility.Both : SplitPanelVisibility.Panel1;
+                this.splitContainer.PanelVisibility = value ? SplitPanelVisibility.Both : SplitPanelVisibility.Panel1;
             }
         }
 
@@ -301,7 +301,7 @@ namespace Quest.Schema.Common.UI.Searching
         public void InitializeTargetController(ITargetsController controller, bool ignoreRightArea)
         {
             this.searchInstanceSelector.InitializeTargetController(controller, ignoreRightArea);
-            this.searchInstanceSelector.SetObjTypeVisibilityController(controller);
+            this.searchInstanceSelector.InitializeObjTypeVisibilityController(controller);
         }
 
         public void InitializeSearchController(SearchControllerBase controller)

@@ -31,6 +31,64 @@ namespace DevExpress.XtraEditors
         Panel2
     }
 
+    public enum SplitFixedPanel
+    {
+        None,
+        Panel1,
+        Panel2
+    }
+
+    /// <summary>
+    /// A panel of a split container: its controls, text and the least size the splitter leaves it.
+    /// </summary>
+    public class SplitGroupPanel
+    {
+        readonly SplitContainerControl m_owner;
+        readonly bool m_first;
+        int m_minSize;
+
+        internal SplitGroupPanel(SplitContainerControl owner, bool first)
+        {
+            m_owner = owner;
+            m_first = first;
+        }
+
+        SplitterPanel Panel
+        {
+            get { return m_first ? ((SplitContainer)m_owner).Panel1 : ((SplitContainer)m_owner).Panel2; }
+        }
+
+        public Control.ControlCollection Controls
+        {
+            get { return Panel.Controls; }
+        }
+
+        public string Text
+        {
+            get { return Panel.Text; }
+            set { Panel.Text = value; }
+        }
+
+        public System.Drawing.Color BackColor
+        {
+            get { return Panel.BackColor; }
+            set { Panel.BackColor = value; }
+        }
+
+        /// <summary>
+        /// The least size of the panel; it holds once the container is large enough for it.
+        /// </summary>
+        public int MinSize
+        {
+            get { return m_minSize; }
+            set
+            {
+                m_minSize = value;
+                m_owner.ApplyMinSizes();
+            }
+        }
+    }
+
     public enum SplitPanelVisibility
     {
         Both,
@@ -41,6 +99,46 @@ namespace DevExpress.XtraEditors
     public class SplitContainerControl : SplitContainer
     {
         readonly AppearanceObject m_appearance = new AppearanceObject();
+        readonly SplitGroupPanel m_panel1;
+        readonly SplitGroupPanel m_panel2;
+
+        public SplitContainerControl()
+        {
+            m_panel1 = new SplitGroupPanel(this, true);
+            m_panel2 = new SplitGroupPanel(this, false);
+        }
+
+        public new SplitGroupPanel Panel1
+        {
+            get { return m_panel1; }
+        }
+
+        public new SplitGroupPanel Panel2
+        {
+            get { return m_panel2; }
+        }
+
+        public new SplitFixedPanel FixedPanel
+        {
+            get { return (SplitFixedPanel)(int)base.FixedPanel; }
+            set { base.FixedPanel = (FixedPanel)(int)value; }
+        }
+
+        internal void ApplyMinSizes()
+        {
+            int size = Orientation == Orientation.Vertical ? Width : Height;
+            if (m_panel1.MinSize + m_panel2.MinSize + SplitterWidth <= size)
+            {
+                Panel1MinSize = m_panel1.MinSize;
+                Panel2MinSize = m_panel2.MinSize;
+            }
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            ApplyMinSizes();
+        }
 
         public AppearanceObject Appearance
         {

@@ -291,7 +291,7 @@ namespace Quest.Schema.Common.Interfaces.Searching
     /// <summary>
     /// An object found: its path, level by level.
     /// </summary>
-    public class SearchResult
+    public class SearchResult : ISearchLevelsDecorator<string>
     {
         public SearchResult(SearchLevels<string> levels)
         {

@@ -32,6 +32,8 @@ namespace Quest.Common.Forms.DE
 
         void SetDataSource(IEnumerable dataSource);
 
+        void AppendDataSource(IEnumerable dataSource, out IEnumerable newItems);
+
         void Clear();
     }
 
@@ -75,6 +77,20 @@ namespace Quest.Common.Forms.DE
         {
             m_values = dataSource.ToList();
             return m_values;
+        }
+
+        /// <summary>
+        /// Adds the rows of the values after those the view shows, which stay as they are; newItems are the added rows.
+        /// </summary>
+        public void AppendDataSource(IEnumerable dataSource, out IEnumerable newItems)
+        {
+            var rows = (View.GridControl.DataSource as IEnumerable ?? Enumerable.Empty<object>()).Cast<object>().ToList();
+            var values = m_values;
+            var added = ((IEnumerable)GetDataSource(dataSource.Cast<T>())).Cast<object>().ToList();
+            m_values = values.Concat(m_values).ToList();
+            rows.AddRange(added);
+            View.GridControl.DataSource = rows;
+            newItems = added;
         }
 
         public virtual void Clear()
