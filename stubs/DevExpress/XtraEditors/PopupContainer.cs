@@ -103,15 +103,25 @@ namespace DevExpress.XtraEditors
             Text = (caption ?? string.Empty) + " \u25BE";
         }
 
+        /// <summary>
+        /// Opens the popup, or closes it when open.
+        /// </summary>
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
-            ShowPopup();
+            if (m_popup == null)
+            {
+                ShowPopup();
+            }
+            else
+            {
+                ClosePopup();
+            }
         }
 
         /// <summary>
-        /// Shows the popup control in a borderless window under the button, right-aligned; the window closes when it
-        /// loses the focus and gives the control back.
+        /// Shows the popup control in a borderless window under the button, right-aligned; the window closes on a
+        /// click outside it, and gives the control back.
         /// </summary>
         public void ShowPopup()
         {
@@ -134,14 +144,39 @@ namespace DevExpress.XtraEditors
             control.Visible = true;
             m_popup.Controls.Add(control);
             var popup = m_popup;
-            popup.Deactivate += (sender, e) =>
-            {
-                if (m_popup == popup)
-                {
-                    ClosePopup();
-                }
-            };
+            var filter = new OutsideClickFilter(this, popup);
+            Application.AddMessageFilter(filter);
+            popup.FormClosed += (sender, e) => Application.RemoveMessageFilter(filter);
             popup.Show(FindForm());
+        }
+
+        /// <summary>
+        /// Closes the popup when a mouse button goes down on a control outside it and its button.
+        /// </summary>
+        sealed class OutsideClickFilter : IMessageFilter
+        {
+            const int WM_LBUTTONDOWN = 0x0201, WM_RBUTTONDOWN = 0x0204, WM_MBUTTONDOWN = 0x0207;
+            readonly PopupContainerEdit m_edit;
+            readonly Form m_popup;
+
+            public OutsideClickFilter(PopupContainerEdit edit, Form popup)
+            {
+                m_edit = edit;
+                m_popup = popup;
+            }
+
+            public bool PreFilterMessage(ref Message m)
+            {
+                if (m.Msg == WM_LBUTTONDOWN || m.Msg == WM_RBUTTONDOWN || m.Msg == WM_MBUTTONDOWN)
+                {
+                    var control = Control.FromHandle(m.HWnd);
+                    if (control != null && control != m_edit && !m_popup.Contains(control) && control != m_popup && m_edit.m_popup == m_popup)
+                    {
+                        m_edit.ClosePopup();
+                    }
+                }
+                return false;
+            }
         }
 
         public void ClosePopup()

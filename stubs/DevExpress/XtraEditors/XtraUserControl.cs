@@ -188,10 +188,22 @@ namespace DevExpress.XtraEditors
             base.OnDoubleClick(e);
         }
 
+        /// <summary>
+        /// The size of the fixed panel: the second one's when it is fixed, else the first one's.
+        /// </summary>
         public int SplitterPosition
         {
-            get { return SplitterDistance; }
-            set { SplitterDistance = Math.Max(Panel1MinSize, Math.Min(value, (Orientation == Orientation.Vertical ? Width : Height) - Panel2MinSize - SplitterWidth)); }
+            get { return FixedPanel == SplitFixedPanel.Panel2 ? Size2 - SplitterDistance - SplitterWidth : SplitterDistance; }
+            set
+            {
+                var distance = FixedPanel == SplitFixedPanel.Panel2 ? Size2 - value - SplitterWidth : value;
+                SplitterDistance = Math.Max(Panel1MinSize, Math.Min(distance, Size2 - Panel2MinSize - SplitterWidth));
+            }
+        }
+
+        int Size2
+        {
+            get { return Orientation == Orientation.Vertical ? Width : Height; }
         }
 
         protected override void OnCreateControl()
