@@ -1,11 +1,4 @@
-// Stand-in for Quest.Shared (the maker's shared library): the two-part key, and namespaces which compiled files import.
-namespace Quest.Shared.Collections
-{
-    static class NamespaceMarker
-    {
-    }
-}
-
+// Stand-in for Quest.Shared (the maker's shared library): the two-part key.
 namespace Quest.Shared
 {
     /// <summary>
