@@ -109,6 +109,20 @@ namespace DevExpress.XtraBars
         /// </summary>
         internal bool IsLoading { get; private set; }
 
+        /// <summary>
+        /// Shows the popup menu where the control is right-clicked.
+        /// </summary>
+        public void SetPopupContextMenu(Control control, PopupMenu menu)
+        {
+            control.MouseUp += (sender, e) =>
+            {
+                if (e.Button == MouseButtons.Right)
+                {
+                    menu.ShowPopup(control.PointToScreen(e.Location));
+                }
+            };
+        }
+
         public void BeginInit()
         {
             IsLoading = true;
@@ -330,6 +344,11 @@ namespace DevExpress.XtraBars
                     m_strip.Items.Add(new ToolStripSeparator());
                 }
                 m_strip.Items.Add(link.Item.CreateLink());
+                var dropDown = link.Item is BarButtonItem ? ((BarButtonItem)link.Item).CreateDropDownLink() : null;
+                if (dropDown != null)
+                {
+                    m_strip.Items.Add(dropDown);
+                }
             }
         }
 
@@ -555,6 +574,28 @@ namespace DevExpress.XtraBars
 
     public class BarButtonItem : BarItem
     {
+        /// <summary>
+        /// The menu a drop-down button opens from the arrow beside it.
+        /// </summary>
+        public PopupMenu DropDownControl { get; set; }
+
+        /// <summary>
+        /// An arrow after a drop-down button that opens its menu's items.
+        /// </summary>
+        internal ToolStripItem CreateDropDownLink()
+        {
+            if (ButtonStyle != BarButtonStyle.DropDown || DropDownControl == null)
+            {
+                return null;
+            }
+            var arrow = new ToolStripDropDownButton { DisplayStyle = ToolStripItemDisplayStyle.None, ShowDropDownArrow = true };
+            foreach (var link in DropDownControl.LinksPersistInfo)
+            {
+                arrow.DropDownItems.Add(link.Item.CreateMenuItem());
+            }
+            return arrow;
+        }
+
         bool m_down;
 
         public BarButtonStyle ButtonStyle { get; set; }

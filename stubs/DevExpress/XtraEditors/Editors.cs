@@ -25,6 +25,19 @@ namespace DevExpress.XtraEditors
 
     public class SimpleButton : Button
     {
+        /// <summary>
+        /// Where the image stands beside the text.
+        /// </summary>
+        public ImageLocation ImageLocation
+        {
+            get { return ImageAlign == ContentAlignment.MiddleLeft ? ImageLocation.MiddleLeft : ImageAlign == ContentAlignment.MiddleRight ? ImageLocation.MiddleRight : ImageLocation.MiddleCenter; }
+            set
+            {
+                ImageAlign = value == ImageLocation.MiddleLeft ? ContentAlignment.MiddleLeft : value == ImageLocation.MiddleRight ? ContentAlignment.MiddleRight : ContentAlignment.MiddleCenter;
+                TextImageRelation = value == ImageLocation.MiddleLeft ? TextImageRelation.ImageBeforeText : value == ImageLocation.MiddleRight ? TextImageRelation.TextBeforeImage : TextImageRelation.Overlay;
+            }
+        }
+
         ToolTip m_toolTip;
 
         /// <summary>
@@ -112,8 +125,48 @@ namespace DevExpress.XtraEditors
         BottomCenter
     }
 
+    public enum LineLocation
+    {
+        Default,
+        Top,
+        Center,
+        Bottom
+    }
+
+    public enum LabelLineOrientation
+    {
+        Default,
+        Horizontal,
+        Vertical
+    }
+
     public class LabelControl : Label
     {
+        /// <summary>
+        /// Whether the label draws a line across itself, at the line location.
+        /// </summary>
+        public bool LineVisible { get; set; }
+
+        public LineLocation LineLocation { get; set; }
+
+        public LabelLineOrientation LineOrientation { get; set; }
+
+        void PaintLine(PaintEventArgs e)
+        {
+            if (LineVisible)
+            {
+                if (LineOrientation == LabelLineOrientation.Vertical)
+                {
+                    e.Graphics.DrawLine(SystemPens.ControlDark, Width / 2, 0, Width / 2, Height);
+                }
+                else
+                {
+                    int y = LineLocation == LineLocation.Top ? 0 : LineLocation == LineLocation.Bottom ? Height - 1 : Height / 2;
+                    e.Graphics.DrawLine(SystemPens.ControlDark, 0, y, Width, y);
+                }
+            }
+        }
+
         readonly AppearanceObject m_appearance = new AppearanceObject();
         readonly ToolTip m_ownToolTip = new ToolTip();
         string m_toolTip = string.Empty;
@@ -220,6 +273,7 @@ namespace DevExpress.XtraEditors
                 ImageAlign = m_appearance.ImageAlign;
             }
             base.OnPaint(e);
+            PaintLine(e);
         }
 
         protected override void OnCreateControl()
@@ -235,16 +289,39 @@ namespace DevExpress.XtraEditors
     public class TextEdit : TextBox
     {
         readonly RepositoryItemTextEdit m_properties = new RepositoryItemTextEdit();
+        object m_editValue;
 
         public RepositoryItemTextEdit Properties
         {
             get { return m_properties; }
+        }
+
+        public event ChangingEventHandler EditValueChanging;
+
+        public event EventHandler EditValueChanged;
+
+        /// <summary>
+        /// The text; null until the first text is typed or set.
+        /// </summary>
+        public object EditValue
+        {
+            get { return m_editValue; }
+            set { Text = value == null ? string.Empty : value.ToString(); }
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            EditValueChanging?.Invoke(this, new ChangingEventArgs(m_editValue, Text));
+            m_editValue = Text;
+            base.OnTextChanged(e);
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 
     public class CheckEdit : CheckBox
     {
         readonly RepositoryItemCheckEdit m_properties;
+        System.Windows.Forms.ToolTip m_toolTip;
 
         public CheckEdit()
         {
@@ -257,6 +334,25 @@ namespace DevExpress.XtraEditors
         public RepositoryItemCheckEdit Properties
         {
             get { return m_properties; }
+        }
+
+        public object EditValue
+        {
+            get { return Checked; }
+            set { Checked = value is bool && (bool)value; }
+        }
+
+        public string ToolTip
+        {
+            get { return m_toolTip == null ? string.Empty : m_toolTip.GetToolTip(this); }
+            set
+            {
+                if (m_toolTip == null)
+                {
+                    m_toolTip = new System.Windows.Forms.ToolTip();
+                }
+                m_toolTip.SetToolTip(this, value);
+            }
         }
     }
 
@@ -317,6 +413,11 @@ namespace DevExpress.XtraEditors.Controls
 
     public class EditorButton
     {
+        public EditorButton()
+            : this(ButtonPredefines.Ellipsis)
+        {
+        }
+
         public EditorButton(ButtonPredefines kind)
         {
             Kind = kind;
@@ -345,6 +446,27 @@ namespace DevExpress.XtraEditors.Controls
         public string ToolTip { get; set; }
 
         public object Tag { get; set; }
+    }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
+
+    /// <summary>
+    /// The value an editor holds and the one it is about to hold.
+    /// </summary>
+    public class ChangingEventArgs : CancelEventArgs
+    {
+        public ChangingEventArgs(object oldValue, object newValue)
+        {
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public object OldValue { get; private set; }
+
+        public object NewValue { get; set; }
     }
 
     public class ButtonPressedEventArgs : EventArgs
