@@ -20,6 +20,8 @@ namespace DevExpress.Utils
     {
         public string Text { get; set; }
 
+        public int LeftIndent { get; set; }
+
         public ImageList Images { get; set; }
 
         public int ImageIndex { get; set; }
@@ -121,5 +123,12 @@ namespace DevExpress.Utils
             }
             base.Dispose(disposing);
         }
+    }
+}
+
+namespace DevExpress.Utils.Drawing
+{
+    static class NamespaceMarker
+    {
     }
 }

@@ -13,6 +13,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
+using DevExpress.XtraTreeList.Nodes.Operations;
 
 namespace DevExpress.XtraTreeList
 {
@@ -103,11 +104,58 @@ namespace DevExpress.XtraTreeList
         /// </summary>
         public bool AllowIndeterminateCheckState { get; set; }
 
+        public bool AllowIncrementalSearch { get; set; }
+
+        public bool AutoChangeParent { get; set; }
+
+        public bool AutoSelectAllInEditor { get; set; }
+
+        public bool CanCloneNodesOnDrop { get; set; }
+
+        public bool DragNodes { get; set; }
+
         public bool AutoMoveRowFocus { get; set; }
 
         public bool Editable { get; set; }
 
         public bool ImmediateEditor { get; set; }
+    }
+
+    public class BeforeDragNodeEventArgs : NodeEventArgs
+    {
+        public BeforeDragNodeEventArgs(TreeListNode node) : base(node)
+        {
+            CanDrag = true;
+        }
+
+        public bool CanDrag { get; set; }
+    }
+
+    public delegate void BeforeDragNodeEventHandler(object sender, BeforeDragNodeEventArgs e);
+
+    /// <summary>
+    /// The icon drawn before a node's text; a handler may change it.
+    /// </summary>
+    public class CustomDrawNodeImagesEventArgs : NodeEventArgs
+    {
+        public CustomDrawNodeImagesEventArgs(TreeListNode node, int selectImageIndex) : base(node)
+        {
+            SelectImageIndex = selectImageIndex;
+        }
+
+        public int SelectImageIndex { get; set; }
+    }
+
+    public delegate void CustomDrawNodeImagesEventHandler(object sender, CustomDrawNodeImagesEventArgs e);
+
+    public class TreeListHitInfo
+    {
+        public TreeListHitInfo(TreeListNode node)
+        {
+            Node = node;
+        }
+
+        public TreeListNode Node { get; private set; }
     }
 
     public class TreeListOptionsLayout
@@ -131,7 +179,7 @@ namespace DevExpress.XtraTreeList
         readonly DataGridView m_table;
         readonly TreeListColumnCollection m_columns = new TreeListColumnCollection();
         readonly RepositoryItemCollection m_repositoryItems = new RepositoryItemCollection();
-        readonly TreeListNodes m_nodes = new TreeListNodes(null);
+        readonly TreeListNodes m_nodes;
         List<TreeListNode> m_rows = new List<TreeListNode>();
         object m_dataSource;
         TreeListNode m_focusedNode;
@@ -145,7 +193,9 @@ namespace DevExpress.XtraTreeList
             m_table.CellPainting += table_CellPainting;
             m_table.CellMouseClick += table_CellMouseClick;
             m_table.CurrentCellChanged += table_CurrentCellChanged;
+            m_table.MouseDoubleClick += (sender, e) => OnMouseDoubleClick(e);
             Controls.Add(m_table);
+            m_nodes = new TreeListNodes(null) { TreeList = this };
             Appearance = new TreeListAppearanceCollection();
             OptionsMenu = new TreeListOptionsMenu();
             OptionsView = new TreeListOptionsView();
@@ -163,6 +213,51 @@ namespace DevExpress.XtraTreeList
         public event NodeEventHandler AfterCheckNode;
 
         public event NodeEventHandler AfterExpand;
+
+        public event NodeEventHandler AfterDragNode;
+
+        public event BeforeDragNodeEventHandler BeforeDragNode;
+
+        public event CustomDrawNodeImagesEventHandler CustomDrawNodeImages;
+
+        public TreeListNodesIterator NodesIterator
+        {
+            get { return new TreeListNodesIterator(m_nodes); }
+        }
+
+        /// <summary>
+        /// Adds a node holding the values, one for each column, under the parent or at the root.
+        /// </summary>
+        public TreeListNode AppendNode(object[] values, TreeListNode parent)
+        {
+            var node = new TreeListNode(this, null) { Values = values };
+            (parent == null ? m_nodes : parent.Nodes).Add(node);
+            return node;
+        }
+
+        public TreeListNode AppendNode(object[] values, int parentNodeId)
+        {
+            return AppendNode(values, (TreeListNode)null);
+        }
+
+        /// <summary>
+        /// Removes the focused node with its children.
+        /// </summary>
+        public void DeleteSelectedNodes()
+        {
+            var node = m_focusedNode;
+            if (node != null)
+            {
+                (node.ParentNode == null ? m_nodes : node.ParentNode.Nodes).Remove(node);
+                SetFocusedNode(null);
+            }
+        }
+
+        public TreeListHitInfo CalcHitInfo(Point point)
+        {
+            var hit = m_table.HitTest(point.X - m_table.Left, point.Y - m_table.Top);
+            return new TreeListHitInfo(hit.RowIndex >= 0 && hit.RowIndex < m_rows.Count ? m_rows[hit.RowIndex] : null);
+        }
 
         public event NodeEventHandler AfterCollapse;
 
@@ -331,6 +426,7 @@ namespace DevExpress.XtraTreeList
 
         void BuildNodes()
         {
+            m_updateCount++;
             m_nodes.Clear();
             var records = (m_dataSource as IEnumerable ?? new object[0]).Cast<object>().ToList();
             if (m_columns.Count == 0)
@@ -358,6 +454,7 @@ namespace DevExpress.XtraTreeList
                 var parentKey = GridView.GetValue(record, ParentFieldName);
                 (parentKey != null && nodes.TryGetValue(parentKey, out parent) && parent != node ? parent.Nodes : m_nodes).Add(node);
             }
+            m_updateCount--;
             SetFocusedNode(null);
             RefreshRows();
         }
@@ -468,7 +565,7 @@ namespace DevExpress.XtraTreeList
             if (e.RowIndex < m_rows.Count)
             {
                 var column = (TreeListColumn)m_table.Columns[e.ColumnIndex].Tag;
-                var value = GridView.GetValue(m_rows[e.RowIndex].Record, column.FieldName);
+                var value = m_rows[e.RowIndex].GetValue(column);
                 var combo = column.ColumnEdit as RepositoryItemImageComboBox;
                 e.Value = combo == null ? Convert.ToString(value) : combo.GetDisplayText(value);
             }
@@ -493,7 +590,7 @@ namespace DevExpress.XtraTreeList
             var combo = column.ColumnEdit as RepositoryItemImageComboBox;
             if (combo != null)
             {
-                combo.PaintCell(e, GridView.GetValue(node.Record, column.FieldName));
+                combo.PaintCell(e, node.GetValue(column));
             }
             else
             {
@@ -520,7 +617,14 @@ namespace DevExpress.XtraTreeList
                         }
                         left = box.Right + 3;
                     }
-                    var image = SelectImageList == null ? -1 : Convert.ToInt32(GridView.GetValue(node.Record, ImageIndexFieldName) ?? -1);
+                    var image = SelectImageList == null ? -1 : node.Record == null ? node.SelectImageIndex : Convert.ToInt32(GridView.GetValue(node.Record, ImageIndexFieldName) ?? -1);
+                    var drawImages = CustomDrawNodeImages;
+                    if (SelectImageList != null && drawImages != null)
+                    {
+                        var args = new CustomDrawNodeImagesEventArgs(node, image);
+                        drawImages(this, args);
+                        image = args.SelectImageIndex;
+                    }
                     if (image >= 0 && image < SelectImageList.Images.Count)
                     {
                         e.Graphics.DrawImage(SelectImageList.Images[image], left, text.Y + (text.Height - SelectImageList.ImageSize.Height) / 2,
@@ -690,6 +794,32 @@ namespace DevExpress.XtraTreeList.Nodes
         }
 
         internal object Record { get; private set; }
+
+        /// <summary>
+        /// The values of a node appended without a record, one for each column.
+        /// </summary>
+        internal object[] Values { get; set; }
+
+        public object Tag { get; set; }
+
+        public int ImageIndex { get; set; }
+
+        public int SelectImageIndex { get; set; }
+
+        public TreeListNode FirstNode
+        {
+            get { return Nodes.FirstNode; }
+        }
+
+        public object GetValue(DevExpress.XtraTreeList.Columns.TreeListColumn column)
+        {
+            if (Values != null)
+            {
+                int index = TreeList.Columns.IndexOf(column);
+                return index >= 0 && index < Values.Length ? Values[index] : null;
+            }
+            return DevExpress.XtraGrid.Views.Grid.GridView.GetValue(Record, column.FieldName);
+        }
     }
 
     public class TreeListNodes : System.Collections.ObjectModel.Collection<TreeListNode>
@@ -706,10 +836,67 @@ namespace DevExpress.XtraTreeList.Nodes
             get { return Count == 0 ? null : this[0]; }
         }
 
+        /// <summary>
+        /// The tree of the root nodes; the others reach it through their owner.
+        /// </summary>
+        internal TreeList TreeList { get; set; }
+
         protected override void InsertItem(int index, TreeListNode item)
         {
             item.ParentNode = m_owner;
             base.InsertItem(index, item);
+            Refresh();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            base.RemoveItem(index);
+            Refresh();
+        }
+
+        protected override void ClearItems()
+        {
+            base.ClearItems();
+            Refresh();
+        }
+
+        void Refresh()
+        {
+            var tree = m_owner == null ? TreeList : m_owner.TreeList;
+            if (tree != null)
+            {
+                tree.RefreshRows();
+            }
+        }
+    }
+}
+
+namespace DevExpress.XtraTreeList.Nodes.Operations
+{
+    /// <summary>
+    /// Runs an operation on every node, parents before their children.
+    /// </summary>
+    public class TreeListNodesIterator
+    {
+        readonly TreeListNodes m_nodes;
+
+        public TreeListNodesIterator(TreeListNodes nodes)
+        {
+            m_nodes = nodes;
+        }
+
+        public void DoOperation(Action<TreeListNode> operation)
+        {
+            DoOperation(m_nodes, operation);
+        }
+
+        static void DoOperation(TreeListNodes nodes, Action<TreeListNode> operation)
+        {
+            foreach (var node in nodes.ToList())
+            {
+                operation(node);
+                DoOperation(node.Nodes, operation);
+            }
         }
     }
 }
