@@ -27,6 +27,21 @@ namespace Quest.Schema.Common.Interfaces
             get { return m_nameGenerator; }
         }
 
+        readonly DataGrouping.DataGroupCollection m_dataGroups = new DataGrouping.DataGroupCollection();
+
+        /// <summary>
+        /// The ways of grouping by index; the common ones are there from the start.
+        /// </summary>
+        public DataGrouping.DataGroupCollection DataGroups
+        {
+            get { return m_dataGroups; }
+        }
+
+        public virtual ILocalizer<DataGrouping.DataGroupInfo, string> DataGroupLocalizer
+        {
+            get { return new DataGrouping.DataGroupLocalizer(); }
+        }
+
         public Localizer<MessageInfo, GridMessageTypes> MessageInfoToGridMessageTypeConverter
         {
             get { return m_gridMessageTypeConverter; }

@@ -1,5 +1,5 @@
-// Stand-in for Quest.Shared, Quest.Shared.Collections and Quest.Shared.Utils (the maker's shared library):
-// ordered combinations of groups, a comparer of sequences and the joining of strings.
+// Stand-in for Quest.Shared and Quest.Shared.Collections (the maker's shared library): ordered combinations
+// of groups and a comparer of sequences.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -66,20 +66,6 @@ namespace Quest.Shared.Collections
             {
                 return obj == null ? 0 : obj.Aggregate(17, (hash, item) => hash * 31 + (item == null ? 0 : m_itemComparer.GetHashCode(item)));
             }
-        }
-    }
-}
-
-namespace Quest.Shared.Utils
-{
-    public static class StringHelper
-    {
-        /// <summary>
-        /// Joins the values' texts with the delimiter.
-        /// </summary>
-        public static string CombineWithDelimiter<T>(string delimiter, IEnumerable<T> values)
-        {
-            return string.Join(delimiter, values);
         }
     }
 }
