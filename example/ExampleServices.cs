@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using Quest.Common.Forms.Controls.Docking;
 using Quest.Common.Forms.Localization;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Compare;
@@ -31,6 +32,19 @@ namespace Quest.Schema.Common.UI.Example
         public override ILocalizer<MessageInfo, string> GetMessageLocalizer()
         {
             return new MessageTexts();
+        }
+
+        /// <summary>
+        /// A dependence is a use of another object (1) or a use by another object (2)
+        /// </summary>
+        public override uint DependTypeAllValues
+        {
+            get { return 3u; }
+        }
+
+        public override ILocalizer<byte, string> TreeLevelsDescriptionLocalizer
+        {
+            get { return new ExampleNames<byte>(level => level == 1 ? "The whole database" : "Level " + level); }
         }
 
         class MessageTexts : Localizer<MessageInfo, string>
@@ -71,6 +85,37 @@ namespace Quest.Schema.Common.UI.Example
         public override ILocalizerWithNameAndIcon<CompareStatuses> GetCompareStatusLocalizer()
         {
             return new CompareStatusLocalizer();
+        }
+
+        public override ILocalizerWithNameAndIcon<int> GetRawTypeLocalizer()
+        {
+            return new TypeLocalizer(Get<SchemaService>().Types);
+        }
+
+        public override ILocalizerWithNameAndIcon<short> GetGroupInfoLocalizer()
+        {
+            return new ExampleNames<short>(group => "Group " + group);
+        }
+
+        public override ILocalizerWithNameAndIcon<byte> GetTreeLevelsLocalizer()
+        {
+            return new ExampleNames<byte>(level => level == 1 ? "Database" : "Level " + level);
+        }
+
+        public override ILocalizerWithNameAndIcon<uint> GetDependTypeLocalizer()
+        {
+            return new ExampleNames<uint>(type => type == 1 ? "Uses" : type == 2 ? "Used by" : "Dependence " + type);
+        }
+
+        public override ILocalizerWithNameAndIcon<uint> GetDependModifierLocalizer()
+        {
+            return new ExampleNames<uint>(type => type == 1 ? "Uses" : type == 2 ? "Used by" : "Dependence " + type);
+        }
+
+        public override ILocalizer<PanelInfo, string> GetPanelInfoLocalizer()
+        {
+            return new ExampleNames<PanelInfo>(panel => panel.Name == "ObjectProperties" ? "Properties" : panel.Name == "SelectedViewer" ? "Selected objects"
+                : panel.Name == "DependencyGraph" ? "Dependency graph" : panel.Name);
         }
 
         public override PropertyDescControllerSet PropertiesControllerSet
@@ -125,6 +170,43 @@ namespace Quest.Schema.Common.UI.Example
                     list.Images.Add(icon);
                 }
             }
+        }
+    }
+
+    /// <summary>
+    /// Names values by a function, without icons
+    /// </summary>
+    class ExampleNames<T> : Localizer<T, string>, ILocalizerWithNameAndIcon<T>
+    {
+        readonly System.Func<T, string> m_name;
+
+        public ExampleNames(System.Func<T, string> name)
+        {
+            m_name = name;
+        }
+
+        public bool CloneSupported
+        {
+            get { return true; }
+        }
+
+        public ILocalizerWithNameAndIcon<T> Clone()
+        {
+            return this;
+        }
+
+        public override string Localize(T value)
+        {
+            return m_name(value);
+        }
+
+        NameAndIconPair ILocalizer<T, NameAndIconPair>.Localize(T value)
+        {
+            return new NameAndIconPair(m_name(value), -1);
+        }
+
+        public void FillAppend(ImageList list)
+        {
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
+using Quest.Common.Forms.Controls.Docking;
 using Quest.Common.Forms.Localization;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Compare;
@@ -59,6 +60,46 @@ namespace Quest.Schema.Common.UI.Tests
             {
                 return new Texts();
             }
+
+            public override uint DependTypeAllValues
+            {
+                get { return 0xFFu; }
+            }
+
+            public override ILocalizer<byte, string> TreeLevelsDescriptionLocalizer
+            {
+                get { return new Names<byte>(); }
+            }
+        }
+
+        /// <summary>
+        /// Names values by their text, without icons
+        /// </summary>
+        internal class Names<T> : Localizer<T, string>, ILocalizerWithNameAndIcon<T>
+        {
+            public bool CloneSupported
+            {
+                get { return true; }
+            }
+
+            public ILocalizerWithNameAndIcon<T> Clone()
+            {
+                return this;
+            }
+
+            public override string Localize(T value)
+            {
+                return value.ToString();
+            }
+
+            NameAndIconPair ILocalizer<T, NameAndIconPair>.Localize(T value)
+            {
+                return new NameAndIconPair(value.ToString(), -1);
+            }
+
+            public void FillAppend(ImageList list)
+            {
+            }
         }
 
         /// <summary>
@@ -81,6 +122,36 @@ namespace Quest.Schema.Common.UI.Tests
             public override ILocalizerWithNameAndIcon<CompareStatuses> GetCompareStatusLocalizer()
             {
                 return this;
+            }
+
+            public override ILocalizerWithNameAndIcon<int> GetRawTypeLocalizer()
+            {
+                return this;
+            }
+
+            public override ILocalizerWithNameAndIcon<short> GetGroupInfoLocalizer()
+            {
+                return new Names<short>();
+            }
+
+            public override ILocalizerWithNameAndIcon<byte> GetTreeLevelsLocalizer()
+            {
+                return new Names<byte>();
+            }
+
+            public override ILocalizerWithNameAndIcon<uint> GetDependTypeLocalizer()
+            {
+                return new Names<uint>();
+            }
+
+            public override ILocalizerWithNameAndIcon<uint> GetDependModifierLocalizer()
+            {
+                return new Names<uint>();
+            }
+
+            public override ILocalizer<PanelInfo, string> GetPanelInfoLocalizer()
+            {
+                return new Names<PanelInfo>();
             }
 
             public override PropertyDescControllerSet PropertiesControllerSet

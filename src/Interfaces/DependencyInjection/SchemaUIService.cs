@@ -1,7 +1,9 @@
+using Quest.Common.Forms.Controls.Docking;
 using Quest.Common.Forms.Localization;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Compare;
 using Quest.Schema.Common.UI.Interfaces.ObjectProperties.Common;
+using Quest.Shared.Localization;
 
 namespace Quest.Schema.Common.UI.Interfaces.DependencyInjection
 {
@@ -24,6 +26,36 @@ namespace Quest.Schema.Common.UI.Interfaces.DependencyInjection
         /// Returns a localizer of compare statuses to their names and icons
         /// </summary>
         public abstract ILocalizerWithNameAndIcon<CompareStatuses> GetCompareStatusLocalizer();
+
+        /// <summary>
+        /// Returns a localizer of object type indexes to their raw (not localized) names and icons
+        /// </summary>
+        public abstract ILocalizerWithNameAndIcon<int> GetRawTypeLocalizer();
+
+        /// <summary>
+        /// Returns a localizer of the groups of an object's children to their names and icons
+        /// </summary>
+        public abstract ILocalizerWithNameAndIcon<short> GetGroupInfoLocalizer();
+
+        /// <summary>
+        /// Returns a localizer of tree levels to their names and icons
+        /// </summary>
+        public abstract ILocalizerWithNameAndIcon<byte> GetTreeLevelsLocalizer();
+
+        /// <summary>
+        /// Returns a localizer of the kinds of dependence (flags) to their names and icons
+        /// </summary>
+        public abstract ILocalizerWithNameAndIcon<uint> GetDependTypeLocalizer();
+
+        /// <summary>
+        /// Returns a localizer of the modifiers of a dependence (flags) to their names and icons
+        /// </summary>
+        public abstract ILocalizerWithNameAndIcon<uint> GetDependModifierLocalizer();
+
+        /// <summary>
+        /// Returns a localizer of the dock panels to their captions
+        /// </summary>
+        public abstract ILocalizer<PanelInfo, string> GetPanelInfoLocalizer();
 
         /// <summary>
         /// Gets the descriptions of the properties that property viewers show

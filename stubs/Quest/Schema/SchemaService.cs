@@ -27,6 +27,26 @@ namespace Quest.Schema.Common.Interfaces
             get { return m_nameGenerator; }
         }
 
+        readonly System.Collections.Generic.List<ObjectProperties.PropertyInfo> m_properties = new System.Collections.Generic.List<ObjectProperties.PropertyInfo>();
+
+        /// <summary>
+        /// The properties of the platform's objects by index, which the host fills.
+        /// </summary>
+        public System.Collections.Generic.List<ObjectProperties.PropertyInfo> Properties
+        {
+            get { return m_properties; }
+        }
+
+        /// <summary>
+        /// Every kind of dependence (a flag each) the platform knows.
+        /// </summary>
+        public abstract uint DependTypeAllValues { get; }
+
+        /// <summary>
+        /// Describes a tree level (the root levels a viewer offers).
+        /// </summary>
+        public abstract ILocalizer<byte, string> TreeLevelsDescriptionLocalizer { get; }
+
         readonly DataGrouping.DataGroupCollection m_dataGroups = new DataGrouping.DataGroupCollection();
 
         /// <summary>
