@@ -29,6 +29,8 @@ namespace DevExpress.Utils
         public bool UseForeColor { get; set; }
 
         public bool UseFont { get; set; }
+
+        public bool UseBorderColor { get; set; }
     }
 
     public class TextOptions
@@ -58,6 +60,10 @@ namespace DevExpress.Utils
         }
 
         public Color ForeColor { get; set; }
+
+        public Color BackColor2 { get; set; }
+
+        public Color BorderColor { get; set; }
 
         public Font Font { get; set; }
 

@@ -435,6 +435,20 @@ namespace DevExpress.XtraEditors.Controls
             Tag = tag;
         }
 
+        /// <summary>
+        /// A glyph button of a cell editor: its image and caption
+        /// </summary>
+        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, DevExpress.Utils.HorzAlignment imageAlignment,
+            Image image, KeyShortcut shortcut, AppearanceObject appearance)
+        {
+            Kind = kind;
+            Caption = caption;
+            Visible = visible;
+            Image = image;
+        }
+
+        public ImageLocation ImageLocation { get; set; }
+
         public ButtonPredefines Kind { get; private set; }
 
         public bool Visible { get; set; }
