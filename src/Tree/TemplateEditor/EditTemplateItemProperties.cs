@@ -188,7 +188,7 @@ namespace Quest.Schema.Common.UI.Tree.TemplateEditor
                 m_node.Indexes.Remove(index);
             }
 
-            gridItemsIndexes.Nodes.Remove(gridItemsIndexes.FocusedNode);
+            gridItemsIndexes.DeleteNode(gridItemsIndexes.FocusedNode);
         }
 
         private void chkOrder_CheckedChanged(object sender, EventArgs e)
@@ -241,7 +241,7 @@ namespace Quest.Schema.Common.UI.Tree.TemplateEditor
 
             var groups = new RepositoryItemsLocalizeFiller<short>(m_treeGroupLocalizer, type.SupportedGroups.Groups);
             return DEColumnEditor.Create(gridItemsIndexes.RepositoryItems, null, DEColumnEditorConfig.Default, groups,
-                new[] {new ImageComboBoxItem("Any", 0, -1)});
+                new[] {new ImageComboBoxItem("Any", (short)0, -1)});
         }
 
         private DEColumnEditor GetItemIndexEditor(IViewEditType type, ItemsIndexEdit index)

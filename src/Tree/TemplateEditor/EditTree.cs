@@ -23,7 +23,7 @@ namespace Quest.Schema.Common.UI.Tree.TemplateEditor
 	public class EditTree : XtraUserControl
 	{
 		private IContainer components;
-		private TreeView treeView;
+		private System.Windows.Forms.TreeView treeView;
 		private ImageList imageList;
 
 		/// <summary>

@@ -14,7 +14,7 @@ using Quest.Schema.Common.Interfaces.Viewer.Template;
 using Quest.Schema.Common.UI.Interfaces.Localization.Localizers.FolderPosition;
 using Quest.Schema.Common.UI.Interfaces.Localization.Localizers.SortDirection;
 using Quest.Schema.Common.UI.Properties;
-using Quest.Schema.Common.UI.Tree.TreeManager;
+using SortDescription = Quest.Schema.Common.Interfaces.Viewer.Template.SortDescription;
 using Quest.Shared.Localization;
 using Quest.Shared.Utils;
 

@@ -1,5 +1,5 @@
-// Stand-in for DevExpress.Utils (DevExpress WinForms): the collections with AddRange and the
-// three-state boolean.
+// Stand-in for DevExpress.Utils (DevExpress WinForms): the collections with AddRange, the three-state
+// boolean and the format settings.
 using System.Collections.ObjectModel;
 
 namespace DevExpress.Utils
@@ -9,6 +9,14 @@ namespace DevExpress.Utils
         Default,
         True,
         False
+    }
+
+    /// <summary>
+    /// How an editor formats its values.
+    /// </summary>
+    public class FormatInfo
+    {
+        public string FormatString { get; set; }
     }
 
     public class ItemCollection<T> : Collection<T>

@@ -14,8 +14,32 @@ namespace DevExpress.XtraEditors
     {
     }
 
+    public enum ImageLocation
+    {
+        Default,
+        MiddleCenter,
+        MiddleLeft,
+        MiddleRight,
+        TopCenter,
+        BottomCenter
+    }
+
     public class SimpleButton : Button
     {
+        /// <summary>
+        /// Where the image stands on the button.
+        /// </summary>
+        public ImageLocation ImageLocation
+        {
+            get { return ImageAlign == ContentAlignment.MiddleCenter ? ImageLocation.MiddleCenter : ImageLocation.Default; }
+            set
+            {
+                ImageAlign = value == ImageLocation.MiddleLeft || value == ImageLocation.Default ? ContentAlignment.MiddleLeft
+                    : value == ImageLocation.MiddleRight ? ContentAlignment.MiddleRight
+                    : value == ImageLocation.TopCenter ? ContentAlignment.TopCenter
+                    : value == ImageLocation.BottomCenter ? ContentAlignment.BottomCenter : ContentAlignment.MiddleCenter;
+            }
+        }
     }
 
     public enum LabelAutoSizeMode
@@ -79,6 +103,15 @@ namespace DevExpress.XtraEditors
         {
             get { return m_properties; }
         }
+
+        /// <summary>
+        /// Whether it is checked, as a bool.
+        /// </summary>
+        public object EditValue
+        {
+            get { return Checked; }
+            set { Checked = Equals(value, true); }
+        }
     }
 
     public class ComboBoxEdit : ComboBox
@@ -121,6 +154,24 @@ namespace DevExpress.XtraEditors.Controls
         DropDown
     }
 
+    /// <summary>
+    /// A change of an editor's value about to be made; Cancel keeps the old value.
+    /// </summary>
+    public class ChangingEventArgs : CancelEventArgs
+    {
+        public ChangingEventArgs(object oldValue, object newValue)
+        {
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public object OldValue { get; private set; }
+
+        public object NewValue { get; set; }
+    }
+
+    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
+
     public class EditorButton
     {
         public EditorButton(ButtonPredefines kind)
@@ -142,7 +193,22 @@ namespace DevExpress.XtraEditors.Repository
     /// </summary>
     public class RepositoryItem : Component, ISupportInitialize
     {
-        public bool ReadOnly { get; set; }
+        public virtual bool ReadOnly { get; set; }
+
+        /// <summary>
+        /// Raised before an editor of these settings takes a value the user gives it.
+        /// </summary>
+        public event ChangingEventHandler EditValueChanging;
+
+        /// <summary>
+        /// Raises EditValueChanging; false when a handler cancels the change.
+        /// </summary>
+        internal bool RaiseEditValueChanging(object oldValue, object newValue)
+        {
+            var args = new ChangingEventArgs(oldValue, newValue);
+            EditValueChanging?.Invoke(this, args);
+            return !args.Cancel;
+        }
 
         public string Name { get; set; }
 
@@ -157,6 +223,15 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemTextEdit : RepositoryItem
     {
+        public virtual string GetDisplayText(FormatInfo format, object editValue)
+        {
+            return GetDisplayText(editValue);
+        }
+
+        public virtual string GetDisplayText(object editValue)
+        {
+            return Convert.ToString(editValue);
+        }
     }
 
     public class RepositoryItemCheckEdit : RepositoryItem
@@ -205,5 +280,12 @@ namespace DevExpress.XtraEditors.Repository
         {
             get { return m_buttons; }
         }
+    }
+}
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+    static class NamespaceMarker
+    {
     }
 }

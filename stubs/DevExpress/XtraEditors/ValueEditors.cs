@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
@@ -37,7 +38,30 @@ namespace DevExpress.XtraEditors
                 var item = m_properties.Items.GetItem(value);
                 SelectedIndex = item == null ? -1 : m_properties.Items.IndexOf(item);
                 Enabled = !m_properties.ReadOnly;
+                EditValueChanged?.Invoke(this, EventArgs.Empty);
             }
+        }
+
+        public event ChangingEventHandler EditValueChanging;
+
+        public event EventHandler EditValueChanged;
+
+        /// <summary>
+        /// The user's pick becomes the edit value, unless an EditValueChanging handler cancels it.
+        /// </summary>
+        protected override void OnSelectionChangeCommitted(EventArgs e)
+        {
+            base.OnSelectionChangeCommitted(e);
+            var args = new ChangingEventArgs(m_editValue, SelectedIndex < 0 ? null : m_properties.Items[SelectedIndex].Value);
+            EditValueChanging?.Invoke(this, args);
+            if (args.Cancel)
+            {
+                var item = m_properties.Items.GetItem(m_editValue);
+                SelectedIndex = item == null ? -1 : m_properties.Items.IndexOf(item);
+                return;
+            }
+            m_editValue = args.NewValue;
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 

@@ -379,7 +379,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             var editor = GetCellEditor(handle, column);
             if (editor is RepositoryItemCheckEdit)
             {
-                SetRowCellValue(handle, column, !Equals(GetValue(GetRow(handle), column.FieldName), true));
+                var value = GetValue(GetRow(handle), column.FieldName);
+                if (editor.RaiseEditValueChanging(value, !Equals(value, true)))
+                {
+                    SetRowCellValue(handle, column, !Equals(value, true));
+                }
             }
             else if (editor is RepositoryItemImageComboBox)
             {

@@ -122,6 +122,21 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowDetailButtons { get; set; }
 
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
+
+        /// <summary>
+        /// False draws only the lines between rows.
+        /// </summary>
+        public DefaultBoolean ShowVerticalLines { get; set; }
+    }
+
+    /// <summary>
+    /// Whether the user may add and delete rows; the table lets them do neither.
+    /// </summary>
+    public class GridOptionsBehavior
+    {
+        public DefaultBoolean AllowAddRows { get; set; }
+
+        public DefaultBoolean AllowDeleteRows { get; set; }
     }
 
     public partial class GridView : BaseView, ISupportInitialize
@@ -143,6 +158,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             OptionsFilter = new GridOptionsFilter();
             OptionsMenu = new GridOptionsMenu();
             OptionsView = new GridOptionsView();
+            OptionsBehavior = new GridOptionsBehavior();
         }
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
@@ -164,6 +180,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsMenu OptionsMenu { get; private set; }
 
         public GridOptionsView OptionsView { get; private set; }
+
+        public GridOptionsBehavior OptionsBehavior { get; private set; }
+
+        /// <summary>
+        /// The images the view's editors and columns may show.
+        /// </summary>
+        public System.Windows.Forms.ImageList Images { get; set; }
 
         /// <summary>
         /// The number of rows that pass the filters.
@@ -260,6 +283,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             m_table.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
             m_table.RowHeadersVisible = OptionsView.ShowIndicator;
+            m_table.CellBorderStyle = OptionsView.ShowVerticalLines == DefaultBoolean.False ? DataGridViewCellBorderStyle.SingleHorizontal : DataGridViewCellBorderStyle.Single;
             m_table.AllowUserToOrderColumns = OptionsCustomization.AllowColumnMoving;
             m_table.MultiSelect = OptionsSelection.MultiSelect;
             if (m_table.ColumnCount > 0)

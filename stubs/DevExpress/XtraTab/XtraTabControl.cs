@@ -6,6 +6,11 @@ namespace DevExpress.XtraTab
 {
     public class XtraTabControl : TabControl
     {
+        public XtraTabPage SelectedTabPage
+        {
+            get { return (XtraTabPage)SelectedTab; }
+            set { SelectedTab = value; }
+        }
     }
 
     public class XtraTabPage : TabPage

@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.XtraTreeList (DevExpress WinForms): the tree list, which builds its nodes from a
 // list bound through KeyFieldName and ParentFieldName and shows the expanded ones in a DataGridView, the
-// first visible column indented by level with a +/- box that expands and collapses a node.
+// first visible column indented by level with a +/- box that expands and collapses a node, and its images;
+// nodes may also be appended one by one with their cell values, which editable cells' editors change.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -58,6 +59,63 @@ namespace DevExpress.XtraTreeList
 
     public delegate void CustomDrawNodeCellEventHandler(object sender, CustomDrawNodeCellEventArgs e);
 
+    public class BeforeExpandEventArgs : NodeEventArgs
+    {
+        public BeforeExpandEventArgs(TreeListNode node) : base(node)
+        {
+            CanExpand = true;
+        }
+
+        public bool CanExpand { get; set; }
+    }
+
+    public delegate void BeforeExpandEventHandler(object sender, BeforeExpandEventArgs e);
+
+    public class BeforeCollapseEventArgs : NodeEventArgs
+    {
+        public BeforeCollapseEventArgs(TreeListNode node) : base(node)
+        {
+            CanCollapse = true;
+        }
+
+        public bool CanCollapse { get; set; }
+    }
+
+    public delegate void BeforeCollapseEventHandler(object sender, BeforeCollapseEventArgs e);
+
+    public class GetCustomNodeCellEditEventArgs : NodeEventArgs
+    {
+        public GetCustomNodeCellEditEventArgs(TreeListNode node, TreeListColumn column, RepositoryItem repositoryItem) : base(node)
+        {
+            Column = column;
+            RepositoryItem = repositoryItem;
+        }
+
+        public TreeListColumn Column { get; private set; }
+
+        /// <summary>
+        /// The editor of the cell; the column's editor unless a handler sets another.
+        /// </summary>
+        public RepositoryItem RepositoryItem { get; set; }
+    }
+
+    public delegate void GetCustomNodeCellEditEventHandler(object sender, GetCustomNodeCellEditEventArgs e);
+
+    public class CellValueChangedEventArgs : NodeEventArgs
+    {
+        public CellValueChangedEventArgs(TreeListNode node, TreeListColumn column, object value) : base(node)
+        {
+            Column = column;
+            Value = value;
+        }
+
+        public TreeListColumn Column { get; private set; }
+
+        public object Value { get; private set; }
+    }
+
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+
     public class TreeListAppearanceCollection
     {
         public TreeListAppearanceCollection()
@@ -79,12 +137,26 @@ namespace DevExpress.XtraTreeList
     {
         public TreeListOptionsView()
         {
-            ShowHorzLines = ShowIndicator = true;
+            ShowHorzLines = ShowIndicator = ShowColumns = ShowRoot = ShowVertLines = true;
         }
 
         public bool ShowHorzLines { get; set; }
 
         public bool ShowIndicator { get; set; }
+
+        public bool ShowColumns { get; set; }
+
+        /// <summary>
+        /// False shows the root nodes without expand boxes, the tree a level less indented.
+        /// </summary>
+        public bool ShowRoot { get; set; }
+
+        public bool ShowVertLines { get; set; }
+    }
+
+    public class TreeListOptionsSelection
+    {
+        public bool EnableAppearanceFocusedCell { get; set; }
     }
 
     public class TreeList : UserControl, ISupportInitialize
@@ -94,16 +166,21 @@ namespace DevExpress.XtraTreeList
         readonly DataGridView m_table;
         readonly TreeListColumnCollection m_columns = new TreeListColumnCollection();
         readonly RepositoryItemCollection m_repositoryItems = new RepositoryItemCollection();
-        readonly TreeListNodes m_nodes = new TreeListNodes(null);
+        readonly TreeListNodes m_nodes;
+        readonly Dictionary<Tuple<TreeListNode, TreeListColumn>, RepositoryItem> m_cellEditors = new Dictionary<Tuple<TreeListNode, TreeListColumn>, RepositoryItem>();
         List<TreeListNode> m_rows = new List<TreeListNode>();
         object m_dataSource;
         TreeListNode m_focusedNode;
         int m_updateCount;
         bool m_filling;
+        ComboBox m_comboEditor;
 
         public TreeList()
         {
+            m_nodes = new TreeListNodes(this, null);
             m_table = new DevExpress.XtraGrid.VirtualTable();
+            m_table.KeyDown += (sender, e) => OnKeyDown(e);
+            m_table.Scroll += (sender, e) => CloseComboEditor();
             m_table.CellValueNeeded += table_CellValueNeeded;
             m_table.CellPainting += table_CellPainting;
             m_table.CellMouseClick += table_CellMouseClick;
@@ -112,6 +189,58 @@ namespace DevExpress.XtraTreeList
             Appearance = new TreeListAppearanceCollection();
             OptionsMenu = new TreeListOptionsMenu();
             OptionsView = new TreeListOptionsView();
+            OptionsSelection = new TreeListOptionsSelection();
+            ImageIndexFieldName = "ImageIndex";
+        }
+
+        public event BeforeExpandEventHandler BeforeExpand;
+
+        public event BeforeCollapseEventHandler BeforeCollapse;
+
+        public event GetCustomNodeCellEditEventHandler CustomNodeCellEdit;
+
+        public event CellValueChangedEventHandler CellValueChanging;
+
+        public event CellValueChangedEventHandler CellValueChanged;
+
+        public TreeListOptionsSelection OptionsSelection { get; private set; }
+
+        /// <summary>
+        /// The images of the nodes, by their ImageIndex (SelectImageIndex while focused).
+        /// </summary>
+        public ImageList SelectImageList { get; set; }
+
+        /// <summary>
+        /// The images shown before the node images, by the nodes' StateImageIndex.
+        /// </summary>
+        public ImageList StateImageList { get; set; }
+
+        public string ImageIndexFieldName { get; set; }
+
+        /// <summary>
+        /// Adds a node under the parent (null: a root node) with the values of the columns, in the order of the
+        /// columns, and the tag.
+        /// </summary>
+        public TreeListNode AppendNode(object nodeData, TreeListNode parentNode, object tag)
+        {
+            var node = new TreeListNode(this, nodeData);
+            node.Values = ((object[])nodeData ?? new object[0]).Concat(Enumerable.Repeat<object>(null, m_columns.Count)).Take(m_columns.Count).ToArray();
+            node.Tag = tag;
+            (parentNode == null ? m_nodes : parentNode.Nodes).Add(node);
+            return node;
+        }
+
+        public TreeListNode AppendNode(object nodeData, TreeListNode parentNode)
+        {
+            return AppendNode(nodeData, parentNode, null);
+        }
+
+        /// <summary>
+        /// Removes the node with its children.
+        /// </summary>
+        public void DeleteNode(TreeListNode node)
+        {
+            (node.ParentNode == null ? m_nodes : node.ParentNode.Nodes).Remove(node);
         }
 
         public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
@@ -219,6 +348,37 @@ namespace DevExpress.XtraTreeList
             return nodes.SelectMany(n => new[] { n }.Concat(AllNodes(n.Nodes)));
         }
 
+        internal bool RaiseBeforeExpand(TreeListNode node)
+        {
+            var args = new BeforeExpandEventArgs(node);
+            BeforeExpand?.Invoke(this, args);
+            return args.CanExpand;
+        }
+
+        internal bool RaiseBeforeCollapse(TreeListNode node)
+        {
+            var args = new BeforeCollapseEventArgs(node);
+            BeforeCollapse?.Invoke(this, args);
+            return args.CanCollapse;
+        }
+
+        /// <summary>
+        /// After nodes are removed: the focus leaves them for the parent they were removed from.
+        /// </summary>
+        internal void NodesRemoved(TreeListNode parent)
+        {
+            var focused = m_focusedNode;
+            while (focused != null && focused != parent && !AllNodes(m_nodes).Contains(focused))
+            {
+                focused = focused.ParentNode;
+            }
+            if (focused != m_focusedNode)
+            {
+                SetFocusedNode(focused);
+            }
+            RefreshRows();
+        }
+
         void BuildNodes()
         {
             m_nodes.Clear();
@@ -258,6 +418,8 @@ namespace DevExpress.XtraTreeList
                 return;
             }
             m_filling = true;
+            CloseComboEditor();
+            m_cellEditors.Clear();
             m_rows = new List<TreeListNode>();
             AddRows(m_nodes);
             m_table.Columns.Clear();
@@ -275,7 +437,10 @@ namespace DevExpress.XtraTreeList
                 });
             }
             m_table.RowHeadersVisible = OptionsView.ShowIndicator;
-            m_table.CellBorderStyle = OptionsView.ShowHorzLines ? DataGridViewCellBorderStyle.Single : DataGridViewCellBorderStyle.SingleVertical;
+            m_table.ColumnHeadersVisible = OptionsView.ShowColumns;
+            m_table.CellBorderStyle = OptionsView.ShowHorzLines
+                ? (OptionsView.ShowVertLines ? DataGridViewCellBorderStyle.Single : DataGridViewCellBorderStyle.SingleHorizontal)
+                : (OptionsView.ShowVertLines ? DataGridViewCellBorderStyle.SingleVertical : DataGridViewCellBorderStyle.None);
             if (m_table.ColumnCount > 0)
             {
                 m_table.RowCount = m_rows.Count;
@@ -334,18 +499,53 @@ namespace DevExpress.XtraTreeList
             if (e.RowIndex < m_rows.Count)
             {
                 var column = (TreeListColumn)m_table.Columns[e.ColumnIndex].Tag;
-                var value = GridView.GetValue(m_rows[e.RowIndex].Record, column.FieldName);
-                var combo = column.ColumnEdit as RepositoryItemImageComboBox;
+                var value = m_rows[e.RowIndex].GetValue(column);
+                var combo = GetCellEditor(m_rows[e.RowIndex], column) as RepositoryItemImageComboBox;
                 e.Value = combo == null ? Convert.ToString(value) : combo.GetDisplayText(value);
             }
         }
 
         /// <summary>
+        /// The editor of the cell, asked once for each showing of the rows.
+        /// </summary>
+        RepositoryItem GetCellEditor(TreeListNode node, TreeListColumn column)
+        {
+            RepositoryItem editor;
+            var key = Tuple.Create(node, column);
+            if (!m_cellEditors.TryGetValue(key, out editor))
+            {
+                var args = new GetCustomNodeCellEditEventArgs(node, column, column.ColumnEdit);
+                CustomNodeCellEdit?.Invoke(this, args);
+                editor = args.RepositoryItem;
+                m_cellEditors.Add(key, editor);
+            }
+            return editor;
+        }
+
+        /// <summary>
+        /// The levels the first column indents a node's cell by, one more than its level while roots show their boxes.
+        /// </summary>
+        int Indent(TreeListNode node)
+        {
+            return node.Level + (OptionsView.ShowRoot ? 1 : 0);
+        }
+
+        /// <summary>
         /// The first column indents its cells by level and draws the expand box of nodes with children.
         /// </summary>
-        static Rectangle ExpandBox(Rectangle cell, TreeListNode node)
+        Rectangle ExpandBox(Rectangle cell, TreeListNode node)
         {
-            return new Rectangle(cell.X + node.Level * LevelIndent + 3, cell.Y + (cell.Height - 9) / 2, 9, 9);
+            return new Rectangle(cell.X + (Indent(node) - 1) * LevelIndent + 3, cell.Y + (cell.Height - 9) / 2, 9, 9);
+        }
+
+        static int DrawImage(Graphics graphics, ImageList images, int index, int x, Rectangle cell)
+        {
+            if (images == null || index < 0 || index >= images.Images.Count)
+            {
+                return x;
+            }
+            graphics.DrawImage(images.Images[index], x, cell.Y + (cell.Height - images.ImageSize.Height) / 2, images.ImageSize.Width, images.ImageSize.Height);
+            return x + images.ImageSize.Width + 2;
         }
 
         void table_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
@@ -356,10 +556,10 @@ namespace DevExpress.XtraTreeList
             }
             var node = m_rows[e.RowIndex];
             var column = (TreeListColumn)m_table.Columns[e.ColumnIndex].Tag;
-            var combo = column.ColumnEdit as RepositoryItemImageComboBox;
+            var combo = GetCellEditor(node, column) as RepositoryItemImageComboBox;
             if (combo != null)
             {
-                combo.PaintCell(e, GridView.GetValue(node.Record, column.FieldName));
+                combo.PaintCell(e, node.GetValue(column));
             }
             else
             {
@@ -372,13 +572,16 @@ namespace DevExpress.XtraTreeList
                 var text = e.CellBounds;
                 if (e.ColumnIndex == 0)
                 {
-                    text = new Rectangle(text.X + (node.Level + 1) * LevelIndent, text.Y, Math.Max(0, text.Width - (node.Level + 1) * LevelIndent), text.Height);
+                    int x = text.X + Indent(node) * LevelIndent + 2;
+                    x = DrawImage(e.Graphics, StateImageList, node.StateImageIndex, x, text);
+                    x = DrawImage(e.Graphics, SelectImageList, node == m_focusedNode ? node.SelectImageIndex : node.ImageIndex, x, text);
+                    text = new Rectangle(x, text.Y, Math.Max(0, text.Right - x), text.Height);
                 }
                 TextRenderer.DrawText(e.Graphics, Convert.ToString(e.Value), e.CellStyle.Font, text,
                     selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor,
                     TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
             }
-            if (e.ColumnIndex == 0 && node.HasChildren)
+            if (e.ColumnIndex == 0 && node.HasChildren && Indent(node) > 0)
             {
                 var box = ExpandBox(e.CellBounds, node);
                 e.Graphics.FillRectangle(Brushes.White, box);
@@ -397,17 +600,64 @@ namespace DevExpress.XtraTreeList
             e.Handled = true;
         }
 
+        /// <summary>
+        /// A click on an expand box expands or collapses its node; on an editable cell with an image combo it opens
+        /// the combo's list.
+        /// </summary>
         void table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.ColumnIndex == 0 && e.RowIndex >= 0 && e.RowIndex < m_rows.Count && m_rows[e.RowIndex].HasChildren)
+            if (e.RowIndex < 0 || e.RowIndex >= m_rows.Count || e.ColumnIndex < 0)
             {
-                var node = m_rows[e.RowIndex];
-                var cell = m_table.GetCellDisplayRectangle(0, e.RowIndex, false);
-                if (ExpandBox(new Rectangle(0, 0, cell.Width, cell.Height), node).Contains(e.Location))
-                {
-                    node.Expanded = !node.Expanded;
-                }
+                return;
             }
+            var node = m_rows[e.RowIndex];
+            var cell = m_table.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
+            if (e.ColumnIndex == 0 && node.HasChildren && Indent(node) > 0 && ExpandBox(new Rectangle(0, 0, cell.Width, cell.Height), node).Contains(e.Location))
+            {
+                node.Expanded = !node.Expanded;
+                return;
+            }
+            var column = (TreeListColumn)m_table.Columns[e.ColumnIndex].Tag;
+            var combo = GetCellEditor(node, column) as RepositoryItemImageComboBox;
+            if (e.Button == MouseButtons.Left && combo != null && column.OptionsColumn.AllowEdit && !column.OptionsColumn.ReadOnly)
+            {
+                CloseComboEditor();
+                m_comboEditor = combo.ShowList(m_table, cell, node.GetValue(column), value =>
+                {
+                    CloseComboEditor();
+                    SetCellValue(node, column, value);
+                });
+            }
+        }
+
+        /// <summary>
+        /// Raises CellValueChanging, sets the value, then raises CellValueChanged.
+        /// </summary>
+        void SetCellValue(TreeListNode node, TreeListColumn column, object value)
+        {
+            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(node, column, value));
+            node[column] = value;
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(node, column, value));
+        }
+
+        void CloseComboEditor()
+        {
+            if (m_comboEditor != null)
+            {
+                var box = m_comboEditor;
+                m_comboEditor = null;
+                m_table.Controls.Remove(box);
+                m_table.BeginInvoke((MethodInvoker)box.Dispose);
+            }
+        }
+
+        /// <summary>
+        /// Shows a changed cell value anew, with the editors asked again.
+        /// </summary>
+        internal void CellChanged()
+        {
+            m_cellEditors.Clear();
+            m_table.Invalidate();
         }
     }
 }
@@ -422,10 +672,51 @@ namespace DevExpress.XtraTreeList.Nodes
         {
             TreeList = treeList;
             Record = record;
-            Nodes = new TreeListNodes(this);
+            Nodes = new TreeListNodes(treeList, this);
+            ImageIndex = SelectImageIndex = StateImageIndex = -1;
         }
 
         public TreeList TreeList { get; private set; }
+
+        public object Tag { get; set; }
+
+        public int ImageIndex { get; set; }
+
+        public int SelectImageIndex { get; set; }
+
+        public int StateImageIndex { get; set; }
+
+        /// <summary>
+        /// The value of the column: of the appended node's values, or of the bound record's field.
+        /// </summary>
+        public object GetValue(TreeListColumn column)
+        {
+            if (Values == null)
+            {
+                return GridView.GetValue(Record, column.FieldName);
+            }
+            int index = TreeList.Columns.IndexOf(column);
+            return index < Values.Length ? Values[index] : null;
+        }
+
+        public object this[TreeListColumn column]
+        {
+            get { return GetValue(column); }
+            set
+            {
+                if (Values == null)
+                {
+                    TypeDescriptor.GetProperties(Record)[column.FieldName].SetValue(Record, value);
+                }
+                else
+                {
+                    Values[TreeList.Columns.IndexOf(column)] = value;
+                }
+                TreeList.CellChanged();
+            }
+        }
+
+        internal object[] Values { get; set; }
 
         public TreeListNode ParentNode { get; internal set; }
 
@@ -459,7 +750,7 @@ namespace DevExpress.XtraTreeList.Nodes
             get { return m_expanded; }
             set
             {
-                if (m_expanded != value)
+                if (m_expanded != value && (value ? TreeList.RaiseBeforeExpand(this) : TreeList.RaiseBeforeCollapse(this)))
                 {
                     m_expanded = value;
                     TreeList.RefreshRows();
@@ -472,10 +763,12 @@ namespace DevExpress.XtraTreeList.Nodes
 
     public class TreeListNodes : System.Collections.ObjectModel.Collection<TreeListNode>
     {
+        readonly TreeList m_treeList;
         readonly TreeListNode m_owner;
 
-        internal TreeListNodes(TreeListNode owner)
+        internal TreeListNodes(TreeList treeList, TreeListNode owner)
         {
+            m_treeList = treeList;
             m_owner = owner;
         }
 
@@ -483,6 +776,19 @@ namespace DevExpress.XtraTreeList.Nodes
         {
             item.ParentNode = m_owner;
             base.InsertItem(index, item);
+            m_treeList.RefreshRows();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            base.RemoveItem(index);
+            m_treeList.NodesRemoved(m_owner);
+        }
+
+        protected override void ClearItems()
+        {
+            base.ClearItems();
+            m_treeList.NodesRemoved(m_owner);
         }
     }
 }
@@ -507,6 +813,8 @@ namespace DevExpress.XtraTreeList.Columns
         public bool FixedWidth { get; set; }
 
         public bool ReadOnly { get; set; }
+
+        public bool ShowInCustomizationForm { get; set; }
     }
 
     public class TreeListColumn
@@ -533,10 +841,29 @@ namespace DevExpress.XtraTreeList.Columns
 
         public RepositoryItem ColumnEdit { get; set; }
 
+        /// <summary>
+        /// The type of the values of a column with no field in the bound records.
+        /// </summary>
+        public DevExpress.XtraTreeList.Data.UnboundColumnType UnboundType { get; set; }
+
         public TreeListOptionsColumn OptionsColumn { get; private set; }
     }
 
     public class TreeListColumnCollection : ItemCollection<TreeListColumn>
     {
+    }
+}
+
+namespace DevExpress.XtraTreeList.Data
+{
+    public enum UnboundColumnType
+    {
+        Bound,
+        Integer,
+        Decimal,
+        DateTime,
+        String,
+        Boolean,
+        Object
     }
 }

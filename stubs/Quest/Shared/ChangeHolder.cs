@@ -1,4 +1,5 @@
-// Stand-in for Quest.Shared.Changing (the maker's shared library): a value holder that tells of its changes.
+// Stand-in for Quest.Shared.Changing (the maker's shared library): a value holder that tells of its changes, and
+// an invoker that holds events back.
 using System;
 using System.Collections.Generic;
 
@@ -32,6 +33,24 @@ namespace Quest.Shared.Changing
             {
                 handler(this, EventArgs.Empty);
             }
+        }
+    }
+}
+
+namespace Quest.Shared.Changing
+{
+    /// <summary>
+    /// Invokes a handler once a given time has passed since the last of a burst of events.
+    /// </summary>
+    public class TimeSuspendedEventInvoker<T> where T : EventArgs
+    {
+        readonly int m_interval;
+        readonly EventHandler<T> m_handler;
+
+        public TimeSuspendedEventInvoker(int interval, EventHandler<T> handler)
+        {
+            m_interval = interval;
+            m_handler = handler;
         }
     }
 }

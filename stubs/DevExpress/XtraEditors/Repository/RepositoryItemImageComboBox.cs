@@ -27,6 +27,8 @@ namespace DevExpress.XtraEditors.Repository
 
         public ImageList SmallImages { get; set; }
 
+        public bool AutoHeight { get; set; }
+
         /// <summary>
         /// Center shows the icon alone, without the description.
         /// </summary>
@@ -67,6 +69,24 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         /// <summary>
+        /// Opens the list of the items over the cell of the table, the value's item selected; picked gets the value of
+        /// the item the user picks. The caller removes the list it is given.
+        /// </summary>
+        internal ComboBox ShowList(DataGridView table, Rectangle bounds, object value, Action<object> picked)
+        {
+            var box = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Bounds = bounds };
+            box.Items.AddRange(Items.Select(i => (object)i.Description).ToArray());
+            var current = Items.GetItem(value);
+            box.SelectedIndex = current == null ? -1 : Items.IndexOf(current);
+            box.SelectionChangeCommitted += (sender, e) => picked(Items[box.SelectedIndex].Value);
+            box.Leave += (sender, e) => table.BeginInvoke((MethodInvoker)(() => table.Controls.Remove(box)));
+            table.Controls.Add(box);
+            box.Focus();
+            box.DroppedDown = true;
+            return box;
+        }
+
+        /// <summary>
         /// Kept only: a grid cell's list never takes typed text.
         /// </summary>
         public TextEditStyles TextEditStyle { get; set; }
@@ -77,6 +97,11 @@ namespace DevExpress.XtraEditors.Controls
 {
     public class ImageComboBoxItem
     {
+        public ImageComboBoxItem(string description, object value)
+            : this(description, value, -1)
+        {
+        }
+
         public ImageComboBoxItem(string description, object value, int imageIndex)
         {
             Description = description;
@@ -93,6 +118,14 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ImageComboBoxItemCollection : Collection<ImageComboBoxItem>
     {
+        public void AddRange(ImageComboBoxItem[] items)
+        {
+            foreach (var item in items)
+            {
+                Add(item);
+            }
+        }
+
         /// <summary>
         /// Returns the item of the value, or null.
         /// </summary>

@@ -12,5 +12,15 @@ namespace Quest.Common.Forms.Localization
         /// The shared image list; whoever appends icons to it keeps the offset they start at.
         /// </summary>
         public System.Windows.Forms.ImageList Images { get; private set; }
+
+        public int Count
+        {
+            get { return Images.Images.Count; }
+        }
+
+        public void Add(System.Drawing.Icon icon)
+        {
+            Images.Images.Add(icon);
+        }
     }
 }

@@ -12,3 +12,17 @@ namespace Quest.Common.Forms.Localization.Localizers
     {
     }
 }
+
+namespace Quest.Common.Collections
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Common.Exceptions
+{
+    static class NamespaceMarker
+    {
+    }
+}

@@ -9,7 +9,8 @@ namespace Quest.Common.Forms.Layouts
     {
         ToFile,
         Context,
-        DoNotSave
+        DoNotSave,
+        SaveLayout
     }
 }
 

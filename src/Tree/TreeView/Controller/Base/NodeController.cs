@@ -7,7 +7,6 @@ namespace Quest.Schema.Common.UI.Tree.TreeView.Controller.Base
     using Quest.Common.Forms.Localization;
     using Quest.Common.Forms.Localization.Localizers;
     using Quest.Schema.Common.Interfaces.Viewer;
-    using Quest.Schema.Common.UI.Interfaces.Translators;
 
     using Image = System.Drawing.Image;
     using TreeNode = System.Windows.Forms.TreeNode;

@@ -43,5 +43,81 @@ namespace Quest.Common.Forms.Localization
         {
             return new ImageHost(list);
         }
+
+        /// <summary>
+        /// Appends the icons to the host's image list.
+        /// </summary>
+        public static void FillAppend(this IImageFiller filler, ImageHost host)
+        {
+            filler.FillAppend(host.Images);
+        }
+    }
+}
+
+namespace Quest.Common.Forms.Localization
+{
+    /// <summary>
+    /// A localizer of the values of another type, which it casts them to.
+    /// </summary>
+    public class ConvertedLocalizerWithNameAndIcon<TIn, TOut> : ILocalizerWithNameAndIcon<TOut>
+    {
+        readonly ILocalizerWithNameAndIcon<TIn> m_localizer;
+
+        public ConvertedLocalizerWithNameAndIcon(ILocalizerWithNameAndIcon<TIn> localizer)
+        {
+            m_localizer = localizer;
+        }
+
+        public bool CloneSupported
+        {
+            get { return m_localizer.CloneSupported; }
+        }
+
+        public ILocalizerWithNameAndIcon<TOut> Clone()
+        {
+            return new ConvertedLocalizerWithNameAndIcon<TIn, TOut>(m_localizer.Clone());
+        }
+
+        public NameAndIconPair Localize(TOut value)
+        {
+            return m_localizer.Localize((TIn)(object)value);
+        }
+
+        public void FillAppend(ImageList list)
+        {
+            m_localizer.FillAppend(list);
+        }
+    }
+
+    /// <summary>
+    /// Names from a name localizer, without icons.
+    /// </summary>
+    public class EmptyLocalizerWithNameAndIcon<T> : ILocalizerWithNameAndIcon<T>
+    {
+        readonly ILocalizer<T, string> m_localizer;
+
+        public EmptyLocalizerWithNameAndIcon(ILocalizer<T, string> localizer)
+        {
+            m_localizer = localizer;
+        }
+
+        public bool CloneSupported
+        {
+            get { return true; }
+        }
+
+        public ILocalizerWithNameAndIcon<T> Clone()
+        {
+            return new EmptyLocalizerWithNameAndIcon<T>(m_localizer);
+        }
+
+        public NameAndIconPair Localize(T value)
+        {
+            return new NameAndIconPair(m_localizer.Localize(value), -1);
+        }
+
+        public void FillAppend(ImageList list)
+        {
+        }
     }
 }

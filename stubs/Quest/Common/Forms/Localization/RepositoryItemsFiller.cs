@@ -25,7 +25,7 @@ namespace Quest.Common.Forms.Localization
     public class RepositoryItemsLocalizeFiller<T> : RepositoryItemsFiller
     {
         readonly ILocalizerWithNameAndIcon<T> m_localizer;
-        readonly List<T> m_values;
+        List<T> m_values;
         bool m_imagesFilled;
 
         public RepositoryItemsLocalizeFiller(ILocalizerWithNameAndIcon<T> localizer, IEnumerable<T> values)
@@ -37,6 +37,14 @@ namespace Quest.Common.Forms.Localization
         public RepositoryItemsLocalizeFiller(ILocalizerWithNameAndIcon<T> localizer, params T[] values)
             : this(localizer, (IEnumerable<T>)values)
         {
+        }
+
+        /// <summary>
+        /// Sets the values to fill items for.
+        /// </summary>
+        public void Initialize(IEnumerable<T> values)
+        {
+            m_values = values.ToList();
         }
 
         public override void FillImages(ImageList list)

@@ -2,6 +2,7 @@
 // filled from a filler.
 using System;
 using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using Quest.Common.Forms.Localization;
 
@@ -20,7 +21,12 @@ namespace Quest.Common.Forms.DE.Editors
         Filtering = 8,
         AdvancedFiltering = 16,
         ValueColumn = 32,
-        Basic = 64
+        Basic = 64,
+        Default = 0,
+        ImageComboBox = 128,
+        SkipReadOnly = 256,
+        Image = 512,
+        LocalizeString = 1024
     }
 
     public class DEColumnEditor : RepositoryItemImageComboBox
@@ -42,7 +48,20 @@ namespace Quest.Common.Forms.DE.Editors
         /// </summary>
         public static DEColumnEditor Create(RepositoryItemCollection collection, ImageHost host, DEColumnEditorConfig config, RepositoryItemsFiller filler)
         {
+            return Create(collection, host, config, filler, new ImageComboBoxItem[0]);
+        }
+
+        /// <summary>
+        /// Creates an editor whose first items are the given ones, followed by those of the filler.
+        /// </summary>
+        public static DEColumnEditor Create(RepositoryItemCollection collection, ImageHost host, DEColumnEditorConfig config, RepositoryItemsFiller filler,
+            ImageComboBoxItem[] items)
+        {
             var editor = new DEColumnEditor();
+            foreach (var item in items)
+            {
+                editor.Items.Add(item);
+            }
             if (host != null)
             {
                 editor.SmallImages = host.Images;

@@ -1,0 +1,162 @@
+// Stand-in for Quest.Schema.Common.Interfaces.Viewer and .Model (the product's interface library): the
+// tree view of a model that the host implements, its nodes and the contents it gives for them.
+using System;
+using System.Collections.Generic;
+using Quest.Schema.Common.Interfaces.Compare;
+using Quest.Schema.Common.Interfaces.Tree.Search;
+using Quest.Schema.Common.Interfaces.Viewer.Template;
+
+namespace Quest.Schema.Common.Interfaces.Viewer
+{
+    /// <summary>
+    /// A node of a tree view: an object, found by its levels, or a folder of the template under an object.
+    /// </summary>
+    public class TreeViewNode<T>
+    {
+        public TreeViewNode(SearchLevels<T> levels, bool isFolder, bool hasChildren)
+        {
+            Levels = levels;
+            IsFolder = isFolder;
+            HasChildren = hasChildren;
+        }
+
+        /// <summary>
+        /// The object's levels; a folder has those of the object it belongs to.
+        /// </summary>
+        public SearchLevels<T> Levels { get; private set; }
+
+        public bool IsFolder { get; private set; }
+
+        public bool HasChildren { get; private set; }
+    }
+
+    /// <summary>
+    /// What a view shows for a node: its name and the type of its object.
+    /// </summary>
+    public class ViewNodeContent
+    {
+        public ViewNodeContent(string nodeName, int typeIndex)
+        {
+            NodeName = nodeName;
+            TypeIndex = typeIndex;
+        }
+
+        public string NodeName { get; private set; }
+
+        public int TypeIndex { get; private set; }
+    }
+
+    public interface IView<TIndex>
+    {
+    }
+
+    public interface IViewWithNodeContent<TIndex, TContent> : IView<TIndex>
+        where TContent : ViewNodeContent
+    {
+        /// <summary>
+        /// The content of the node, a child of the parent (null for the root).
+        /// </summary>
+        TContent GetContent(TreeViewNode<TIndex> node, TreeViewNode<TIndex> parent);
+    }
+
+    /// <summary>
+    /// A model shown as a tree built by a template.
+    /// </summary>
+    public interface ITreeView<TIndex> : IView<TIndex>
+    {
+        /// <summary>
+        /// Whether a template is set.
+        /// </summary>
+        bool IsInitialized { get; }
+
+        void Initialize(TreeViewTemplate template);
+
+        /// <summary>
+        /// The node of the object at the levels; throws when there is none.
+        /// </summary>
+        TreeViewNode<TIndex> GetNode(SearchLevels<TIndex> levels);
+
+        /// <summary>
+        /// The root node of the tree level.
+        /// </summary>
+        TreeViewNode<TIndex> GetNode(byte level);
+
+        bool TryGetNode(SearchLevels<TIndex> levels, out TreeViewNode<TIndex> node);
+
+        /// <summary>
+        /// The children of the node as the template orders them; with all, the children of every level below.
+        /// </summary>
+        IEnumerable<TreeViewNode<TIndex>> GetItems(TreeViewNode<TIndex> node, bool all);
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Viewer.Validators
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Model
+{
+    using Quest.Schema.Common.Interfaces.Viewer;
+
+    /// <summary>
+    /// The content of a node of a model's tree; a node shown among dependencies has the kinds of its dependence.
+    /// </summary>
+    public class ModelTreeViewNodeContent : ViewNodeContent
+    {
+        public ModelTreeViewNodeContent(string nodeName, int typeIndex)
+            : base(nodeName, typeIndex)
+        {
+        }
+
+        public DependenceType DependenceType { get; set; }
+    }
+
+    /// <summary>
+    /// The kinds of a dependence, as flags.
+    /// </summary>
+    public class DependenceType
+    {
+        public DependenceType(uint flags)
+        {
+            Flags = flags;
+        }
+
+        public uint Flags { get; private set; }
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Model.Viewers
+{
+    public static class DependTypes
+    {
+        /// <summary>
+        /// The dependence kinds of the node, none for a node that is not a dependence.
+        /// </summary>
+        public static uint Convert(ModelTreeViewNodeContent content)
+        {
+            return content.DependenceType == null ? 0u : content.DependenceType.Flags;
+        }
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Model.Pair
+{
+    using Quest.Schema.Common.Interfaces.Viewer;
+
+    /// <summary>
+    /// The content of a node of a pair's tree, with the compare status of the pair.
+    /// </summary>
+    public class PairModelTreeViewNodeContent : ViewNodeContent
+    {
+        public PairModelTreeViewNodeContent(string nodeName, int typeIndex, CompareStatuses status)
+            : base(nodeName, typeIndex)
+        {
+            Status = status;
+        }
+
+        public CompareStatuses Status { get; private set; }
+    }
+}
