@@ -34,11 +34,6 @@ namespace Quest.Schema.Common.UI.Tree.TemplateEditor
             set { editor.Mode = value; }
         }
 
-        internal TreeViewTemplateEditor Editor
-        {
-            get { return editor; }
-        }
-
         public void LoadTemplate(TreeViewTemplate template)
         {
             editor.LoadTemplate(template);

@@ -38,8 +38,16 @@ namespace DevExpress.XtraEditors
         Panel2
     }
 
-    public class SplitContainerControl : SplitContainer
+    public class SplitContainerControl : SplitContainer, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+        }
+
         readonly AppearanceObject m_appearance = new AppearanceObject();
 
         public AppearanceObject Appearance
