@@ -140,7 +140,7 @@ namespace Quest.Schema.Common.UI.Tests
             public ModelTreeViewNodeContent GetContent(TreeViewNode<string> node, TreeViewNode<string> parent)
             {
                 var own = (Node)node;
-                return own.Folder == null ? new ModelTreeViewNodeContent(own.Obj.Name, own.Obj.Type) : new ModelTreeViewNodeContent(own.Folder.FolderName, 0);
+                return own.Folder == null ? new ModelTreeViewNodeContent(own.Obj.Name, own.Obj.Type, true) : new ModelTreeViewNodeContent(own.Folder.FolderName, 0, false);
             }
         }
 

@@ -4,6 +4,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -19,9 +20,7 @@ namespace DevExpress.XtraEditors
         Default,
         MiddleCenter,
         MiddleLeft,
-        MiddleRight,
-        TopCenter,
-        BottomCenter
+        MiddleRight
     }
 
     public class SimpleButton : Button
@@ -31,14 +30,85 @@ namespace DevExpress.XtraEditors
         /// </summary>
         public ImageLocation ImageLocation
         {
-            get { return ImageAlign == ContentAlignment.MiddleCenter ? ImageLocation.MiddleCenter : ImageLocation.Default; }
+            get
+            {
+                return ImageAlign == ContentAlignment.MiddleCenter ? ImageLocation.MiddleCenter
+                    : ImageAlign == ContentAlignment.MiddleRight ? ImageLocation.MiddleRight : ImageLocation.MiddleLeft;
+            }
             set
             {
-                ImageAlign = value == ImageLocation.MiddleLeft || value == ImageLocation.Default ? ContentAlignment.MiddleLeft
-                    : value == ImageLocation.MiddleRight ? ContentAlignment.MiddleRight
-                    : value == ImageLocation.TopCenter ? ContentAlignment.TopCenter
-                    : value == ImageLocation.BottomCenter ? ContentAlignment.BottomCenter : ContentAlignment.MiddleCenter;
+                ImageAlign = value == ImageLocation.MiddleCenter ? ContentAlignment.MiddleCenter
+                    : value == ImageLocation.MiddleRight ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
             }
+        }
+
+        ToolTip m_toolTip;
+
+        /// <summary>
+        /// The text of the button's tool tip.
+        /// </summary>
+        public string ToolTip
+        {
+            get { return m_toolTip == null ? string.Empty : m_toolTip.GetToolTip(this); }
+            set
+            {
+                if (m_toolTip == null)
+                {
+                    m_toolTip = new ToolTip();
+                }
+                m_toolTip.SetToolTip(this, value);
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && m_toolTip != null)
+            {
+                m_toolTip.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        readonly UserLookAndFeel m_lookAndFeel;
+
+        public SimpleButton()
+        {
+            m_lookAndFeel = new UserLookAndFeel(this);
+        }
+
+        public UserLookAndFeel LookAndFeel
+        {
+            get { return m_lookAndFeel; }
+        }
+    }
+
+    public class SpinEdit : NumericUpDown
+    {
+        readonly UserLookAndFeel m_lookAndFeel;
+
+        public SpinEdit()
+        {
+            m_lookAndFeel = new UserLookAndFeel(this);
+        }
+
+        public UserLookAndFeel LookAndFeel
+        {
+            get { return m_lookAndFeel; }
+        }
+    }
+
+    public class ColorEdit : ComboBox
+    {
+        readonly UserLookAndFeel m_lookAndFeel;
+
+        public ColorEdit()
+        {
+            m_lookAndFeel = new UserLookAndFeel(this);
+        }
+
+        public UserLookAndFeel LookAndFeel
+        {
+            get { return m_lookAndFeel; }
         }
     }
 
@@ -50,9 +120,22 @@ namespace DevExpress.XtraEditors
         Vertical
     }
 
+    public enum ImageAlignToText
+    {
+        None,
+        LeftCenter,
+        RightCenter,
+        TopCenter,
+        BottomCenter
+    }
+
     public class LabelControl : Label
     {
         readonly AppearanceObject m_appearance = new AppearanceObject();
+        readonly ToolTip m_ownToolTip = new ToolTip();
+        string m_toolTip = string.Empty;
+        SuperToolTip m_superTip;
+        ToolTipController m_toolTipController;
 
         public LabelControl()
         {
@@ -68,6 +151,92 @@ namespace DevExpress.XtraEditors
         {
             get { return AutoSize ? LabelAutoSizeMode.Default : LabelAutoSizeMode.None; }
             set { AutoSize = value != LabelAutoSizeMode.None; }
+        }
+
+        public string ToolTip
+        {
+            get { return m_toolTip; }
+            set
+            {
+                m_toolTip = value;
+                UpdateToolTip();
+            }
+        }
+
+        public SuperToolTip SuperTip
+        {
+            get { return m_superTip; }
+            set
+            {
+                m_superTip = value;
+                UpdateToolTip();
+            }
+        }
+
+        /// <summary>
+        /// The controller whose tool tip the label shows, its super tip where the controller's type says so.
+        /// </summary>
+        public ToolTipController ToolTipController
+        {
+            get { return m_toolTipController; }
+            set
+            {
+                if (m_toolTipController != null)
+                {
+                    m_toolTipController.TypeChanged -= toolTipController_TypeChanged;
+                }
+                m_ownToolTip.SetToolTip(this, null);
+                m_toolTipController = value;
+                if (m_toolTipController != null)
+                {
+                    m_toolTipController.TypeChanged += toolTipController_TypeChanged;
+                }
+                UpdateToolTip();
+            }
+        }
+
+        void toolTipController_TypeChanged(object sender, EventArgs e)
+        {
+            UpdateToolTip();
+        }
+
+        void UpdateToolTip()
+        {
+            var superTip = m_toolTipController != null && m_toolTipController.ToolTipType == ToolTipType.SuperTip && m_superTip != null;
+            (m_toolTipController == null ? m_ownToolTip : m_toolTipController.ToolTip).SetToolTip(this, superTip ? m_superTip.Text : m_toolTip);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                m_ownToolTip.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        public new BorderStyles BorderStyle
+        {
+            get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Default; }
+            set { base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+        }
+
+        /// <summary>
+        /// Where the appearance's image stands beside the text; the label draws it at the appearance's ImageAlign.
+        /// </summary>
+        public ImageAlignToText ImageAlignToText { get; set; }
+
+        /// <summary>
+        /// Shows the appearance's image, which may change after the label is created.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (Image != m_appearance.Image)
+            {
+                Image = m_appearance.Image;
+                ImageAlign = m_appearance.ImageAlign;
+            }
+            base.OnPaint(e);
         }
 
         protected override void OnCreateControl()
@@ -97,7 +266,10 @@ namespace DevExpress.XtraEditors
         public CheckEdit()
         {
             m_properties = new RepositoryItemCheckEdit(this);
+            LookAndFeel = new UserLookAndFeel(this);
         }
+
+        public UserLookAndFeel LookAndFeel { get; private set; }
 
         public RepositoryItemCheckEdit Properties
         {
@@ -122,7 +294,10 @@ namespace DevExpress.XtraEditors
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
             m_properties = new RepositoryItemComboBox(this);
+            LookAndFeel = new UserLookAndFeel(this);
         }
+
+        public UserLookAndFeel LookAndFeel { get; private set; }
 
         public RepositoryItemComboBox Properties
         {
@@ -133,6 +308,18 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Controls
 {
+    public enum BorderStyles
+    {
+        Default,
+        NoBorder,
+        Simple,
+        Flat,
+        HotFlat,
+        UltraFlat,
+        Style3D,
+        Office2003
+    }
+
     public enum ButtonPredefines
     {
         Glyph,
@@ -180,10 +367,41 @@ namespace DevExpress.XtraEditors.Controls
             Visible = true;
         }
 
+        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, ImageLocation imageLocation, Image image,
+            KeyShortcut shortcut, SerializableAppearanceObject appearance, string toolTip, object tag, SuperToolTip superTip, bool enableImageTransparency)
+        {
+            Kind = kind;
+            Caption = caption;
+            Visible = visible;
+            Image = image;
+            ToolTip = toolTip;
+            Tag = tag;
+        }
+
         public ButtonPredefines Kind { get; private set; }
 
         public bool Visible { get; set; }
+
+        public string Caption { get; set; }
+
+        public Image Image { get; set; }
+
+        public string ToolTip { get; set; }
+
+        public object Tag { get; set; }
     }
+
+    public class ButtonPressedEventArgs : EventArgs
+    {
+        public ButtonPressedEventArgs(EditorButton button)
+        {
+            Button = button;
+        }
+
+        public EditorButton Button { get; private set; }
+    }
+
+    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
 }
 
 namespace DevExpress.XtraEditors.Repository
@@ -237,6 +455,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemCheckEdit : RepositoryItem
     {
         readonly CheckBox m_owner;
+        string m_caption;
 
         /// <summary>
         /// The settings of the check box a grid paints in a cell.
@@ -250,14 +469,37 @@ namespace DevExpress.XtraEditors.Repository
             m_owner = owner;
         }
 
+        public event EventHandler EditValueChanged;
+
         public bool AutoHeight { get; set; }
 
         public StyleIndeterminate NullStyle { get; set; }
 
+        /// <summary>
+        /// Tells that the box in a cell was toggled.
+        /// </summary>
+        internal void OnEditValueChanged()
+        {
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The text beside the box; a grid's check box shows none.
+        /// </summary>
         public string Caption
         {
-            get { return m_owner.Text; }
-            set { m_owner.Text = value; }
+            get { return m_owner == null ? m_caption : m_owner.Text; }
+            set
+            {
+                if (m_owner == null)
+                {
+                    m_caption = value;
+                }
+                else
+                {
+                    m_owner.Text = value;
+                }
+            }
         }
     }
 

@@ -17,6 +17,7 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumn()
         {
             VisibleIndex = -1;
+            ImageIndex = -1;
             Width = 75;
             AppearanceCell = new AppearanceObject();
             OptionsColumn = new OptionsColumn();
@@ -42,9 +43,32 @@ namespace DevExpress.XtraGrid.Columns
 
         public int MinWidth { get; set; }
 
+        /// <summary>
+        /// Kept only: a fixed column is as wide as its width or its minimum width.
+        /// </summary>
+        public int MaxWidth { get; set; }
+
+        /// <summary>
+        /// The index of the header's image in the view's images; -1 for none.
+        /// </summary>
+        public int ImageIndex { get; set; }
+
+        public System.Drawing.StringAlignment ImageAlignment { get; set; }
+
+        public string ToolTip { get; set; }
+
         public ColumnGroupInterval GroupInterval { get; set; }
 
         public ColumnSortMode SortMode { get; set; }
+
+        /// <summary>
+        /// The column's place among those the view groups its rows by; -1 for none.
+        /// </summary>
+        public int GroupIndex
+        {
+            get { return View == null ? -1 : View.GetGroupIndex(this); }
+            set { View.SetGroupIndex(this, value); }
+        }
 
         /// <summary>
         /// Kept only: a column reads the row property its field name names whatever this says.
@@ -87,6 +111,7 @@ namespace DevExpress.XtraGrid.Columns
                 Name = Name,
                 HeaderText = OptionsColumn.ShowCaption ? Caption : string.Empty,
                 Tag = this,
+                ToolTipText = ToolTip ?? string.Empty,
                 SortMode = DataGridViewColumnSortMode.NotSortable,
                 Width = Math.Max(Width, MinWidth),
                 MinimumWidth = Math.Max(2, MinWidth)
@@ -139,6 +164,8 @@ namespace DevExpress.XtraGrid.Columns
         public DefaultBoolean AllowGroup { get; set; }
 
         public bool AllowMove { get; set; }
+
+        public bool AllowShowHide { get; set; }
 
         public bool AllowSize { get; set; }
 

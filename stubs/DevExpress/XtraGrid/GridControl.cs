@@ -17,6 +17,11 @@ namespace DevExpress.XtraGrid
 
     public class GridControl : UserControl, ISupportInitialize
     {
+        /// <summary>
+        /// The handle of no row.
+        /// </summary>
+        public const int InvalidRowHandle = int.MinValue;
+
         readonly DataGridView m_table;
         readonly ItemCollection<BaseView> m_viewCollection = new ItemCollection<BaseView>();
         readonly RepositoryItemCollection m_repositoryItems = new RepositoryItemCollection();
@@ -24,9 +29,13 @@ namespace DevExpress.XtraGrid
         object m_dataSource;
         readonly GridControlNavigator m_embeddedNavigator = new GridControlNavigator();
 
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; private set; }
+
         public GridControl()
         {
+            LookAndFeel = new DevExpress.LookAndFeel.UserLookAndFeel(this);
             m_table = new GridTable();
+            m_table.KeyUp += (sender, e) => OnKeyUp(e);
             Controls.Add(m_table);
         }
 

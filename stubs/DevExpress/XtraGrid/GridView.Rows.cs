@@ -47,15 +47,31 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
     public class GridHitInfo
     {
-        public GridHitInfo(bool inRow)
+        public GridHitInfo(bool inRow, GridColumn column)
         {
             InRow = inRow;
+            Column = column;
         }
 
         /// <summary>
         /// Whether the point is over a data or group row.
         /// </summary>
         public bool InRow { get; private set; }
+
+        /// <summary>
+        /// The column whose header the point is over; null elsewhere.
+        /// </summary>
+        public GridColumn Column { get; private set; }
+
+        public bool InColumn
+        {
+            get { return Column != null; }
+        }
+
+        public bool InColumnPanel
+        {
+            get { return Column != null; }
+        }
     }
 }
 
@@ -100,6 +116,24 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsSelection
     {
         public bool MultiSelect { get; set; }
+
+        public bool EnableAppearanceFocusedCell { get; set; }
+    }
+
+    public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);
+
+    /// <summary>
+    /// A click on a data row: the mouse button, the number of clicks (2 for a double click) and the row.
+    /// </summary>
+    public class RowClickEventArgs : MouseEventArgs
+    {
+        public RowClickEventArgs(MouseEventArgs e, int rowHandle)
+            : base(e.Button, e.Clicks, e.X, e.Y, e.Delta)
+        {
+            RowHandle = rowHandle;
+        }
+
+        public int RowHandle { get; private set; }
     }
 
     public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
@@ -150,6 +184,18 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public event MouseEventHandler MouseUp;
 
+        public event MouseEventHandler MouseDown;
+
+        public event KeyEventHandler KeyUp;
+
+        public event CellValueChangedEventHandler CellValueChanged;
+
+        public event RowCellClickEventHandler RowCellClick;
+
+        public event RowClickEventHandler RowClick;
+
+        public event EventHandler Click;
+
         /// <summary>
         /// Greater than 0: the rows are grouped by the first sort column, which is then not shown as a column.
         /// </summary>
@@ -179,10 +225,50 @@ namespace DevExpress.XtraGrid.Views.Grid
             RefreshData();
         }
 
+        public void CollapseAllGroups()
+        {
+            m_expandedGroups.Clear();
+            RefreshData();
+        }
+
+        /// <summary>
+        /// The column's place among the grouping columns, which lead the sort; -1 where the rows are not grouped by it.
+        /// </summary>
+        internal int GetGroupIndex(GridColumn column)
+        {
+            for (var i = 0; i < GroupCount && i < m_sortInfo.Count; i++)
+            {
+                if (m_sortInfo[i].Column == column)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// Groups the rows by the column at the place (its sort kept, else ascending), or no longer by it for -1.
+        /// </summary>
+        internal void SetGroupIndex(GridColumn column, int index)
+        {
+            var sort = m_sortInfo.FirstOrDefault(i => i.Column == column);
+            if (GetGroupIndex(column) >= 0)
+            {
+                GroupCount--;
+            }
+            m_sortInfo.Remove(sort);
+            if (index >= 0)
+            {
+                m_sortInfo.Insert(Math.Min(index, GroupCount), sort ?? new GridColumnSortInfo(column, ColumnSortOrder.Ascending));
+                GroupCount++;
+            }
+            RefreshData();
+        }
+
         /// <summary>
         /// The handles of the selected rows in the order they are shown; group rows have negative handles.
         /// </summary>
-        public int[] GetSelectedRows()
+        public override int[] GetSelectedRows()
         {
             if (m_table == null)
             {
@@ -194,7 +280,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridHitInfo CalcHitInfo(Point point)
         {
             var hit = m_table == null ? DataGridView.HitTestInfo.Nowhere : m_table.HitTest(point.X, point.Y);
-            return new GridHitInfo(hit.RowIndex >= 0 && (hit.Type == DataGridViewHitTestType.Cell || hit.Type == DataGridViewHitTestType.RowHeader));
+            var column = hit.Type == DataGridViewHitTestType.ColumnHeader && hit.ColumnIndex >= 0 ? (GridColumn)m_table.Columns[hit.ColumnIndex].Tag : null;
+            return new GridHitInfo(hit.RowIndex >= 0 && (hit.Type == DataGridViewHitTestType.Cell || hit.Type == DataGridViewHitTestType.RowHeader), column);
         }
 
         int RowHandleAt(int index)
@@ -257,6 +344,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         void AttachTable()
         {
             m_table.MouseUp += (sender, e) => MouseUp?.Invoke(this, e);
+            m_table.MouseDown += (sender, e) => MouseDown?.Invoke(this, e);
+            m_table.KeyUp += (sender, e) => KeyUp?.Invoke(this, e);
+            m_table.Click += (sender, e) => Click?.Invoke(this, e);
+            m_table.CellMouseClick += (sender, e) => table_RowClick(e, 1);
+            m_table.CellMouseDoubleClick += (sender, e) => table_RowClick(e, 2);
             m_table.SelectionChanged += (sender, e) =>
             {
                 if (!m_filling)
@@ -269,6 +361,18 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_table.Scroll += (sender, e) => CloseComboEditor();
         }
 
+        /// <summary>
+        /// Raises RowClick for a click on a data row, with the number of clicks.
+        /// </summary>
+        void table_RowClick(DataGridViewCellMouseEventArgs e, int clicks)
+        {
+            var handle = RowHandleAt(e.RowIndex);
+            if (handle >= 0)
+            {
+                RowClick?.Invoke(this, new RowClickEventArgs(new MouseEventArgs(e.Button, clicks, e.X, e.Y, e.Delta), handle));
+            }
+        }
+
         RepositoryItem GetCellEditor(int rowHandle, GridColumn column)
         {
             var args = new CustomRowCellEditEventArgs(rowHandle, column, column.ColumnEdit);
@@ -277,14 +381,15 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>
-        /// Raises CellValueChanging, then sets the row's property of the column's field name.
+        /// Raises CellValueChanging, sets the row's property of the column's field name, then raises CellValueChanged.
         /// </summary>
-        void SetRowCellValue(int rowHandle, GridColumn column, object value)
+        public void SetRowCellValue(int rowHandle, GridColumn column, object value)
         {
             CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
             var row = GetRow(rowHandle);
             TypeDescriptor.GetProperties(row)[column.FieldName].SetValue(row, value);
             m_table.Invalidate();
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
         }
 
         /// <summary>
@@ -351,8 +456,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>
-        /// A plain left click on a group row expands or collapses it; on an editable cell it toggles a check box or
-        /// opens the list of an image combo.
+        /// A plain left click on a group row expands or collapses it; on a data cell it raises RowCellClick and, where
+        /// the view and the cell are editable, toggles a check box (raising its editor's EditValueChanged) or opens
+        /// the list of an image combo.
         /// </summary>
         void table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
@@ -372,7 +478,11 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             }
             var column = e.ColumnIndex < 0 ? null : (GridColumn)m_table.Columns[e.ColumnIndex].Tag;
-            if (column == null || !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly)
+            if (column != null)
+            {
+                RowCellClick?.Invoke(this, new RowCellClickEventArgs(handle, column, GetValue(GetRow(handle), column.FieldName)));
+            }
+            if (column == null || !OptionsBehavior.Editable || !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly)
             {
                 return;
             }
@@ -383,6 +493,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (editor.RaiseEditValueChanging(value, !Equals(value, true)))
                 {
                     SetRowCellValue(handle, column, !Equals(value, true));
+                    ((RepositoryItemCheckEdit)editor).OnEditValueChanged();
                 }
             }
             else if (editor is RepositoryItemImageComboBox)

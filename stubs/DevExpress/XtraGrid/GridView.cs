@@ -66,7 +66,22 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>
         /// Reads the rows again from the grid control's data source.
         /// </summary>
-        internal abstract void RefreshData();
+        public abstract void RefreshData();
+    }
+
+    /// <summary>
+    /// A view of rows and columns.
+    /// </summary>
+    public abstract class ColumnView : BaseView
+    {
+        public abstract object GetRow(int rowHandle);
+
+        public abstract int[] GetSelectedRows();
+
+        /// <summary>
+        /// Closes the cell editor open.
+        /// </summary>
+        public abstract void CloseEditor();
     }
 }
 
@@ -84,6 +99,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AllowFilter { get; set; }
 
         public bool AllowGroup { get; set; }
+
+        public bool AllowQuickHideColumns { get; set; }
     }
 
     public class GridOptionsFilter
@@ -123,25 +140,18 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
 
-        /// <summary>
-        /// False draws only the lines between rows.
-        /// </summary>
+        public GridAnimationType AnimationType { get; set; }
+
+        public DefaultBoolean ShowHorizontalLines { get; set; }
+
+        public DefaultBoolean ShowPreviewRowLines { get; set; }
+
         public DefaultBoolean ShowVerticalLines { get; set; }
     }
 
-    /// <summary>
-    /// Whether the user may add and delete rows; the table lets them do neither.
-    /// </summary>
-    public class GridOptionsBehavior
+    public partial class GridView : ColumnView, ISupportInitialize
     {
-        public DefaultBoolean AllowAddRows { get; set; }
-
-        public DefaultBoolean AllowDeleteRows { get; set; }
-    }
-
-    public partial class GridView : BaseView, ISupportInitialize
-    {
-        const int InvalidRowHandle = int.MinValue;
+        const int InvalidRowHandle = GridControl.InvalidRowHandle;
 
         readonly GridColumnCollection m_columns;
         readonly ItemCollection<GridColumnSortInfo> m_sortInfo = new ItemCollection<GridColumnSortInfo>();
@@ -158,7 +168,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             OptionsFilter = new GridOptionsFilter();
             OptionsMenu = new GridOptionsMenu();
             OptionsView = new GridOptionsView();
-            OptionsBehavior = new GridOptionsBehavior();
         }
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
@@ -181,13 +190,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public GridOptionsView OptionsView { get; private set; }
 
-        public GridOptionsBehavior OptionsBehavior { get; private set; }
-
-        /// <summary>
-        /// The images the view's editors and columns may show.
-        /// </summary>
-        public System.Windows.Forms.ImageList Images { get; set; }
-
         /// <summary>
         /// The number of rows that pass the filters.
         /// </summary>
@@ -196,7 +198,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             get { return m_rows.Count; }
         }
 
-        public object GetRow(int rowHandle)
+        public override object GetRow(int rowHandle)
         {
             return rowHandle >= 0 && rowHandle < m_rows.Count ? m_rows[rowHandle] : null;
         }
@@ -211,7 +213,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             EndUpdate();
         }
 
-        internal override void RefreshData()
+        public override void RefreshData()
         {
             if (IsUpdateLocked || GridControl == null)
             {
@@ -236,7 +238,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         bool Fits(object row)
         {
-            return m_columns.All(c => c.FilterInfo == null || c.FilterInfo.FilterCriteria.Fit(name => GetValue(row, name)));
+            return m_columns.All(c => c.FilterInfo == null || c.FilterInfo.FilterCriteria.Fit(name => GetValue(row, name))) && FitsFindText(row);
         }
 
         /// <summary>
@@ -345,6 +347,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// </summary>
         void table_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
+            if (e.RowIndex == -1 && e.ColumnIndex >= 0)
+            {
+                PaintColumnHeader(e, (GridColumn)m_table.Columns[e.ColumnIndex].Tag);
+            }
             if (e.RowIndex < 0 || e.ColumnIndex < 0 || RowHandleAt(e.RowIndex) < 0)
             {
                 return;

@@ -137,26 +137,54 @@ namespace DevExpress.XtraTreeList
     {
         public TreeListOptionsView()
         {
-            ShowHorzLines = ShowIndicator = ShowColumns = ShowRoot = ShowVertLines = true;
+            ShowHorzLines = ShowIndicator = ShowColumns = ShowVertLines = ShowRoot = true;
         }
 
         public bool ShowHorzLines { get; set; }
 
         public bool ShowIndicator { get; set; }
 
+        /// <summary>
+        /// Whether each node shows a check box before its image and text
+        /// </summary>
+        public bool ShowCheckBoxes { get; set; }
+
         public bool ShowColumns { get; set; }
+
+        public bool ShowVertLines { get; set; }
 
         /// <summary>
         /// False shows the root nodes without expand boxes, the tree a level less indented.
         /// </summary>
         public bool ShowRoot { get; set; }
+    }
 
-        public bool ShowVertLines { get; set; }
+    public class TreeListOptionsBehavior
+    {
+        /// <summary>
+        /// Whether a click on a check box goes from unchecked to indeterminate (checked, unchecked, indeterminate)
+        /// </summary>
+        public bool AllowIndeterminateCheckState { get; set; }
+
+        public bool AutoMoveRowFocus { get; set; }
+
+        public bool Editable { get; set; }
+
+        public bool ImmediateEditor { get; set; }
+    }
+
+    public class TreeListOptionsLayout
+    {
+        public bool AddNewColumns { get; set; }
     }
 
     public class TreeListOptionsSelection
     {
         public bool EnableAppearanceFocusedCell { get; set; }
+
+        public bool EnableAppearanceFocusedRow { get; set; }
+
+        public bool MultiSelect { get; set; }
     }
 
     public class TreeList : UserControl, ISupportInitialize
@@ -189,9 +217,41 @@ namespace DevExpress.XtraTreeList
             Appearance = new TreeListAppearanceCollection();
             OptionsMenu = new TreeListOptionsMenu();
             OptionsView = new TreeListOptionsView();
+            OptionsBehavior = new TreeListOptionsBehavior();
+            OptionsLayout = new TreeListOptionsLayout();
             OptionsSelection = new TreeListOptionsSelection();
+            KeyFieldName = "ID";
+            ParentFieldName = "ParentID";
             ImageIndexFieldName = "ImageIndex";
         }
+
+        /// <summary>
+        /// Raised when a click on its check box has changed a node's check state
+        /// </summary>
+        public event NodeEventHandler AfterCheckNode;
+
+        public event NodeEventHandler AfterExpand;
+
+        public event NodeEventHandler AfterCollapse;
+
+        public TreeListOptionsBehavior OptionsBehavior { get; private set; }
+
+        public TreeListOptionsLayout OptionsLayout { get; private set; }
+
+        public TreeListOptionsSelection OptionsSelection { get; private set; }
+
+        /// <summary>
+        /// The node images, drawn before the text by the index the record's ImageIndexFieldName field gives, or an
+        /// appended node's ImageIndex (SelectImageIndex while focused)
+        /// </summary>
+        public ImageList SelectImageList { get; set; }
+
+        /// <summary>
+        /// The images shown before the node images, by the nodes' StateImageIndex.
+        /// </summary>
+        public ImageList StateImageList { get; set; }
+
+        public string ImageIndexFieldName { get; set; }
 
         public event BeforeExpandEventHandler BeforeExpand;
 
@@ -202,20 +262,6 @@ namespace DevExpress.XtraTreeList
         public event CellValueChangedEventHandler CellValueChanging;
 
         public event CellValueChangedEventHandler CellValueChanged;
-
-        public TreeListOptionsSelection OptionsSelection { get; private set; }
-
-        /// <summary>
-        /// The images of the nodes, by their ImageIndex (SelectImageIndex while focused).
-        /// </summary>
-        public ImageList SelectImageList { get; set; }
-
-        /// <summary>
-        /// The images shown before the node images, by the nodes' StateImageIndex.
-        /// </summary>
-        public ImageList StateImageList { get; set; }
-
-        public string ImageIndexFieldName { get; set; }
 
         /// <summary>
         /// Adds a node under the parent (null: a root node) with the values of the columns, in the order of the
@@ -241,6 +287,82 @@ namespace DevExpress.XtraTreeList
         public void DeleteNode(TreeListNode node)
         {
             (node.ParentNode == null ? m_nodes : node.ParentNode.Nodes).Remove(node);
+        }
+
+        internal bool RaiseBeforeExpand(TreeListNode node)
+        {
+            var args = new BeforeExpandEventArgs(node);
+            BeforeExpand?.Invoke(this, args);
+            return args.CanExpand;
+        }
+
+        internal bool RaiseBeforeCollapse(TreeListNode node)
+        {
+            var args = new BeforeCollapseEventArgs(node);
+            BeforeCollapse?.Invoke(this, args);
+            return args.CanCollapse;
+        }
+
+        /// <summary>
+        /// After nodes are removed: the focus leaves them for the parent they were removed from.
+        /// </summary>
+        internal void NodesRemoved(TreeListNode parent)
+        {
+            var focused = m_focusedNode;
+            while (focused != null && focused != parent && !AllNodes(m_nodes).Contains(focused))
+            {
+                focused = focused.ParentNode;
+            }
+            if (focused != m_focusedNode)
+            {
+                SetFocusedNode(focused);
+            }
+            RefreshRows();
+        }
+
+        /// <summary>
+        /// Builds the nodes from the data source again
+        /// </summary>
+        public void RefreshDataSource()
+        {
+            BuildNodes();
+        }
+
+        /// <summary>
+        /// Kept only: the nodes are built as soon as the data source is set
+        /// </summary>
+        public void ForceInitialize()
+        {
+        }
+
+        public void ExpandAll()
+        {
+            SetExpanded(true);
+        }
+
+        public void CollapseAll()
+        {
+            SetExpanded(false);
+        }
+
+        void SetExpanded(bool expanded)
+        {
+            BeginUpdate();
+            foreach (var node in AllNodes(m_nodes).Where(n => n.HasChildren))
+            {
+                node.Expanded = expanded;
+            }
+            EndUpdate();
+        }
+
+        internal void OnExpandedChanged(TreeListNode node)
+        {
+            RefreshRows();
+            var handler = node.Expanded ? AfterExpand : AfterCollapse;
+            if (handler != null)
+            {
+                handler(this, new NodeEventArgs(node));
+            }
         }
 
         public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
@@ -348,41 +470,14 @@ namespace DevExpress.XtraTreeList
             return nodes.SelectMany(n => new[] { n }.Concat(AllNodes(n.Nodes)));
         }
 
-        internal bool RaiseBeforeExpand(TreeListNode node)
-        {
-            var args = new BeforeExpandEventArgs(node);
-            BeforeExpand?.Invoke(this, args);
-            return args.CanExpand;
-        }
-
-        internal bool RaiseBeforeCollapse(TreeListNode node)
-        {
-            var args = new BeforeCollapseEventArgs(node);
-            BeforeCollapse?.Invoke(this, args);
-            return args.CanCollapse;
-        }
-
-        /// <summary>
-        /// After nodes are removed: the focus leaves them for the parent they were removed from.
-        /// </summary>
-        internal void NodesRemoved(TreeListNode parent)
-        {
-            var focused = m_focusedNode;
-            while (focused != null && focused != parent && !AllNodes(m_nodes).Contains(focused))
-            {
-                focused = focused.ParentNode;
-            }
-            if (focused != m_focusedNode)
-            {
-                SetFocusedNode(focused);
-            }
-            RefreshRows();
-        }
-
         void BuildNodes()
         {
             m_nodes.Clear();
             var records = (m_dataSource as IEnumerable ?? new object[0]).Cast<object>().ToList();
+            if (m_columns.Count == 0)
+            {
+                PopulateColumns();
+            }
             var nodes = new Dictionary<object, TreeListNode>();
             foreach (var record in records)
             {
@@ -409,7 +504,26 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>
-        /// Shows the nodes whose parents are all expanded.
+        /// With no columns, the data source's item type gives one for each public property but the key, parent and
+        /// image index fields.
+        /// </summary>
+        void PopulateColumns()
+        {
+            var list = m_dataSource == null ? null : m_dataSource.GetType().GetInterfaces()
+                .FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>));
+            if (list == null)
+            {
+                return;
+            }
+            var hidden = new[] { KeyFieldName, ParentFieldName, ImageIndexFieldName };
+            foreach (var property in list.GetGenericArguments()[0].GetProperties().Where(p => !hidden.Contains(p.Name)))
+            {
+                m_columns.Add(new TreeListColumn { Caption = property.Name, FieldName = property.Name, Name = "col" + property.Name, Visible = true, VisibleIndex = m_columns.Count });
+            }
+        }
+
+        /// <summary>
+        /// Shows the visible nodes whose parents are all expanded.
         /// </summary>
         internal void RefreshRows()
         {
@@ -456,7 +570,7 @@ namespace DevExpress.XtraTreeList
 
         void AddRows(TreeListNodes nodes)
         {
-            foreach (var node in nodes)
+            foreach (var node in nodes.Where(n => n.Visible))
             {
                 m_rows.Add(node);
                 if (node.Expanded)
@@ -538,7 +652,7 @@ namespace DevExpress.XtraTreeList
             return new Rectangle(cell.X + (Indent(node) - 1) * LevelIndent + 3, cell.Y + (cell.Height - 9) / 2, 9, 9);
         }
 
-        static int DrawImage(Graphics graphics, ImageList images, int index, int x, Rectangle cell)
+        int DrawImage(Graphics graphics, ImageList images, int index, int x, Rectangle cell)
         {
             if (images == null || index < 0 || index >= images.Images.Count)
             {
@@ -572,10 +686,25 @@ namespace DevExpress.XtraTreeList
                 var text = e.CellBounds;
                 if (e.ColumnIndex == 0)
                 {
-                    int x = text.X + Indent(node) * LevelIndent + 2;
-                    x = DrawImage(e.Graphics, StateImageList, node.StateImageIndex, x, text);
-                    x = DrawImage(e.Graphics, SelectImageList, node == m_focusedNode ? node.SelectImageIndex : node.ImageIndex, x, text);
-                    text = new Rectangle(x, text.Y, Math.Max(0, text.Right - x), text.Height);
+                    var left = text.X + Indent(node) * LevelIndent + 2;
+                    if (OptionsView.ShowCheckBoxes)
+                    {
+                        var box = CheckBox(e.CellBounds, node);
+                        if (node.CheckState == CheckState.Indeterminate)
+                        {
+                            ControlPaint.DrawMixedCheckBox(e.Graphics, box, ButtonState.Checked);
+                        }
+                        else
+                        {
+                            ControlPaint.DrawCheckBox(e.Graphics, box, node.CheckState == CheckState.Checked ? ButtonState.Checked | ButtonState.Flat : ButtonState.Flat);
+                        }
+                        left = box.Right + 3;
+                    }
+                    left = DrawImage(e.Graphics, StateImageList, node.StateImageIndex, left, text);
+                    var image = SelectImageList == null ? -1 : node.Values != null ? (node == m_focusedNode ? node.SelectImageIndex : node.ImageIndex)
+                        : Convert.ToInt32(GridView.GetValue(node.Record, ImageIndexFieldName) ?? -1);
+                    left = DrawImage(e.Graphics, SelectImageList, image, left, text);
+                    text = new Rectangle(left, text.Y, Math.Max(0, text.Right - left), text.Height);
                 }
                 TextRenderer.DrawText(e.Graphics, Convert.ToString(e.Value), e.CellStyle.Font, text,
                     selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor,
@@ -601,11 +730,37 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>
-        /// A click on an expand box expands or collapses its node; on an editable cell with an image combo it opens
-        /// the combo's list.
+        /// The check box of a node, after its expand box
         /// </summary>
+        Rectangle CheckBox(Rectangle cell, TreeListNode node)
+        {
+            return new Rectangle(cell.X + Indent(node) * LevelIndent + 2, cell.Y + (cell.Height - 13) / 2, 13, 13);
+        }
+
+        /// <summary>
+        /// A click on a check box goes checked, unchecked, then indeterminate when allowed, and raises AfterCheckNode
+        /// </summary>
+        void ClickCheckBox(TreeListNode node)
+        {
+            node.CheckState = node.CheckState == CheckState.Checked ? CheckState.Unchecked
+                : node.CheckState == CheckState.Unchecked && OptionsBehavior.AllowIndeterminateCheckState ? CheckState.Indeterminate : CheckState.Checked;
+            var handler = AfterCheckNode;
+            if (handler != null)
+            {
+                handler(this, new NodeEventArgs(node));
+            }
+        }
+
         void table_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
+            if (e.ColumnIndex == 0 && e.RowIndex >= 0 && e.RowIndex < m_rows.Count && OptionsView.ShowCheckBoxes)
+            {
+                if (CheckBox(new Rectangle(0, 0, m_table.Columns[0].Width, m_table.Rows[e.RowIndex].Height), m_rows[e.RowIndex]).Contains(e.Location))
+                {
+                    ClickCheckBox(m_rows[e.RowIndex]);
+                    return;
+                }
+            }
             if (e.RowIndex < 0 || e.RowIndex >= m_rows.Count || e.ColumnIndex < 0)
             {
                 return;
@@ -667,6 +822,8 @@ namespace DevExpress.XtraTreeList.Nodes
     public class TreeListNode
     {
         bool m_expanded;
+        bool m_visible = true;
+        CheckState m_checkState;
 
         internal TreeListNode(TreeList treeList, object record)
         {
@@ -716,6 +873,9 @@ namespace DevExpress.XtraTreeList.Nodes
             }
         }
 
+        /// <summary>
+        /// The cell values of an appended node; null for a node of a bound record.
+        /// </summary>
         internal object[] Values { get; set; }
 
         public TreeListNode ParentNode { get; internal set; }
@@ -753,9 +913,44 @@ namespace DevExpress.XtraTreeList.Nodes
                 if (m_expanded != value && (value ? TreeList.RaiseBeforeExpand(this) : TreeList.RaiseBeforeCollapse(this)))
                 {
                     m_expanded = value;
+                    TreeList.OnExpandedChanged(this);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A hidden node is not shown, nor are its children
+        /// </summary>
+        public bool Visible
+        {
+            get { return m_visible; }
+            set
+            {
+                if (m_visible != value)
+                {
+                    m_visible = value;
                     TreeList.RefreshRows();
                 }
             }
+        }
+
+        public CheckState CheckState
+        {
+            get { return m_checkState; }
+            set
+            {
+                m_checkState = value;
+                TreeList.Invalidate(true);
+            }
+        }
+
+        /// <summary>
+        /// Whether the check state is Checked; setting it checks or unchecks the node
+        /// </summary>
+        public bool Checked
+        {
+            get { return m_checkState == CheckState.Checked; }
+            set { CheckState = value ? CheckState.Checked : CheckState.Unchecked; }
         }
 
         internal object Record { get; private set; }
@@ -770,6 +965,11 @@ namespace DevExpress.XtraTreeList.Nodes
         {
             m_treeList = treeList;
             m_owner = owner;
+        }
+
+        public TreeListNode FirstNode
+        {
+            get { return Count == 0 ? null : this[0]; }
         }
 
         protected override void InsertItem(int index, TreeListNode item)

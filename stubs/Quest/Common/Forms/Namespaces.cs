@@ -26,3 +26,10 @@ namespace Quest.Common.Exceptions
     {
     }
 }
+
+namespace Quest.Common.Forms.Base
+{
+    static class NamespaceMarker
+    {
+    }
+}

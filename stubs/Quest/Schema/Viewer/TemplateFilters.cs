@@ -103,19 +103,6 @@ namespace Quest.Schema.Common.Interfaces.Viewer.Template.Filters
 namespace Quest.Schema.Common.Interfaces.Viewer.Template.NameResolver
 {
     /// <summary>
-    /// A way of naming the objects of a tree, known by its name.
-    /// </summary>
-    public class NameResolverInfo
-    {
-        public NameResolverInfo(string name)
-        {
-            Name = name;
-        }
-
-        public string Name { get; private set; }
-    }
-
-    /// <summary>
     /// The name resolvers of a context by name.
     /// </summary>
     public sealed class NameResolverInfoDictionary : Dictionary<string, NameResolverInfo>

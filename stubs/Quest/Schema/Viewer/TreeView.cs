@@ -1,5 +1,5 @@
 // Stand-in for Quest.Schema.Common.Interfaces.Viewer and .Model (the product's interface library): the
-// tree view of a model that the host implements, its nodes and the contents it gives for them.
+// tree view of a model that the host implements and the contents it gives for its nodes.
 using System;
 using System.Collections.Generic;
 using Quest.Schema.Common.Interfaces.Compare;
@@ -8,44 +8,6 @@ using Quest.Schema.Common.Interfaces.Viewer.Template;
 
 namespace Quest.Schema.Common.Interfaces.Viewer
 {
-    /// <summary>
-    /// A node of a tree view: an object, found by its levels, or a folder of the template under an object.
-    /// </summary>
-    public class TreeViewNode<T>
-    {
-        public TreeViewNode(SearchLevels<T> levels, bool isFolder, bool hasChildren)
-        {
-            Levels = levels;
-            IsFolder = isFolder;
-            HasChildren = hasChildren;
-        }
-
-        /// <summary>
-        /// The object's levels; a folder has those of the object it belongs to.
-        /// </summary>
-        public SearchLevels<T> Levels { get; private set; }
-
-        public bool IsFolder { get; private set; }
-
-        public bool HasChildren { get; private set; }
-    }
-
-    /// <summary>
-    /// What a view shows for a node: its name and the type of its object.
-    /// </summary>
-    public class ViewNodeContent
-    {
-        public ViewNodeContent(string nodeName, int typeIndex)
-        {
-            NodeName = nodeName;
-            TypeIndex = typeIndex;
-        }
-
-        public string NodeName { get; private set; }
-
-        public int TypeIndex { get; private set; }
-    }
-
     public interface IView<TIndex>
     {
     }
@@ -106,8 +68,8 @@ namespace Quest.Schema.Common.Interfaces.Model
     /// </summary>
     public class ModelTreeViewNodeContent : ViewNodeContent
     {
-        public ModelTreeViewNodeContent(string nodeName, int typeIndex)
-            : base(nodeName, typeIndex)
+        public ModelTreeViewNodeContent(string nodeName, int typeIndex, bool canCheck)
+            : base(nodeName, typeIndex, canCheck)
         {
         }
 
@@ -151,8 +113,8 @@ namespace Quest.Schema.Common.Interfaces.Model.Pair
     /// </summary>
     public class PairModelTreeViewNodeContent : ViewNodeContent
     {
-        public PairModelTreeViewNodeContent(string nodeName, int typeIndex, CompareStatuses status)
-            : base(nodeName, typeIndex)
+        public PairModelTreeViewNodeContent(string nodeName, int typeIndex, bool canCheck, CompareStatuses status)
+            : base(nodeName, typeIndex, canCheck)
         {
             Status = status;
         }

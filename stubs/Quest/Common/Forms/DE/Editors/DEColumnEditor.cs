@@ -26,7 +26,11 @@ namespace Quest.Common.Forms.DE.Editors
         ImageComboBox = 128,
         SkipReadOnly = 256,
         Image = 512,
-        LocalizeString = 1024
+        LocalizeString = 1024,
+        /// <summary>
+        /// Only the value's own icon, centred.
+        /// </summary>
+        CustomImageOnly = IconEditor
     }
 
     public class DEColumnEditor : RepositoryItemImageComboBox
