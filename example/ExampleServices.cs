@@ -17,7 +17,7 @@ namespace Quest.Schema.Common.UI.Example
     /// </summary>
     class ExampleSchemaService : SchemaService
     {
-        internal const int Schema = 0x4000, Table = 0x8000, View = 0xC000, Procedure = 0x10000, Column = 0x14000;
+        internal const int Schema = 0x4000, Table = 0x8000, View = 0xC000, Procedure = 0x10000, Column = 0x14000, Database = 0x18000;
 
         public ExampleSchemaService()
         {
@@ -26,6 +26,7 @@ namespace Quest.Schema.Common.UI.Example
             Types.Add(new TypeInfo(View, "View"));
             Types.Add(new TypeInfo(Procedure, "Procedure"));
             Types.Add(new TypeInfo(Column, "Column"));
+            Types.Add(new TypeInfo(Database, "Database"));
         }
 
         public override ILocalizer<MessageInfo, string> GetMessageLocalizer()

@@ -36,6 +36,7 @@ namespace Quest.Schema.Common.UI.Example
             form.AddPage("Selection", new SelectionPage());
             form.AddPage("Filters", new FiltersPage());
             form.AddPage("Objects", new ObjectsPage());
+            form.AddPage("Tree", new TreePage());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }

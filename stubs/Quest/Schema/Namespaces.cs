@@ -21,13 +21,6 @@ namespace Quest.Schema.Common.Interfaces.Base
     }
 }
 
-namespace Quest.Schema.Common.Interfaces.Model.Viewers
-{
-    static class NamespaceMarker
-    {
-    }
-}
-
 namespace Quest.Schema.Common.Interfaces.SyncObjects
 {
     static class NamespaceMarker
