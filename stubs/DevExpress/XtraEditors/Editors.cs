@@ -411,6 +411,24 @@ namespace DevExpress.XtraEditors.Controls
         DropDown
     }
 
+    /// <summary>
+    /// A change of an editor's value about to be made; Cancel keeps the old value.
+    /// </summary>
+    public class ChangingEventArgs : CancelEventArgs
+    {
+        public ChangingEventArgs(object oldValue, object newValue)
+        {
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public object OldValue { get; private set; }
+
+        public object NewValue { get; set; }
+    }
+
+    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
+
     public class EditorButton
     {
         public EditorButton()
@@ -451,24 +469,6 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
-
-    /// <summary>
-    /// The value an editor holds and the one it is about to hold.
-    /// </summary>
-    public class ChangingEventArgs : CancelEventArgs
-    {
-        public ChangingEventArgs(object oldValue, object newValue)
-        {
-            OldValue = oldValue;
-            NewValue = newValue;
-        }
-
-        public object OldValue { get; private set; }
-
-        public object NewValue { get; set; }
-    }
-
     public class ButtonPressedEventArgs : EventArgs
     {
         public ButtonPressedEventArgs(EditorButton button)
@@ -489,7 +489,22 @@ namespace DevExpress.XtraEditors.Repository
     /// </summary>
     public class RepositoryItem : Component, ISupportInitialize
     {
-        public bool ReadOnly { get; set; }
+        public virtual bool ReadOnly { get; set; }
+
+        /// <summary>
+        /// Raised before an editor of these settings takes a value the user gives it.
+        /// </summary>
+        public event ChangingEventHandler EditValueChanging;
+
+        /// <summary>
+        /// Raises EditValueChanging; false when a handler cancels the change.
+        /// </summary>
+        internal bool RaiseEditValueChanging(object oldValue, object newValue)
+        {
+            var args = new ChangingEventArgs(oldValue, newValue);
+            EditValueChanging?.Invoke(this, args);
+            return !args.Cancel;
+        }
 
         public string Name { get; set; }
 
@@ -504,6 +519,15 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemTextEdit : RepositoryItem
     {
+        public virtual string GetDisplayText(FormatInfo format, object editValue)
+        {
+            return GetDisplayText(editValue);
+        }
+
+        public virtual string GetDisplayText(object editValue)
+        {
+            return Convert.ToString(editValue);
+        }
     }
 
     public class RepositoryItemCheckEdit : RepositoryItem
@@ -576,5 +600,12 @@ namespace DevExpress.XtraEditors.Repository
         {
             get { return m_buttons; }
         }
+    }
+}
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+    static class NamespaceMarker
+    {
     }
 }

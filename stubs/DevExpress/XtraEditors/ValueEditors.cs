@@ -28,6 +28,11 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler EditValueChanged;
 
+        /// <summary>
+        /// Raised before the user's pick becomes the edit value; a handler may cancel it.
+        /// </summary>
+        public event ChangingEventHandler EditValueChanging;
+
         public RepositoryItemImageComboBox Properties
         {
             get { return m_properties; }
@@ -66,7 +71,15 @@ namespace DevExpress.XtraEditors
             base.OnSelectionChangeCommitted(e);
             if (SelectedIndex >= 0 && SelectedIndex < m_properties.Items.Count && !Equals(m_editValue, m_properties.Items[SelectedIndex].Value))
             {
-                m_editValue = m_properties.Items[SelectedIndex].Value;
+                var args = new ChangingEventArgs(m_editValue, m_properties.Items[SelectedIndex].Value);
+                EditValueChanging?.Invoke(this, args);
+                if (args.Cancel)
+                {
+                    var item = m_properties.Items.GetItem(m_editValue);
+                    SelectedIndex = item == null ? -1 : m_properties.Items.IndexOf(item);
+                    return;
+                }
+                m_editValue = args.NewValue;
                 OnEditValueChanged();
             }
         }

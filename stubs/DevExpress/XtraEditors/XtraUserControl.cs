@@ -96,8 +96,16 @@ namespace DevExpress.XtraEditors
         Panel2
     }
 
-    public class SplitContainerControl : SplitContainer
+    public class SplitContainerControl : SplitContainer, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+
+        void System.ComponentModel.ISupportInitialize.EndInit()
+        {
+        }
+
         readonly AppearanceObject m_appearance = new AppearanceObject();
         readonly SplitGroupPanel m_panel1;
         readonly SplitGroupPanel m_panel2;

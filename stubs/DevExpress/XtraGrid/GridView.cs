@@ -285,6 +285,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             m_table.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
             m_table.RowHeadersVisible = OptionsView.ShowIndicator;
+            m_table.CellBorderStyle = OptionsView.ShowVerticalLines == DefaultBoolean.False ? DataGridViewCellBorderStyle.SingleHorizontal : DataGridViewCellBorderStyle.Single;
             m_table.AllowUserToOrderColumns = OptionsCustomization.AllowColumnMoving;
             m_table.MultiSelect = OptionsSelection.MultiSelect;
             if (m_table.ColumnCount > 0)

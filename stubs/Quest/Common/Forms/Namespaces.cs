@@ -13,6 +13,20 @@ namespace Quest.Common.Forms.Localization.Localizers
     }
 }
 
+namespace Quest.Common.Collections
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Common.Exceptions
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
 namespace Quest.Common.Forms.Base
 {
     static class NamespaceMarker
