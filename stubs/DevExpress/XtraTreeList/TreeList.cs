@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.XtraTreeList (DevExpress WinForms): the tree list, which builds its nodes from a
 // list bound through KeyFieldName and ParentFieldName and shows the expanded ones in a DataGridView, the
-// first visible column indented by level with a +/- box that expands and collapses a node.
+// first visible column indented by level with a +/- box that expands and collapses a node, and its images;
+// nodes may also be appended one by one with their cell values, which editable cells' editors change.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,6 +60,63 @@ namespace DevExpress.XtraTreeList
 
     public delegate void CustomDrawNodeCellEventHandler(object sender, CustomDrawNodeCellEventArgs e);
 
+    public class BeforeExpandEventArgs : NodeEventArgs
+    {
+        public BeforeExpandEventArgs(TreeListNode node) : base(node)
+        {
+            CanExpand = true;
+        }
+
+        public bool CanExpand { get; set; }
+    }
+
+    public delegate void BeforeExpandEventHandler(object sender, BeforeExpandEventArgs e);
+
+    public class BeforeCollapseEventArgs : NodeEventArgs
+    {
+        public BeforeCollapseEventArgs(TreeListNode node) : base(node)
+        {
+            CanCollapse = true;
+        }
+
+        public bool CanCollapse { get; set; }
+    }
+
+    public delegate void BeforeCollapseEventHandler(object sender, BeforeCollapseEventArgs e);
+
+    public class GetCustomNodeCellEditEventArgs : NodeEventArgs
+    {
+        public GetCustomNodeCellEditEventArgs(TreeListNode node, TreeListColumn column, RepositoryItem repositoryItem) : base(node)
+        {
+            Column = column;
+            RepositoryItem = repositoryItem;
+        }
+
+        public TreeListColumn Column { get; private set; }
+
+        /// <summary>
+        /// The editor of the cell; the column's editor unless a handler sets another.
+        /// </summary>
+        public RepositoryItem RepositoryItem { get; set; }
+    }
+
+    public delegate void GetCustomNodeCellEditEventHandler(object sender, GetCustomNodeCellEditEventArgs e);
+
+    public class CellValueChangedEventArgs : NodeEventArgs
+    {
+        public CellValueChangedEventArgs(TreeListNode node, TreeListColumn column, object value) : base(node)
+        {
+            Column = column;
+            Value = value;
+        }
+
+        public TreeListColumn Column { get; private set; }
+
+        public object Value { get; private set; }
+    }
+
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+
     public class TreeListAppearanceCollection
     {
         public TreeListAppearanceCollection()
@@ -80,7 +138,7 @@ namespace DevExpress.XtraTreeList
     {
         public TreeListOptionsView()
         {
-            ShowHorzLines = ShowIndicator = ShowColumns = ShowVertLines = true;
+            ShowHorzLines = ShowIndicator = ShowColumns = ShowVertLines = ShowRoot = true;
         }
 
         public bool ShowHorzLines { get; set; }
@@ -95,6 +153,11 @@ namespace DevExpress.XtraTreeList
         public bool ShowColumns { get; set; }
 
         public bool ShowVertLines { get; set; }
+
+        /// <summary>
+        /// False shows the root nodes without expand boxes, the tree a level less indented.
+        /// </summary>
+        public bool ShowRoot { get; set; }
     }
 
     public class TreeListOptionsBehavior
@@ -180,22 +243,26 @@ namespace DevExpress.XtraTreeList
         readonly TreeListColumnCollection m_columns = new TreeListColumnCollection();
         readonly RepositoryItemCollection m_repositoryItems = new RepositoryItemCollection();
         readonly TreeListNodes m_nodes;
+        readonly Dictionary<Tuple<TreeListNode, TreeListColumn>, RepositoryItem> m_cellEditors = new Dictionary<Tuple<TreeListNode, TreeListColumn>, RepositoryItem>();
         List<TreeListNode> m_rows = new List<TreeListNode>();
         object m_dataSource;
         TreeListNode m_focusedNode;
         int m_updateCount;
         bool m_filling;
+        ComboBox m_comboEditor;
 
         public TreeList()
         {
+            m_nodes = new TreeListNodes(this, null);
             m_table = new DevExpress.XtraGrid.VirtualTable();
+            m_table.KeyDown += (sender, e) => OnKeyDown(e);
+            m_table.Scroll += (sender, e) => CloseComboEditor();
             m_table.CellValueNeeded += table_CellValueNeeded;
             m_table.CellPainting += table_CellPainting;
             m_table.CellMouseClick += table_CellMouseClick;
             m_table.CurrentCellChanged += table_CurrentCellChanged;
             m_table.MouseDoubleClick += (sender, e) => OnMouseDoubleClick(e);
             Controls.Add(m_table);
-            m_nodes = new TreeListNodes(null) { TreeList = this };
             Appearance = new TreeListAppearanceCollection();
             OptionsMenu = new TreeListOptionsMenu();
             OptionsView = new TreeListOptionsView();
@@ -223,16 +290,6 @@ namespace DevExpress.XtraTreeList
         public TreeListNodesIterator NodesIterator
         {
             get { return new TreeListNodesIterator(m_nodes); }
-        }
-
-        /// <summary>
-        /// Adds a node holding the values, one for each column, under the parent or at the root.
-        /// </summary>
-        public TreeListNode AppendNode(object[] values, TreeListNode parent)
-        {
-            var node = new TreeListNode(this, null) { Values = values };
-            (parent == null ? m_nodes : parent.Nodes).Add(node);
-            return node;
         }
 
         public TreeListNode AppendNode(object[] values, int parentNodeId)
@@ -268,11 +325,84 @@ namespace DevExpress.XtraTreeList
         public TreeListOptionsSelection OptionsSelection { get; private set; }
 
         /// <summary>
-        /// The node images, drawn before the text by the index the record's ImageIndexFieldName field gives
+        /// The node images, drawn before the text by the index the record's ImageIndexFieldName field gives, or an
+        /// appended node's ImageIndex (SelectImageIndex while focused)
         /// </summary>
         public ImageList SelectImageList { get; set; }
 
+        /// <summary>
+        /// The images shown before the node images, by the nodes' StateImageIndex.
+        /// </summary>
+        public ImageList StateImageList { get; set; }
+
         public string ImageIndexFieldName { get; set; }
+
+        public event BeforeExpandEventHandler BeforeExpand;
+
+        public event BeforeCollapseEventHandler BeforeCollapse;
+
+        public event GetCustomNodeCellEditEventHandler CustomNodeCellEdit;
+
+        public event CellValueChangedEventHandler CellValueChanging;
+
+        public event CellValueChangedEventHandler CellValueChanged;
+
+        /// <summary>
+        /// Adds a node under the parent (null: a root node) with the values of the columns, in the order of the
+        /// columns, and the tag.
+        /// </summary>
+        public TreeListNode AppendNode(object nodeData, TreeListNode parentNode, object tag)
+        {
+            var node = new TreeListNode(this, nodeData);
+            node.Values = ((object[])nodeData ?? new object[0]).Concat(Enumerable.Repeat<object>(null, m_columns.Count)).Take(m_columns.Count).ToArray();
+            node.Tag = tag;
+            (parentNode == null ? m_nodes : parentNode.Nodes).Add(node);
+            return node;
+        }
+
+        public TreeListNode AppendNode(object nodeData, TreeListNode parentNode)
+        {
+            return AppendNode(nodeData, parentNode, null);
+        }
+
+        /// <summary>
+        /// Removes the node with its children.
+        /// </summary>
+        public void DeleteNode(TreeListNode node)
+        {
+            (node.ParentNode == null ? m_nodes : node.ParentNode.Nodes).Remove(node);
+        }
+
+        internal bool RaiseBeforeExpand(TreeListNode node)
+        {
+            var args = new BeforeExpandEventArgs(node);
+            BeforeExpand?.Invoke(this, args);
+            return args.CanExpand;
+        }
+
+        internal bool RaiseBeforeCollapse(TreeListNode node)
+        {
+            var args = new BeforeCollapseEventArgs(node);
+            BeforeCollapse?.Invoke(this, args);
+            return args.CanCollapse;
+        }
+
+        /// <summary>
+        /// After nodes are removed: the focus leaves them for the parent they were removed from.
+        /// </summary>
+        internal void NodesRemoved(TreeListNode parent)
+        {
+            var focused = m_focusedNode;
+            while (focused != null && focused != parent && !AllNodes(m_nodes).Contains(focused))
+            {
+                focused = focused.ParentNode;
+            }
+            if (focused != m_focusedNode)
+            {
+                SetFocusedNode(focused);
+            }
+            RefreshRows();
+        }
 
         /// <summary>
         /// Builds the nodes from the data source again
@@ -488,6 +618,8 @@ namespace DevExpress.XtraTreeList
                 return;
             }
             m_filling = true;
+            CloseComboEditor();
+            m_cellEditors.Clear();
             m_rows = new List<TreeListNode>();
             AddRows(m_nodes);
             m_table.Columns.Clear();
@@ -506,7 +638,9 @@ namespace DevExpress.XtraTreeList
             }
             m_table.RowHeadersVisible = OptionsView.ShowIndicator;
             m_table.ColumnHeadersVisible = OptionsView.ShowColumns;
-            m_table.CellBorderStyle = OptionsView.ShowHorzLines ? DataGridViewCellBorderStyle.Single : DataGridViewCellBorderStyle.SingleVertical;
+            m_table.CellBorderStyle = OptionsView.ShowHorzLines
+                ? (OptionsView.ShowVertLines ? DataGridViewCellBorderStyle.Single : DataGridViewCellBorderStyle.SingleHorizontal)
+                : (OptionsView.ShowVertLines ? DataGridViewCellBorderStyle.SingleVertical : DataGridViewCellBorderStyle.None);
             if (m_table.ColumnCount > 0)
             {
                 m_table.RowCount = m_rows.Count;
@@ -566,17 +700,52 @@ namespace DevExpress.XtraTreeList
             {
                 var column = (TreeListColumn)m_table.Columns[e.ColumnIndex].Tag;
                 var value = m_rows[e.RowIndex].GetValue(column);
-                var combo = column.ColumnEdit as RepositoryItemImageComboBox;
+                var combo = GetCellEditor(m_rows[e.RowIndex], column) as RepositoryItemImageComboBox;
                 e.Value = combo == null ? Convert.ToString(value) : combo.GetDisplayText(value);
             }
         }
 
         /// <summary>
+        /// The editor of the cell, asked once for each showing of the rows.
+        /// </summary>
+        RepositoryItem GetCellEditor(TreeListNode node, TreeListColumn column)
+        {
+            RepositoryItem editor;
+            var key = Tuple.Create(node, column);
+            if (!m_cellEditors.TryGetValue(key, out editor))
+            {
+                var args = new GetCustomNodeCellEditEventArgs(node, column, column.ColumnEdit);
+                CustomNodeCellEdit?.Invoke(this, args);
+                editor = args.RepositoryItem;
+                m_cellEditors.Add(key, editor);
+            }
+            return editor;
+        }
+
+        /// <summary>
+        /// The levels the first column indents a node's cell by, one more than its level while roots show their boxes.
+        /// </summary>
+        int Indent(TreeListNode node)
+        {
+            return node.Level + (OptionsView.ShowRoot ? 1 : 0);
+        }
+
+        /// <summary>
         /// The first column indents its cells by level and draws the expand box of nodes with children.
         /// </summary>
-        static Rectangle ExpandBox(Rectangle cell, TreeListNode node)
+        Rectangle ExpandBox(Rectangle cell, TreeListNode node)
         {
-            return new Rectangle(cell.X + node.Level * LevelIndent + 3, cell.Y + (cell.Height - 9) / 2, 9, 9);
+            return new Rectangle(cell.X + (Indent(node) - 1) * LevelIndent + 3, cell.Y + (cell.Height - 9) / 2, 9, 9);
+        }
+
+        int DrawImage(Graphics graphics, ImageList images, int index, int x, Rectangle cell)
+        {
+            if (images == null || index < 0 || index >= images.Images.Count)
+            {
+                return x;
+            }
+            graphics.DrawImage(images.Images[index], x, cell.Y + (cell.Height - images.ImageSize.Height) / 2, images.ImageSize.Width, images.ImageSize.Height);
+            return x + images.ImageSize.Width + 2;
         }
 
         void table_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
@@ -587,7 +756,7 @@ namespace DevExpress.XtraTreeList
             }
             var node = m_rows[e.RowIndex];
             var column = (TreeListColumn)m_table.Columns[e.ColumnIndex].Tag;
-            var combo = column.ColumnEdit as RepositoryItemImageComboBox;
+            var combo = GetCellEditor(node, column) as RepositoryItemImageComboBox;
             if (combo != null)
             {
                 combo.PaintCell(e, node.GetValue(column));
@@ -603,7 +772,7 @@ namespace DevExpress.XtraTreeList
                 var text = e.CellBounds;
                 if (e.ColumnIndex == 0)
                 {
-                    var left = text.X + (node.Level + 1) * LevelIndent;
+                    var left = text.X + Indent(node) * LevelIndent + 2;
                     if (OptionsView.ShowCheckBoxes)
                     {
                         var box = CheckBox(e.CellBounds, node);
@@ -617,7 +786,9 @@ namespace DevExpress.XtraTreeList
                         }
                         left = box.Right + 3;
                     }
-                    var image = SelectImageList == null ? -1 : node.Record == null ? node.SelectImageIndex : Convert.ToInt32(GridView.GetValue(node.Record, ImageIndexFieldName) ?? -1);
+                    left = DrawImage(e.Graphics, StateImageList, node.StateImageIndex, left, text);
+                    var image = SelectImageList == null ? -1 : node.Values != null ? (node == m_focusedNode ? node.SelectImageIndex : node.ImageIndex)
+                        : Convert.ToInt32(GridView.GetValue(node.Record, ImageIndexFieldName) ?? -1);
                     var drawImages = CustomDrawNodeImages;
                     if (SelectImageList != null && drawImages != null)
                     {
@@ -625,19 +796,14 @@ namespace DevExpress.XtraTreeList
                         drawImages(this, args);
                         image = args.SelectImageIndex;
                     }
-                    if (image >= 0 && image < SelectImageList.Images.Count)
-                    {
-                        e.Graphics.DrawImage(SelectImageList.Images[image], left, text.Y + (text.Height - SelectImageList.ImageSize.Height) / 2,
-                            SelectImageList.ImageSize.Width, SelectImageList.ImageSize.Height);
-                        left += SelectImageList.ImageSize.Width + 2;
-                    }
+                    left = DrawImage(e.Graphics, SelectImageList, image, left, text);
                     text = new Rectangle(left, text.Y, Math.Max(0, text.Right - left), text.Height);
                 }
                 TextRenderer.DrawText(e.Graphics, Convert.ToString(e.Value), e.CellStyle.Font, text,
                     selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor,
                     TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
             }
-            if (e.ColumnIndex == 0 && node.HasChildren)
+            if (e.ColumnIndex == 0 && node.HasChildren && Indent(node) > 0)
             {
                 var box = ExpandBox(e.CellBounds, node);
                 e.Graphics.FillRectangle(Brushes.White, box);
@@ -659,9 +825,9 @@ namespace DevExpress.XtraTreeList
         /// <summary>
         /// The check box of a node, after its expand box
         /// </summary>
-        static Rectangle CheckBox(Rectangle cell, TreeListNode node)
+        Rectangle CheckBox(Rectangle cell, TreeListNode node)
         {
-            return new Rectangle(cell.X + (node.Level + 1) * LevelIndent, cell.Y + (cell.Height - 13) / 2, 13, 13);
+            return new Rectangle(cell.X + Indent(node) * LevelIndent + 2, cell.Y + (cell.Height - 13) / 2, 13, 13);
         }
 
         /// <summary>
@@ -688,15 +854,58 @@ namespace DevExpress.XtraTreeList
                     return;
                 }
             }
-            if (e.ColumnIndex == 0 && e.RowIndex >= 0 && e.RowIndex < m_rows.Count && m_rows[e.RowIndex].HasChildren)
+            if (e.RowIndex < 0 || e.RowIndex >= m_rows.Count || e.ColumnIndex < 0)
             {
-                var node = m_rows[e.RowIndex];
-                var cell = m_table.GetCellDisplayRectangle(0, e.RowIndex, false);
-                if (ExpandBox(new Rectangle(0, 0, cell.Width, cell.Height), node).Contains(e.Location))
-                {
-                    node.Expanded = !node.Expanded;
-                }
+                return;
             }
+            var node = m_rows[e.RowIndex];
+            var cell = m_table.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
+            if (e.ColumnIndex == 0 && node.HasChildren && Indent(node) > 0 && ExpandBox(new Rectangle(0, 0, cell.Width, cell.Height), node).Contains(e.Location))
+            {
+                node.Expanded = !node.Expanded;
+                return;
+            }
+            var column = (TreeListColumn)m_table.Columns[e.ColumnIndex].Tag;
+            var combo = GetCellEditor(node, column) as RepositoryItemImageComboBox;
+            if (e.Button == MouseButtons.Left && combo != null && column.OptionsColumn.AllowEdit && !column.OptionsColumn.ReadOnly)
+            {
+                CloseComboEditor();
+                m_comboEditor = combo.ShowList(m_table, cell, node.GetValue(column), value =>
+                {
+                    CloseComboEditor();
+                    SetCellValue(node, column, value);
+                });
+            }
+        }
+
+        /// <summary>
+        /// Raises CellValueChanging, sets the value, then raises CellValueChanged.
+        /// </summary>
+        void SetCellValue(TreeListNode node, TreeListColumn column, object value)
+        {
+            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(node, column, value));
+            node[column] = value;
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(node, column, value));
+        }
+
+        void CloseComboEditor()
+        {
+            if (m_comboEditor != null)
+            {
+                var box = m_comboEditor;
+                m_comboEditor = null;
+                m_table.Controls.Remove(box);
+                m_table.BeginInvoke((MethodInvoker)box.Dispose);
+            }
+        }
+
+        /// <summary>
+        /// Shows a changed cell value anew, with the editors asked again.
+        /// </summary>
+        internal void CellChanged()
+        {
+            m_cellEditors.Clear();
+            m_table.Invalidate();
         }
     }
 }
@@ -713,14 +922,63 @@ namespace DevExpress.XtraTreeList.Nodes
         {
             TreeList = treeList;
             Record = record;
-            Nodes = new TreeListNodes(this);
+            Nodes = new TreeListNodes(treeList, this);
+            ImageIndex = SelectImageIndex = StateImageIndex = -1;
         }
 
         public TreeList TreeList { get; private set; }
 
+        public object Tag { get; set; }
+
+        public int ImageIndex { get; set; }
+
+        public int SelectImageIndex { get; set; }
+
+        public int StateImageIndex { get; set; }
+
+        /// <summary>
+        /// The value of the column: of the appended node's values, or of the bound record's field.
+        /// </summary>
+        public object GetValue(TreeListColumn column)
+        {
+            if (Values == null)
+            {
+                return GridView.GetValue(Record, column.FieldName);
+            }
+            int index = TreeList.Columns.IndexOf(column);
+            return index < Values.Length ? Values[index] : null;
+        }
+
+        public object this[TreeListColumn column]
+        {
+            get { return GetValue(column); }
+            set
+            {
+                if (Values == null)
+                {
+                    TypeDescriptor.GetProperties(Record)[column.FieldName].SetValue(Record, value);
+                }
+                else
+                {
+                    Values[TreeList.Columns.IndexOf(column)] = value;
+                }
+                TreeList.CellChanged();
+            }
+        }
+
+        /// <summary>
+        /// The cell values of an appended node; null for a node of a bound record.
+        /// </summary>
+        internal object[] Values { get; set; }
+
         public TreeListNode ParentNode { get; internal set; }
 
         public TreeListNodes Nodes { get; private set; }
+
+        public TreeListNode FirstNode
+        {
+            get { return Nodes.FirstNode; }
+        }
 
         public bool HasChildren
         {
@@ -750,7 +1008,7 @@ namespace DevExpress.XtraTreeList.Nodes
             get { return m_expanded; }
             set
             {
-                if (m_expanded != value)
+                if (m_expanded != value && (value ? TreeList.RaiseBeforeExpand(this) : TreeList.RaiseBeforeCollapse(this)))
                 {
                     m_expanded = value;
                     TreeList.OnExpandedChanged(this);
@@ -794,40 +1052,16 @@ namespace DevExpress.XtraTreeList.Nodes
         }
 
         internal object Record { get; private set; }
-
-        /// <summary>
-        /// The values of a node appended without a record, one for each column.
-        /// </summary>
-        internal object[] Values { get; set; }
-
-        public object Tag { get; set; }
-
-        public int ImageIndex { get; set; }
-
-        public int SelectImageIndex { get; set; }
-
-        public TreeListNode FirstNode
-        {
-            get { return Nodes.FirstNode; }
-        }
-
-        public object GetValue(DevExpress.XtraTreeList.Columns.TreeListColumn column)
-        {
-            if (Values != null)
-            {
-                int index = TreeList.Columns.IndexOf(column);
-                return index >= 0 && index < Values.Length ? Values[index] : null;
-            }
-            return DevExpress.XtraGrid.Views.Grid.GridView.GetValue(Record, column.FieldName);
-        }
     }
 
     public class TreeListNodes : System.Collections.ObjectModel.Collection<TreeListNode>
     {
+        readonly TreeList m_treeList;
         readonly TreeListNode m_owner;
 
-        internal TreeListNodes(TreeListNode owner)
+        internal TreeListNodes(TreeList treeList, TreeListNode owner)
         {
+            m_treeList = treeList;
             m_owner = owner;
         }
 
@@ -836,38 +1070,99 @@ namespace DevExpress.XtraTreeList.Nodes
             get { return Count == 0 ? null : this[0]; }
         }
 
-        /// <summary>
-        /// The tree of the root nodes; the others reach it through their owner.
-        /// </summary>
-        internal TreeList TreeList { get; set; }
-
         protected override void InsertItem(int index, TreeListNode item)
         {
             item.ParentNode = m_owner;
             base.InsertItem(index, item);
-            Refresh();
+            m_treeList.RefreshRows();
         }
 
         protected override void RemoveItem(int index)
         {
             base.RemoveItem(index);
-            Refresh();
+            m_treeList.NodesRemoved(m_owner);
         }
 
         protected override void ClearItems()
         {
             base.ClearItems();
-            Refresh();
+            m_treeList.NodesRemoved(m_owner);
+        }
+    }
+}
+
+namespace DevExpress.XtraTreeList.Columns
+{
+    public class TreeListOptionsColumn
+    {
+        public TreeListOptionsColumn()
+        {
+            AllowEdit = AllowFocus = AllowMove = AllowMoveToCustomizationForm = true;
         }
 
-        void Refresh()
+        public bool AllowEdit { get; set; }
+
+        public bool AllowFocus { get; set; }
+
+        public bool AllowMove { get; set; }
+
+        public bool AllowMoveToCustomizationForm { get; set; }
+
+        public bool FixedWidth { get; set; }
+
+        public bool ReadOnly { get; set; }
+
+        public bool ShowInCustomizationForm { get; set; }
+    }
+
+    public class TreeListColumn
+    {
+        public TreeListColumn()
         {
-            var tree = m_owner == null ? TreeList : m_owner.TreeList;
-            if (tree != null)
-            {
-                tree.RefreshRows();
-            }
+            OptionsColumn = new TreeListOptionsColumn();
+            Width = 75;
         }
+
+        public string Caption { get; set; }
+
+        public string FieldName { get; set; }
+
+        public string Name { get; set; }
+
+        public bool Visible { get; set; }
+
+        public int VisibleIndex { get; set; }
+
+        public int Width { get; set; }
+
+        public int MinWidth { get; set; }
+
+        public RepositoryItem ColumnEdit { get; set; }
+
+        /// <summary>
+        /// The type of the values of a column with no field in the bound records.
+        /// </summary>
+        public DevExpress.XtraTreeList.Data.UnboundColumnType UnboundType { get; set; }
+
+        public TreeListOptionsColumn OptionsColumn { get; private set; }
+    }
+
+    public class TreeListColumnCollection : ItemCollection<TreeListColumn>
+    {
+    }
+}
+
+namespace DevExpress.XtraTreeList.Data
+{
+    public enum UnboundColumnType
+    {
+        Bound,
+        Integer,
+        Decimal,
+        DateTime,
+        String,
+        Boolean,
+        Object
     }
 }
 
@@ -898,59 +1193,5 @@ namespace DevExpress.XtraTreeList.Nodes.Operations
                 DoOperation(node.Nodes, operation);
             }
         }
-    }
-}
-
-namespace DevExpress.XtraTreeList.Columns
-{
-    public class TreeListOptionsColumn
-    {
-        public TreeListOptionsColumn()
-        {
-            AllowEdit = AllowFocus = AllowMove = AllowMoveToCustomizationForm = true;
-        }
-
-        public bool AllowEdit { get; set; }
-
-        public bool AllowFocus { get; set; }
-
-        public bool AllowMove { get; set; }
-
-        public bool AllowMoveToCustomizationForm { get; set; }
-
-        public bool FixedWidth { get; set; }
-
-        public bool ReadOnly { get; set; }
-    }
-
-    public class TreeListColumn
-    {
-        public TreeListColumn()
-        {
-            OptionsColumn = new TreeListOptionsColumn();
-            Width = 75;
-        }
-
-        public string Caption { get; set; }
-
-        public string FieldName { get; set; }
-
-        public string Name { get; set; }
-
-        public bool Visible { get; set; }
-
-        public int VisibleIndex { get; set; }
-
-        public int Width { get; set; }
-
-        public int MinWidth { get; set; }
-
-        public RepositoryItem ColumnEdit { get; set; }
-
-        public TreeListOptionsColumn OptionsColumn { get; private set; }
-    }
-
-    public class TreeListColumnCollection : ItemCollection<TreeListColumn>
-    {
     }
 }

@@ -10,7 +10,8 @@ namespace Quest.Common.Forms.Layouts
         None,
         ToFile,
         Context,
-        DoNotSave
+        DoNotSave,
+        SaveLayout
     }
 }
 

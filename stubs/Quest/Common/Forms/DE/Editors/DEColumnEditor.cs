@@ -2,6 +2,7 @@
 // filled from a filler.
 using System;
 using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using Quest.Common.Forms.Localization;
 
@@ -21,8 +22,13 @@ namespace Quest.Common.Forms.DE.Editors
         AdvancedFiltering = 16,
         ValueColumn = 32,
         Basic = 64,
-        BaseInfoWithImages = 128,
-        All_Image = 256,
+        Default = 0,
+        ImageComboBox = 128,
+        SkipReadOnly = 256,
+        Image = 512,
+        LocalizeString = 1024,
+        BaseInfoWithImages = 2048,
+        All_Image = 4096,
         /// <summary>
         /// Only the value's own icon, centred.
         /// </summary>
@@ -48,7 +54,20 @@ namespace Quest.Common.Forms.DE.Editors
         /// </summary>
         public static DEColumnEditor Create(RepositoryItemCollection collection, ImageHost host, DEColumnEditorConfig config, RepositoryItemsFiller filler)
         {
+            return Create(collection, host, config, filler, new ImageComboBoxItem[0]);
+        }
+
+        /// <summary>
+        /// Creates an editor whose first items are the given ones, followed by those of the filler.
+        /// </summary>
+        public static DEColumnEditor Create(RepositoryItemCollection collection, ImageHost host, DEColumnEditorConfig config, RepositoryItemsFiller filler,
+            ImageComboBoxItem[] items)
+        {
             var editor = new DEColumnEditor();
+            foreach (var item in items)
+            {
+                editor.Items.Add(item);
+            }
             if (host != null)
             {
                 editor.SmallImages = host.Images;
