@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Quest.Common.Forms.Localization;
 using Quest.Common.Forms.Settings;
+using Quest.Shared.Settings;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.UI.Filters;
 using Quest.Schema.Common.UI.Interfaces.DependencyInjection;

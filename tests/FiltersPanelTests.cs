@@ -8,6 +8,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Controls;
 using Quest.Common.Forms.Localization;
 using Quest.Common.Forms.Settings;
+using Quest.Shared.Settings;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.UI.Filters;
 using Quest.Schema.Common.UI.Filters.Legacy;

@@ -33,3 +33,38 @@ namespace Quest.Schema.Common.UI.ModelViewers.Script
     {
     }
 }
+
+namespace Quest.Schema.Common.UI.Interfaces.SchemaModel
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.UI.ModelViewers.Controls
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.UI.Interfaces.Dependence
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.UI.Interfaces.Tree.Search
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.UI.Trees
+{
+    static class NamespaceMarker
+    {
+    }
+}

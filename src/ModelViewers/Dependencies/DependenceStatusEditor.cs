@@ -80,7 +80,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Dependencies
         if ((typeCurrent & 0x10u) == 0x10u && value.DependenceType.PropertyIndex != 0)
         {
           PropertyInfo	prop = schema.Properties[value.DependenceType.PropertyIndex];
-          button.Caption = diContainer.Get<Interfaces.DependencyInjection.SchemaUIService>().PropertiesControllerSet.GetController(prop).MainDescription.DisplayName;
+          button.Caption = diContainer.Get<global::Quest.Schema.Common.UI.Interfaces.DependencyInjection.SchemaUIService>().PropertiesControllerSet.GetController(prop).MainDescription.DisplayName;
           button.ImageLocation = ImageLocation.MiddleLeft;
         }
       }

@@ -214,7 +214,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Single
             // SchemaService and SchemaUIService from it. Later calls to Initialize(context) or
             // InitializePropertyViewer pass a new context to the same propertyViewer.Initialize.
             this.propertyViewer.Initialize(
-                PropertyDisplayHelper.GetSystemPropertyViewerContext(DIContainer.Get<SchemaService>(), DIContainer.Get<Interfaces.DependencyInjection.SchemaUIService>()));
+                PropertyDisplayHelper.GetSystemPropertyViewerContext(DIContainer.Get<SchemaService>(), DIContainer.Get<global::Quest.Schema.Common.UI.Interfaces.DependencyInjection.SchemaUIService>()));
         }
 
         #region IGenericViewer
@@ -376,7 +376,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Single
         /// Support <see cref="SearchLevels{T}"/> properties.
         /// </summary>
         /// <param name="context">Property viewer context.</param>
-        public void Initialize(Interfaces.ObjectProperties.PropertyViewerContext context)
+        public void Initialize(global::Quest.Schema.Common.UI.Interfaces.ObjectProperties.PropertyViewerContext context)
         {
             // The context is cast through object to SinglePropertyViewerContext, so any other
             // context type raises InvalidCastException here.
@@ -468,9 +468,9 @@ namespace Quest.Schema.Common.UI.ModelViewers.Single
             // and both are given the type localizer from SchemaUIService.
             var controller = new NodeController<string, ModelTreeViewNodeContent>(
                 DIContainer.Get<SchemaViewerUIService>().GetModelViewerNodeImageController(
-                    DIContainer.Get<Interfaces.DependencyInjection.SchemaUIService>().GetTypeLocalizer())
+                    DIContainer.Get<global::Quest.Schema.Common.UI.Interfaces.DependencyInjection.SchemaUIService>().GetTypeLocalizer())
                 , DIContainer.Get<SchemaViewerUIService>().GetModelViewerNodeStateController(
-                    DIContainer.Get<Interfaces.DependencyInjection.SchemaUIService>().GetTypeLocalizer()));
+                    DIContainer.Get<global::Quest.Schema.Common.UI.Interfaces.DependencyInjection.SchemaUIService>().GetTypeLocalizer()));
             // The controller is assigned first, so it is in place when treeViewer.Initialize
             // receives the view.
             this.treeViewer.Controller = new TreeViewController<ModelTreeViewNodeContent>(controller);

@@ -343,6 +343,16 @@ namespace DevExpress.XtraTreeList
 
         public event GetCustomNodeCellEditEventHandler CustomNodeCellEdit;
 
+        /// <summary>
+        /// Kept only: the rows' table shows its horizontal scroll bar when the columns are wider than it.
+        /// </summary>
+        public ScrollVisibility HorzScrollVisibility { get; set; }
+
+        /// <summary>
+        /// Kept only: the expand boxes show on every node with children.
+        /// </summary>
+        public ShowButtonModeEnum ShowButtonMode { get; set; }
+
         public event CellValueChangedEventHandler CellValueChanging;
 
         public event CellValueChangedEventHandler CellValueChanged;
@@ -748,6 +758,39 @@ namespace DevExpress.XtraTreeList
             return x + images.ImageSize.Width + 2;
         }
 
+        /// <summary>
+        /// Paints a button editor's cell: each visible button's image and caption, then the editor's text.
+        /// </summary>
+        static void PaintButtons(DataGridViewCellPaintingEventArgs e, RepositoryItemButtonEdit editor, object value)
+        {
+            var selected = (e.State & DataGridViewElementStates.Selected) != 0;
+            using (var back = new SolidBrush(selected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor))
+            {
+                e.Graphics.FillRectangle(back, e.CellBounds);
+            }
+            e.Paint(e.ClipBounds, DataGridViewPaintParts.Border);
+            var fore = selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor;
+            var x = e.CellBounds.X + 2;
+            foreach (var button in editor.Buttons.Where(b => b.Visible))
+            {
+                if (button.Image != null)
+                {
+                    e.Graphics.DrawImage(button.Image, x, e.CellBounds.Y + (e.CellBounds.Height - button.Image.Height) / 2, button.Image.Width, button.Image.Height);
+                    x += button.Image.Width + 2;
+                }
+                if (!string.IsNullOrEmpty(button.Caption))
+                {
+                    var width = TextRenderer.MeasureText(button.Caption, e.CellStyle.Font).Width;
+                    TextRenderer.DrawText(e.Graphics, button.Caption, e.CellStyle.Font, new Rectangle(x, e.CellBounds.Y, width, e.CellBounds.Height), fore,
+                        TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+                    x += width + 2;
+                }
+            }
+            TextRenderer.DrawText(e.Graphics, editor.GetDisplayText(value), e.CellStyle.Font,
+                new Rectangle(x, e.CellBounds.Y, Math.Max(0, e.CellBounds.Right - x), e.CellBounds.Height), fore,
+                TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+        }
+
         void table_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
             if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.RowIndex >= m_rows.Count)
@@ -756,10 +799,16 @@ namespace DevExpress.XtraTreeList
             }
             var node = m_rows[e.RowIndex];
             var column = (TreeListColumn)m_table.Columns[e.ColumnIndex].Tag;
-            var combo = GetCellEditor(node, column) as RepositoryItemImageComboBox;
+            var editor = GetCellEditor(node, column);
+            var combo = editor as RepositoryItemImageComboBox;
+            var buttons = editor as RepositoryItemButtonEdit;
             if (combo != null)
             {
                 combo.PaintCell(e, node.GetValue(column));
+            }
+            else if (buttons != null)
+            {
+                PaintButtons(e, buttons, node.GetValue(column));
             }
             else
             {
@@ -1193,5 +1242,23 @@ namespace DevExpress.XtraTreeList.Nodes.Operations
                 DoOperation(node.Nodes, operation);
             }
         }
+    }
+}
+
+namespace DevExpress.XtraTreeList
+{
+    public enum ScrollVisibility
+    {
+        Never,
+        Always,
+        Auto
+    }
+
+    public enum ShowButtonModeEnum
+    {
+        Default,
+        ShowAlways,
+        ShowForFocusedRow,
+        ShowOnlyInEditor
     }
 }

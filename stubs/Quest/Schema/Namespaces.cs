@@ -62,3 +62,10 @@ namespace Quest.Schema.Common.Interfaces.Dependencies
     {
     }
 }
+
+namespace Quest.Schema.Common.Interfaces.Tree.Search.Nodes
+{
+    static class NamespaceMarker
+    {
+    }
+}

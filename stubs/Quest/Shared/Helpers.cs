@@ -1,5 +1,5 @@
 // Stand-in for Quest.Shared and Quest.Shared.Collections (the maker's shared library): ordered combinations
-// of groups and a comparer of sequences.
+// of groups and a comparer of sequences; Quest.Shared.Dictionary, a namespace compiled files import.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -67,5 +67,12 @@ namespace Quest.Shared.Collections
                 return obj == null ? 0 : obj.Aggregate(17, (hash, item) => hash * 31 + (item == null ? 0 : m_itemComparer.GetHashCode(item)));
             }
         }
+    }
+}
+
+namespace Quest.Shared.Dictionary
+{
+    static class NamespaceMarker
+    {
     }
 }

@@ -70,5 +70,26 @@ namespace Quest.Schema.Common.UI.Interfaces.ObjectProperties.Common
     public abstract class PropertyDescControllerSet
     {
         public abstract PropertyDesc GetDescription(PropertyInfo info, TypeInfo typeInfo);
+
+        /// <summary>
+        /// The descriptions of one property; its main description is the one of no particular type
+        /// </summary>
+        public PropertyDescController GetController(PropertyInfo info)
+        {
+            return new PropertyDescController(GetDescription(info, null));
+        }
+    }
+
+    /// <summary>
+    /// The descriptions of one property
+    /// </summary>
+    public sealed class PropertyDescController
+    {
+        public PropertyDescController(PropertyDesc mainDescription)
+        {
+            MainDescription = mainDescription;
+        }
+
+        public PropertyDesc MainDescription { get; private set; }
     }
 }

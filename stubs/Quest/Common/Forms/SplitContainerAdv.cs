@@ -11,7 +11,8 @@ namespace Quest.Common.Forms.Layouts
         ToFile,
         Context,
         DoNotSave,
-        SaveLayout
+        SaveLayout,
+        ApiOnly
     }
 }
 

@@ -2,6 +2,7 @@
 // database that the single model viewer shows, which the host implements.
 using System.Collections;
 using Quest.Schema.Common.Interfaces.Tree.Search;
+using Quest.Schema.Common.Interfaces.Viewer;
 
 namespace Quest.Schema.Common.Interfaces.Model
 {
@@ -15,5 +16,12 @@ namespace Quest.Schema.Common.Interfaces.Model
         string GetScript(SearchLevels<string> levels);
 
         DependencyManager GetDependencyManager();
+
+        ITreeView<string, ModelTreeViewNodeContent, ModelTreeViewNodeOverviewContent> GetTreeView();
+
+        /// <summary>
+        /// The model's dependencies as a tree: under an object, those it uses and those using it.
+        /// </summary>
+        ITreeView<string> GetDependenciesTreeView(ProviderPlatforms platform);
     }
 }

@@ -50,6 +50,15 @@ namespace Quest.Schema.Common.Interfaces.Viewer
         /// </summary>
         IEnumerable<TreeViewNode<TIndex>> GetItems(TreeViewNode<TIndex> node, bool all);
     }
+
+    /// <summary>
+    /// A tree view that gives its nodes' contents and overview contents.
+    /// </summary>
+    public interface ITreeView<TIndex, TContent, TOverviewContent> : ITreeView<TIndex>, IViewWithNodeContent<TIndex, TContent>
+        where TContent : ViewNodeContent
+    {
+        TOverviewContent GetOverviewContent(TreeViewNode<TIndex> node);
+    }
 }
 
 namespace Quest.Schema.Common.Interfaces.Viewer.Validators
@@ -87,6 +96,44 @@ namespace Quest.Schema.Common.Interfaces.Model
         }
 
         public uint Flags { get; private set; }
+
+        /// <summary>
+        /// The property the dependence goes through (for a dependence by a property), else 0.
+        /// </summary>
+        public int PropertyIndex { get; set; }
+
+        /// <summary>
+        /// The flags set, of those in <paramref name="allValues"/>, lowest first.
+        /// </summary>
+        public uint[] FlagsToArray(uint allValues)
+        {
+            var result = new List<uint>();
+            for (var bit = 0; bit < 32; bit++)
+            {
+                var flag = 1u << bit;
+                if ((allValues & flag) != 0 && (Flags & flag) != 0)
+                {
+                    result.Add(flag);
+                }
+            }
+            return result.ToArray();
+        }
+    }
+
+    /// <summary>
+    /// What the properties panel shows of an object: its properties and its type.
+    /// </summary>
+    public class ModelTreeViewNodeOverviewContent
+    {
+        public ModelTreeViewNodeOverviewContent(IEnumerable<Viewer.PropertyViewRecord> properties, Types.TypeInfo typeInfo)
+        {
+            Properties = properties;
+            TypeInfo = typeInfo;
+        }
+
+        public IEnumerable<Viewer.PropertyViewRecord> Properties { get; private set; }
+
+        public Types.TypeInfo TypeInfo { get; private set; }
     }
 }
 

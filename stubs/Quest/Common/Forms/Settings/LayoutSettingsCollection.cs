@@ -1,4 +1,4 @@
-// Stand-in for Quest.Common.Forms.Settings (the maker's forms library): named settings (profiles) kept as
+// Stand-in for Quest.Common.Forms.Settings and Quest.Shared.Settings (the maker's libraries): named settings (profiles) kept as
 // streams in a public and a private store, with a default one that is always listed.
 using System;
 using System.Collections.Generic;
@@ -9,6 +9,7 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using Quest.Shared.Memorizing;
 using Quest.Shared.Resources;
+using Quest.Shared.Settings;
 
 namespace Quest.Common.Forms.Settings
 {
@@ -16,86 +17,6 @@ namespace Quest.Common.Forms.Settings
     {
         Public,
         Private
-    }
-
-    /// <summary>
-    /// Names one settings stream and the store (public or private) it is kept in
-    /// </summary>
-    public sealed class LayoutSettingsInfo : IXmlSerializable
-    {
-        /// <summary>
-        /// No settings chosen.
-        /// </summary>
-        public static readonly LayoutSettingsInfo Empty = new LayoutSettingsInfo(string.Empty, false);
-
-        public LayoutSettingsInfo(string name, bool isPublic)
-        {
-            Name = name;
-            IsPublic = isPublic;
-        }
-
-        /// <summary>
-        /// For reading from XML options.
-        /// </summary>
-        LayoutSettingsInfo()
-        {
-        }
-
-        public string Name { get; private set; }
-
-        public bool IsPublic { get; private set; }
-
-        public LayoutSettingsTypes Type
-        {
-            get { return IsPublic ? LayoutSettingsTypes.Public : LayoutSettingsTypes.Private; }
-        }
-
-        public override bool Equals(object obj)
-        {
-            var other = obj as LayoutSettingsInfo;
-            return other != null && other.IsPublic == IsPublic && string.Equals(other.Name, Name, StringComparison.OrdinalIgnoreCase);
-        }
-
-        public override int GetHashCode()
-        {
-            return StringComparer.OrdinalIgnoreCase.GetHashCode(Name ?? string.Empty) ^ IsPublic.GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            return Name;
-        }
-
-        /// <summary>
-        /// Compares by value: the name (in any case) and the store.
-        /// </summary>
-        public static bool operator ==(LayoutSettingsInfo left, LayoutSettingsInfo right)
-        {
-            return ReferenceEquals(left, null) ? ReferenceEquals(right, null) : left.Equals(right);
-        }
-
-        public static bool operator !=(LayoutSettingsInfo left, LayoutSettingsInfo right)
-        {
-            return !(left == right);
-        }
-
-        XmlSchema IXmlSerializable.GetSchema()
-        {
-            return null;
-        }
-
-        void IXmlSerializable.ReadXml(XmlReader reader)
-        {
-            IsPublic = reader.GetAttribute("Public") == "true";
-            Name = reader.GetAttribute("Name") ?? string.Empty;
-            reader.Skip();
-        }
-
-        void IXmlSerializable.WriteXml(XmlWriter writer)
-        {
-            writer.WriteAttributeString("Name", Name);
-            writer.WriteAttributeString("Public", IsPublic ? "true" : "false");
-        }
     }
 
     /// <summary>
@@ -241,6 +162,91 @@ namespace Quest.Common.Forms.Settings
             {
                 handler(this, EventArgs.Empty);
             }
+        }
+    }
+}
+
+namespace Quest.Shared.Settings
+{
+    using Quest.Common.Forms.Settings;
+
+    /// <summary>
+    /// Names one settings stream and the store (public or private) it is kept in
+    /// </summary>
+    public sealed class LayoutSettingsInfo : IXmlSerializable
+    {
+        /// <summary>
+        /// No settings chosen.
+        /// </summary>
+        public static readonly LayoutSettingsInfo Empty = new LayoutSettingsInfo(string.Empty, false);
+
+        public LayoutSettingsInfo(string name, bool isPublic)
+        {
+            Name = name;
+            IsPublic = isPublic;
+        }
+
+        /// <summary>
+        /// For reading from XML options.
+        /// </summary>
+        LayoutSettingsInfo()
+        {
+        }
+
+        public string Name { get; private set; }
+
+        public bool IsPublic { get; private set; }
+
+        public LayoutSettingsTypes Type
+        {
+            get { return IsPublic ? LayoutSettingsTypes.Public : LayoutSettingsTypes.Private; }
+        }
+
+        public override bool Equals(object obj)
+        {
+            var other = obj as LayoutSettingsInfo;
+            return other != null && other.IsPublic == IsPublic && string.Equals(other.Name, Name, StringComparison.OrdinalIgnoreCase);
+        }
+
+        public override int GetHashCode()
+        {
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(Name ?? string.Empty) ^ IsPublic.GetHashCode();
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+
+        /// <summary>
+        /// Compares by value: the name (in any case) and the store.
+        /// </summary>
+        public static bool operator ==(LayoutSettingsInfo left, LayoutSettingsInfo right)
+        {
+            return ReferenceEquals(left, null) ? ReferenceEquals(right, null) : left.Equals(right);
+        }
+
+        public static bool operator !=(LayoutSettingsInfo left, LayoutSettingsInfo right)
+        {
+            return !(left == right);
+        }
+
+        XmlSchema IXmlSerializable.GetSchema()
+        {
+            return null;
+        }
+
+        void IXmlSerializable.ReadXml(XmlReader reader)
+        {
+            IsPublic = reader.GetAttribute("Public") == "true";
+            Name = reader.GetAttribute("Name") ?? string.Empty;
+            reader.Skip();
+        }
+
+        void IXmlSerializable.WriteXml(XmlWriter writer)
+        {
+            writer.WriteAttributeString("Name", Name);
+            writer.WriteAttributeString("Public", IsPublic ? "true" : "false");
         }
     }
 }
