@@ -113,6 +113,11 @@ namespace Quest.Schema.Common.UI.Example
             return new ExampleNames<uint>(type => type == 1 ? "Uses" : type == 2 ? "Used by" : "Dependence " + type);
         }
 
+        public override ActiproSoftware.SyntaxEditor.SyntaxLanguage SyntaxEditorLanguage
+        {
+            get { return Quest.Schema.Common.UI.TextViewer.Languages.LanguageCollection.SQL_SqlServer; }
+        }
+
         public override ILocalizer<PanelInfo, string> GetPanelInfoLocalizer()
         {
             return new ExampleNames<PanelInfo>(panel => panel.Name == "ObjectProperties" ? "Properties" : panel.Name == "SelectedViewer" ? "Selected objects"

@@ -149,6 +149,11 @@ namespace Quest.Schema.Common.UI.Tests
                 return new Names<uint>();
             }
 
+            public override ActiproSoftware.SyntaxEditor.SyntaxLanguage SyntaxEditorLanguage
+            {
+                get { return Quest.Schema.Common.UI.TextViewer.Languages.LanguageCollection.SQL_SqlServer; }
+            }
+
             public override ILocalizer<PanelInfo, string> GetPanelInfoLocalizer()
             {
                 return new Names<PanelInfo>();

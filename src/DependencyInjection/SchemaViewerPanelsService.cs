@@ -2,7 +2,7 @@ using System;
 using Quest.Common.Forms.Controls.Docking;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Viewer;
-using Quest.Schema.Common.UI.ModelViewers.CommonPanels.Infos;
+using static Quest.Schema.Common.UI.ModelViewers.CommonPanels.Infos;
 
 namespace Quest.Schema.Common.UI.DependencyInjection
 {

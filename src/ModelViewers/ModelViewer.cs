@@ -664,7 +664,7 @@ namespace Quest.Schema.Common.UI.ModelViewers
       }
 
       m_optionsController.IgnoreRaiseSave = false;
-      loadViewer();
+      loadViewer(m_changeViewController.Value);
     }
 
     private bool TrackingFocusedObjectFromProperties
@@ -721,7 +721,7 @@ namespace Quest.Schema.Common.UI.ModelViewers
     private readonly BarCustomController m_beginBarController;
     private readonly BarCustomController m_endBarController;
 
-    private void loadViewer()
+    private void loadViewer(ViewTypes viewType)
     {
       var oldView = (Control)m_viewer;
 
@@ -735,7 +735,7 @@ namespace Quest.Schema.Common.UI.ModelViewers
         }
       }
 
-      switch (m_changeViewController.Value)
+      switch (viewType)
       {
         case ViewTypes.PlainView:
           m_viewer = PlainViewer;
@@ -858,8 +858,8 @@ namespace Quest.Schema.Common.UI.ModelViewers
 
     private void changeViewType(ViewTypes viewType)
     {
-      Properties.ApplyViewType(m_changeViewController.Value);
-      loadViewer();
+      Properties.ApplyViewType(viewType);
+      loadViewer(viewType);
     }
 
     private void fillFilters()
@@ -934,7 +934,8 @@ namespace Quest.Schema.Common.UI.ModelViewers
 
     private void viewer_DetailsStateChanged(object sender, DetailsStateChangedEventArgs e)
     {
-      Properties.PanelHolder.ShowPanel();
+      if (e.State == DetailsStates.Show)
+        Properties.PanelHolder.ShowPanel();
     }
 
     private void templatesSettingsController_Changed(object sender, EventArgs e)

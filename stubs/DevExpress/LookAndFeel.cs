@@ -31,6 +31,11 @@ namespace DevExpress.LookAndFeel
         /// <summary>
         /// Kept only: the stand-in draws with the system's colours.
         /// </summary>
+        public bool UseWindowsXPTheme { get; set; }
+
+        /// <summary>
+        /// Kept only: the stand-in draws with the system's colours.
+        /// </summary>
         public string SkinName { get; set; }
 
         public LookAndFeelStyle Style

@@ -53,6 +53,11 @@ namespace Quest.Schema.Common.UI.Interfaces.DependencyInjection
         public abstract ILocalizerWithNameAndIcon<uint> GetDependModifierLocalizer();
 
         /// <summary>
+        /// Gets the syntax language the platform's scripts are shown in
+        /// </summary>
+        public abstract ActiproSoftware.SyntaxEditor.SyntaxLanguage SyntaxEditorLanguage { get; }
+
+        /// <summary>
         /// Returns a localizer of the dock panels to their captions
         /// </summary>
         public abstract ILocalizer<PanelInfo, string> GetPanelInfoLocalizer();

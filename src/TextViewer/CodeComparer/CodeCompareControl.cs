@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using ActiproSoftware.SyntaxEditor;
 using DevExpress.XtraEditors;
+using Quest.Schema.Common.UI.Common;
+using Quest.Schema.Common.UI.ModelViewers.Pair.Single;
 using Quest.Schema.Common.UI.TextViewer.CodeComparer.Repository;
 
 namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
@@ -14,7 +16,7 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
     /// stand against other lines as modifications on both sides, lines with nothing against them as
     /// plain highlights on their own side. The two halves scroll together.
     /// </summary>
-    public class CodeCompareControl : XtraUserControl
+    public class CodeCompareControl : XtraUserControl, ICompareControl
     {
         #region Definition of Enums
 
@@ -51,6 +53,8 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
         private readonly SplitContainerControl m_container;
         private readonly SyntaxEditorAdv m_leftEditor;
         private readonly SyntaxEditorAdv m_rightEditor;
+        private readonly HeaderHolder m_leftHeader;
+        private readonly HeaderHolder m_rightHeader;
         private Settings m_settings = Settings.None;
         private Parameters m_parameters = Parameters.None;
         private int[] m_matchedLeft = new int[0];
@@ -82,6 +86,12 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
             m_container.SplitterPosition = 198;
             m_container.Panel1.Controls.Add(m_leftEditor);
             m_container.Panel2.Controls.Add(m_rightEditor);
+            m_leftHeader = new HeaderHolder(SinglePairModelViewerContext.CreateHeaderControl(true));
+            m_rightHeader = new HeaderHolder(SinglePairModelViewerContext.CreateHeaderControl(false));
+            m_leftHeader.Header.Dock = DockStyle.Top;
+            m_rightHeader.Header.Dock = DockStyle.Top;
+            m_container.Panel1.Controls.Add(m_leftHeader.Header);
+            m_container.Panel2.Controls.Add(m_rightHeader.Header);
 
             this.Controls.Add(m_container);
             this.Name = "CodeCompareControl";
@@ -92,6 +102,22 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
         #endregion
 
         #region Properties
+
+        /// <summary>
+        /// The header above the source script, coloured as the source
+        /// </summary>
+        public IControlWithHeader LeftControl
+        {
+            get { return m_leftHeader; }
+        }
+
+        /// <summary>
+        /// The header above the target script, coloured as the target
+        /// </summary>
+        public IControlWithHeader RightControl
+        {
+            get { return m_rightHeader; }
+        }
 
         /// <summary>
         /// The editor of the source script
@@ -316,5 +342,15 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
         }
 
         #endregion
+
+        private sealed class HeaderHolder : IControlWithHeader
+        {
+            public HeaderHolder(Control header)
+            {
+                Header = header;
+            }
+
+            public Control Header { get; private set; }
+        }
     }
 }

@@ -16,9 +16,25 @@ namespace Quest.Schema.Common.Interfaces
         public FriendlyName(string name)
         {
             Name = name;
+            Color = new FriendlyNameColor();
         }
 
         public string Name { get; private set; }
+
+        /// <summary>
+        /// The colour the user gave the name, if any.
+        /// </summary>
+        public FriendlyNameColor Color { get; private set; }
+    }
+
+    public class FriendlyNameColor
+    {
+        public System.Drawing.Color? Value { get; set; }
+
+        public System.Drawing.Color? ToColor()
+        {
+            return Value;
+        }
     }
 }
 

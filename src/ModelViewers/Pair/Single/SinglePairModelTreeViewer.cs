@@ -24,7 +24,7 @@ using Quest.Shared.Changing;
 
 namespace Quest.Schema.Common.UI.ModelViewers.Pair.Single
 {
-    public class SinglePairModelTreeViewer : SchemaBaseControl, IPropertyViewer, IViewerControl
+    public partial class SinglePairModelTreeViewer : SchemaBaseControl, IPropertyViewer, IViewerControl
     {
         private IViewWithNodeOverviewContent<string, PairModelTreeViewNodeOverviewContent> m_treeView;
         private bool m_viewTypeImages;
@@ -67,8 +67,8 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Single
             base.OnDIContainerActivated();
 
             propertyViewer.Initialize(PropertyDisplayHelper.GetSystemPairPropertyViewerContext(
-                DIContainer.Get<Common.Interfaces.SchemaService>(),
-                DIContainer.Get<Interfaces.DependencyInjection.SchemaUIService>()));
+                DIContainer.Get<global::Quest.Schema.Common.Interfaces.SchemaService>(),
+                DIContainer.Get<global::Quest.Schema.Common.UI.Interfaces.DependencyInjection.SchemaUIService>()));
         }
 
         public IChangeHolder<SearchLevels<string>> FocusedObjectHolder
@@ -187,7 +187,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Single
         }
 
 #pragma warning disable 168
-        public void ApplyGrouping(System.Collections.Generic.List<Common.Interfaces.DataGrouping.DataGroupInfo> grouping)
+        public void ApplyGrouping(System.Collections.Generic.List<global::Quest.Schema.Common.Interfaces.DataGrouping.DataGroupInfo> grouping)
         {
             throw new NotImplementedException("DataGrouping not supported by this view");
         }
@@ -211,7 +211,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Single
         /// Expects manager to be an IPairModelViewManager, otherwise the cast throws
         /// InvalidCastException. Any extra args are ignored.
         /// </summary>
-        public void Initialize(Common.Interfaces.Model.IModelViewManager manager, params object[] args)
+        public void Initialize(global::Quest.Schema.Common.Interfaces.Model.IModelViewManager manager, params object[] args)
         {
             Initialize(((IPairModelViewManager)manager).GetTreeView());
         }
@@ -235,15 +235,15 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Single
             {
                 nodeController = new NodeController<string, PairModelTreeViewNodeContent>(
                     DIContainer.Get<SchemaViewerUIService>().GetPairModelViewerTypeNodeImageController(
-                        DIContainer.Get<Common.UI.Interfaces.DependencyInjection.SchemaUIService>().GetTypeLocalizer()),
+                        DIContainer.Get<global::Quest.Schema.Common.UI.Interfaces.DependencyInjection.SchemaUIService>().GetTypeLocalizer()),
                     DIContainer.Get<SchemaViewerUIService>().GetPairModelViewerNodeStateController(
-                        DIContainer.Get<Common.UI.Interfaces.DependencyInjection.SchemaUIService>().GetCompareStatusLocalizer()));
+                        DIContainer.Get<global::Quest.Schema.Common.UI.Interfaces.DependencyInjection.SchemaUIService>().GetCompareStatusLocalizer()));
             }
             else
             {
                 nodeController = new NodeController<string, PairModelTreeViewNodeContent>(
                     DIContainer.Get<SchemaViewerUIService>().GetPairModelViewerStatusNodeImageController(
-                        DIContainer.Get<Common.UI.Interfaces.DependencyInjection.SchemaUIService>().GetCompareStatusLocalizer()));
+                        DIContainer.Get<global::Quest.Schema.Common.UI.Interfaces.DependencyInjection.SchemaUIService>().GetCompareStatusLocalizer()));
             }
 
             treeViewer.Controller = new TreeViewController<PairModelTreeViewNodeContent>(nodeController);
@@ -253,7 +253,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Single
         /// <summary>
         /// The context must be a PairPropertyViewerContext, otherwise the cast throws.
         /// </summary>
-        public void Initialize(Common.UI.Interfaces.ObjectProperties.PropertyViewerContext context)
+        public void Initialize(global::Quest.Schema.Common.UI.Interfaces.ObjectProperties.PropertyViewerContext context)
         {
             propertyViewer.Initialize((PairPropertyViewerContext)context);
         }

@@ -8,7 +8,6 @@ using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.DataGrouping;
 using Quest.Schema.Common.Interfaces.Model;
 using Quest.Schema.Common.Interfaces.Model.Pair.Single;
-using Quest.Schema.Common.UI.DataGrouping;
 using Quest.Schema.Common.UI.ModelViewers.Options;
 using Quest.Schema.Common.UI.ModelViewers.Pair.Panels;
 using Quest.Schema.Common.UI.ModelViewers.Pair.Single.Panels;

@@ -48,6 +48,11 @@ namespace DevExpress.XtraEditors.Repository
         /// </summary>
         public HorzAlignment GlyphAlignment { get; set; }
 
+        /// <summary>
+        /// Kept only: the drop-down list takes its own size.
+        /// </summary>
+        public bool PopupSizeable { get; set; }
+
         internal string GetDisplayText(object value)
         {
             var item = Items.GetItem(value);

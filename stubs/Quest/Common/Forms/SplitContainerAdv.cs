@@ -20,6 +20,13 @@ namespace Quest.Common.Forms.DE.SplitPanel
 {
     public class SplitContainerAdv : SplitContainerControl
     {
+        DevExpress.LookAndFeel.UserLookAndFeel m_lookAndFeel;
+
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel
+        {
+            get { return m_lookAndFeel ?? (m_lookAndFeel = new DevExpress.LookAndFeel.UserLookAndFeel(this)); }
+        }
+
         public bool Panel1Hidden
         {
             get { return Panel1Collapsed; }

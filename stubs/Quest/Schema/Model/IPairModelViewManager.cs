@@ -1,6 +1,7 @@
 // Stand-in for Quest.Schema.Common.Interfaces.Model.Pair and .Pair.Multi (the product's interface library):
 // the models of a comparison that the pair viewers show, which the host implements.
 using Quest.Schema.Common.Interfaces.Tree.Search;
+using Quest.Schema.Common.Interfaces.Viewer;
 
 namespace Quest.Schema.Common.Interfaces.Model.Pair
 {
@@ -10,6 +11,11 @@ namespace Quest.Schema.Common.Interfaces.Model.Pair
         /// The object's scripts in the source and in the target; null where it is missing.
         /// </summary>
         void GetObjectScripts(SearchLevels<string> levels, out string source, out string target);
+
+        /// <summary>
+        /// The pair's tree view, which is also an ITreeView&lt;string&gt; and gives PairModelTreeViewNodeContent.
+        /// </summary>
+        IViewWithNodeOverviewContent<string, PairModelTreeViewNodeOverviewContent> GetTreeView();
     }
 }
 
@@ -29,11 +35,24 @@ namespace Quest.Schema.Common.Interfaces.Model.Pair.Multi
 namespace Quest.Schema.Common.Interfaces.Model.Pair.Single
 {
     using Quest.Schema.Common.Interfaces.Model.Pair;
+    using Quest.Schema.Common.Interfaces.Viewer;
 
     /// <summary>
     /// One source compared with one target.
     /// </summary>
     public interface ISinglePairModelViewManager : IPairModelViewManager
     {
+        FriendlyName SourceFriendlyName { get; }
+
+        FriendlyName TargetFriendlyName { get; }
+
+        /// <summary>
+        /// The pairs of the root levels, as SelectedRowObject&lt;PairModelTreeViewNodeContent&gt; rows.
+        /// </summary>
+        System.Collections.IEnumerable GetObjects(byte[] rootLevels);
+
+        ITreeView<string, ModelTreeViewNodeContent, ModelTreeViewNodeOverviewContent> GetSourceDependenciesView(ProviderPlatforms platform);
+
+        ITreeView<string, ModelTreeViewNodeContent, ModelTreeViewNodeOverviewContent> GetTargetDependenciesView(ProviderPlatforms platform);
     }
 }

@@ -52,12 +52,20 @@ namespace Quest.Schema.Common.Interfaces.Viewer
     }
 
     /// <summary>
-    /// A tree view that gives its nodes' contents and overview contents.
+    /// A tree view that gives what the properties panel shows of a node.
     /// </summary>
-    public interface ITreeView<TIndex, TContent, TOverviewContent> : ITreeView<TIndex>, IViewWithNodeContent<TIndex, TContent>
-        where TContent : ViewNodeContent
+    public interface IViewWithNodeOverviewContent<TIndex, TOverviewContent> : ITreeView<TIndex>
     {
         TOverviewContent GetOverviewContent(TreeViewNode<TIndex> node);
+    }
+
+    /// <summary>
+    /// A tree view that gives its nodes' contents and overview contents.
+    /// </summary>
+    public interface ITreeView<TIndex, TContent, TOverviewContent> : IViewWithNodeContent<TIndex, TContent>,
+        IViewWithNodeOverviewContent<TIndex, TOverviewContent>
+        where TContent : ViewNodeContent
+    {
     }
 }
 
@@ -167,5 +175,26 @@ namespace Quest.Schema.Common.Interfaces.Model.Pair
         }
 
         public CompareStatuses Status { get; private set; }
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Model.Pair
+{
+    using Quest.Schema.Common.Interfaces.Viewer;
+
+    /// <summary>
+    /// What the properties panel shows of an object of a pair: its properties in both and its type.
+    /// </summary>
+    public class PairModelTreeViewNodeOverviewContent
+    {
+        public PairModelTreeViewNodeOverviewContent(List<SinglePairPropertyViewRecord> properties, Types.TypeInfo typeInfo)
+        {
+            Properties = properties;
+            TypeInfo = typeInfo;
+        }
+
+        public List<SinglePairPropertyViewRecord> Properties { get; private set; }
+
+        public Types.TypeInfo TypeInfo { get; private set; }
     }
 }

@@ -13,7 +13,6 @@ using Quest.Schema.Common.Interfaces.Model;
 using Quest.Schema.Common.Interfaces.Model.Pair.Single;
 using Quest.Schema.Common.Interfaces.Options;
 using Quest.Schema.Common.Interfaces.Tree.Search;
-using Quest.Schema.Common.UI.ModelViewers.Common;
 using Quest.Schema.Common.UI.ModelViewers.Dependencies;
 using Quest.Schema.Common.UI.ModelViewers.Script;
 using Quest.Schema.Common.UI.Properties;
