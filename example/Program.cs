@@ -25,6 +25,7 @@ namespace Quest.Schema.Common.UI.Example
             GlobalServices.Register(Platform, new ExampleSchemaUIService());
             GlobalServices.Register(Platform, new ExampleMappingUIService());
             GlobalServices.Register(Platform, new ExampleFilterUIService());
+            ModelPage.RegisterServices(Platform);
 
             var form = new MainForm();
             form.AddPage("Script", ScriptPage.Create());
@@ -38,6 +39,7 @@ namespace Quest.Schema.Common.UI.Example
             form.AddPage("Objects", new ObjectsPage());
             form.AddPage("Tree", new TreePage());
             form.AddPage("Search", new SearchPage());
+            form.AddPage("Model", new ModelPage());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }

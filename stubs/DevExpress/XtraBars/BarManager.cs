@@ -398,6 +398,11 @@ namespace DevExpress.XtraBars
                     m_strip.Items.Add(dropDown);
                 }
             }
+            var dockControl = m_strip.Parent;
+            if (dockControl != null && (dockControl.Dock == System.Windows.Forms.DockStyle.Top || dockControl.Dock == System.Windows.Forms.DockStyle.Bottom))
+            {
+                dockControl.Height = m_strip.PreferredSize.Height;
+            }
         }
 
         public string BarName { get; set; }

@@ -358,7 +358,7 @@ namespace DevExpress.XtraTreeList
         public event CellValueChangedEventHandler CellValueChanged;
 
         /// <summary>
-        /// Adds a node under the parent (null: a root node) with the values of the columns, in the order of the
+        /// Adds a node under the parent (null: a root node, focused when none is) with the values of the columns, in the order of the
         /// columns, and the tag.
         /// </summary>
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode, object tag)
@@ -367,6 +367,10 @@ namespace DevExpress.XtraTreeList
             node.Values = ((object[])nodeData ?? new object[0]).Concat(Enumerable.Repeat<object>(null, m_columns.Count)).Take(m_columns.Count).ToArray();
             node.Tag = tag;
             (parentNode == null ? m_nodes : parentNode.Nodes).Add(node);
+            if (m_focusedNode == null && parentNode == null)
+            {
+                SetFocusedNode(node);
+            }
             return node;
         }
 
