@@ -194,14 +194,30 @@ namespace DevExpress.XtraBars
 
         protected override ToolStripItem CreateBarLink()
         {
-            var panel = new FlowLayoutPanel { AutoSize = true, WrapContents = false, BackColor = Color.Transparent, Margin = Padding.Empty, Name = Name };
+            var panel = new Panel { BackColor = Color.Transparent, Margin = Padding.Empty, Name = Name };
+            var x = 0;
             if (PaintStyle == BarItemPaintStyle.Caption && !string.IsNullOrEmpty(Caption))
             {
-                panel.Controls.Add(new Label { Text = Caption, AutoSize = true, Anchor = AnchorStyles.Left, Margin = new Padding(3, 5, 0, 0) });
+                var label = new Label { Text = Caption, AutoSize = true, Location = new Point(3, 4) };
+                panel.Controls.Add(label);
+                x = label.PreferredWidth + 6;
             }
+            Editor.Location = new Point(x, 0);
             panel.Controls.Add(Editor);
             Editor.EditValue = m_editValue;
-            return new ToolStripControlHost(panel) { Name = Name };
+            Editor.ShowButtons();
+            var host = new ToolStripControlHost(panel) { Name = Name, AutoSize = false };
+            FitPanel(host, panel);
+            // The editor's buttons, added later by those who set it up, widen the item.
+            panel.ControlAdded += (sender, e) => FitPanel(host, panel);
+            panel.ControlRemoved += (sender, e) => FitPanel(host, panel);
+            return host;
+        }
+
+        static void FitPanel(ToolStripControlHost host, Panel panel)
+        {
+            panel.Size = new Size(panel.Controls.Cast<Control>().Max(c => c.Right) + 2, panel.Controls.Cast<Control>().Max(c => c.Bottom));
+            host.Size = panel.Size;
         }
     }
 }

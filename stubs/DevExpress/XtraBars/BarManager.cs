@@ -174,6 +174,12 @@ namespace DevExpress.XtraBars
                     continue;
                 }
                 var strip = new ToolStrip { ImageList = Images, GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Fill, Text = bar.Text };
+                if (bar.OptionsBar.MultiLine)
+                {
+                    // The items wrap to more rows; the dock control takes the rows' height at its width.
+                    strip.LayoutStyle = ToolStripLayoutStyle.Flow;
+                    dockControl.Resize += (sender, e) => bar.FitDockControl();
+                }
                 foreach (var link in bar.LinksPersistInfo)
                 {
                     bar.ItemLinks.Add(link.Link);
@@ -398,10 +404,22 @@ namespace DevExpress.XtraBars
                     m_strip.Items.Add(dropDown);
                 }
             }
-            var dockControl = m_strip.Parent;
+            FitDockControl();
+        }
+
+        /// <summary>
+        /// A top or bottom dock control takes the height of the bar's rows at its width.
+        /// </summary>
+        internal void FitDockControl()
+        {
+            var dockControl = m_strip == null ? null : m_strip.Parent;
             if (dockControl != null && (dockControl.Dock == System.Windows.Forms.DockStyle.Top || dockControl.Dock == System.Windows.Forms.DockStyle.Bottom))
             {
-                dockControl.Height = m_strip.PreferredSize.Height;
+                var height = m_strip.GetPreferredSize(new Size(Math.Max(dockControl.Width, 1), 0)).Height;
+                if (dockControl.Height != height)
+                {
+                    dockControl.Height = height;
+                }
             }
         }
 

@@ -117,6 +117,24 @@ namespace DevExpress.XtraEditors
             ShowButtons();
         }
 
+        /// <summary>
+        /// The buttons go with the editor to its new parent.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            foreach (var shown in m_shown)
+            {
+                if (shown.Parent != null)
+                {
+                    shown.Parent.Controls.Remove(shown);
+                }
+                Width += shown.Width;
+            }
+            m_shown.Clear();
+            ShowButtons();
+        }
+
         protected override void OnLayout(LayoutEventArgs levent)
         {
             ShowButtons();
@@ -127,7 +145,7 @@ namespace DevExpress.XtraEditors
         /// Puts a small button for each visible button but the drop-down ones right of the editor, in its parent,
         /// narrowing the editor by their width
         /// </summary>
-        void ShowButtons()
+        internal void ShowButtons()
         {
             var buttons = m_properties.Buttons.Where(b => b.Visible && b.Kind != ButtonPredefines.Combo && b.Kind != ButtonPredefines.DropDown).ToList();
             if (Parent == null || buttons.Count == m_shown.Count)
