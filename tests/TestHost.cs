@@ -26,8 +26,16 @@ namespace Quest.Schema.Common.UI.Tests
 
         static TestHost()
         {
-            GlobalServices.Register(Platform, new HostSchemaService());
-            GlobalServices.Register(Platform, new HostUIService());
+            RegisterHostServices(Platform);
+        }
+
+        /// <summary>
+        /// Registers the host's schema and user-interface services for the platform
+        /// </summary>
+        internal static void RegisterHostServices(ProviderPlatforms platform)
+        {
+            GlobalServices.Register(platform, new HostSchemaService());
+            GlobalServices.Register(platform, new HostUIService());
         }
 
         internal static T Start<T>(T control) where T : Control
@@ -126,7 +134,7 @@ namespace Quest.Schema.Common.UI.Tests
 
             public override ILocalizerWithNameAndIcon<int> GetRawTypeLocalizer()
             {
-                return this;
+                return new Names<int>();
             }
 
             public override ILocalizerWithNameAndIcon<short> GetGroupInfoLocalizer()

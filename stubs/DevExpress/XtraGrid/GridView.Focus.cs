@@ -136,13 +136,18 @@ namespace DevExpress.XtraGrid.Views.Grid
         public ScrollStyleFlags ScrollStyle { get; set; }
 
         /// <summary>
-        /// The handle of the focused row; setting it focuses and selects that row, an unknown handle none.
+        /// The handle of the focused row; setting it focuses and selects that row (expanding its group), an unknown
+        /// handle none.
         /// </summary>
         public int FocusedRowHandle
         {
             get { return m_focusedRowHandle; }
             set
             {
+                if (value >= 0)
+                {
+                    SetGroupExpanded(GetParentRowHandle(value), true);
+                }
                 var index = DisplayIndexOf(value);
                 if (m_table != null && index >= 0 && m_table.ColumnCount > 0)
                 {

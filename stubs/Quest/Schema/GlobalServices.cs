@@ -8,7 +8,8 @@ namespace Quest.Schema.Common.Interfaces
     public enum ProviderPlatforms
     {
         None,
-        SqlServer
+        SqlServer,
+        Oracle
     }
 
     public interface IProviderPlatformHolder
