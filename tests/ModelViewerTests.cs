@@ -49,14 +49,12 @@ namespace Quest.Schema.Common.UI.Tests
         const int Table = 2, View = 3, Procedure = 4;
         static readonly string[] s_names = { "Orders", "Sales", "Report" };
         static readonly int[] s_types = { Table, View, Procedure };
-        static readonly string s_folder = Path.Combine(Path.GetTempPath(), "ModelViewerTests-" + Guid.NewGuid().ToString("N"));
 
         static ModelViewerTests()
         {
             TestHost.RegisterHostServices(Platform);
             GlobalServices.Register(Platform, new ViewerService());
             GlobalServices.Register(Platform, new ViewerUIService());
-            GlobalServices.Register(Platform, new OptionsService());
             GlobalServices.Register(Platform, new PanelsService());
             GlobalServices.Register(Platform, new TypeFilterService());
         }
@@ -113,9 +111,12 @@ namespace Quest.Schema.Common.UI.Tests
             public override GridViewController<SelectedObject> GetPairModelSelectedViewer() { throw new NotSupportedException(); }
         }
 
+        /// <summary>
+        /// Options in memory; layouts, profiles and templates in files under the folder
+        /// </summary>
         class OptionsService : SchemaViewerOptionsUIServiceDefault
         {
-            public OptionsService() : base(s_folder) { }
+            public OptionsService(string folder) : base(folder) { }
             public override INamedStreamExtractor GetFilterProfilePublicExtractor(ModelViewerType viewType) { return GetExtractor(@"Filters\Shared\", ".tvf"); }
             public override INamedStreamExtractor GetPublicPanelsExtractor(ModelViewerType viewType) { return GetExtractor(@"Panels\Shared\", ".tvplx"); }
         }
@@ -273,11 +274,13 @@ namespace Quest.Schema.Common.UI.Tests
             public ITreeView<string> GetDependenciesTreeView(ProviderPlatforms platform) { return new Tree(true); }
         }
 
+        readonly string m_folder = Path.Combine(Path.GetTempPath(), "ModelViewerTests-" + Guid.NewGuid().ToString("N"));
         readonly Form m_form = new Form { Size = new Size(1000, 700) };
         readonly ModelViewer m_viewer = new ModelViewer { ModelViewerType = ModelViewerType.Single, Dock = DockStyle.Fill };
 
         public ModelViewerTests()
         {
+            GlobalServices.Register(Platform, new OptionsService(m_folder));
             m_form.Controls.Add(m_viewer);
             m_form.Show();
             SchemaBaseControl.Activate(Platform, m_viewer);
@@ -287,6 +290,10 @@ namespace Quest.Schema.Common.UI.Tests
         public void Dispose()
         {
             m_form.Dispose();
+            if (Directory.Exists(m_folder))
+            {
+                Directory.Delete(m_folder, true);
+            }
         }
 
         List<string> PlainNames()
@@ -359,6 +366,34 @@ namespace Quest.Schema.Common.UI.Tests
             Assert.True(m_viewer.IsPlainViewerActive);
             Assert.Equal(new[] { "Orders", "Report" }, m_viewer.GetSelectedObjects().Select(o => o.Levels.LastLevel.Name));
             Assert.Equal(new[] { true, false, true }, m_viewer.GetPlainObjects().Cast<ObjRecord>().Select(r => r.Checked));
+        }
+
+        [Fact]
+        public void DisablingTheViewTypeChangeGoesBackToThePlainView()
+        {
+            ChooseView(ViewTypes.TreeView);
+
+            m_viewer.EnableChangeViewType = false;
+
+            Assert.True(m_viewer.IsPlainViewerActive);
+        }
+
+        [Fact]
+        public void AClosedPanelStaysClosedInTheNextViewer()
+        {
+            m_viewer.GetPanel(CommonPanels.Infos.SingleModel.Script).Panel.Close();
+
+            using (var form = new Form())
+            {
+                var next = new ModelViewer { ModelViewerType = ModelViewerType.Single, Dock = DockStyle.Fill };
+                form.Controls.Add(next);
+                form.Show();
+                SchemaBaseControl.Activate(Platform, next);
+
+                Assert.True(next.GetPanel(CommonPanels.Infos.SingleModel.Script).IsPanelClosed);
+                Assert.False(next.GetPanel(CommonPanels.Infos.SingleModel.Dependencies).IsPanelClosed);
+                next.GetPanel(CommonPanels.Infos.SingleModel.Script).ShowPanel();
+            }
         }
     }
 }

@@ -270,7 +270,7 @@ namespace Quest.Common.Forms.Controls.Docking
             {
                 writer.Write(holder.Info.Guid.ToString());
                 writer.Write(holder.Info.Version);
-                writer.Write(holder.Visible);
+                writer.Write(holder.Panel.Visibility != DockVisibility.Hidden);
                 writer.Write((int)holder.Panel.Dock);
                 writer.Write(holder.Panel.DockedExtent);
             }
