@@ -105,12 +105,50 @@ namespace Quest.Schema.Common.UI.Example
 
         public override ILocalizerWithNameAndIcon<uint> GetDependTypeLocalizer()
         {
-            return new ExampleNames<uint>(type => type == 1 ? "Uses" : type == 2 ? "Used by" : "Dependence " + type);
+            return new DependenceLocalizer();
         }
 
         public override ILocalizerWithNameAndIcon<uint> GetDependModifierLocalizer()
         {
-            return new ExampleNames<uint>(type => type == 1 ? "Uses" : type == 2 ? "Used by" : "Dependence " + type);
+            return new DependenceLocalizer();
+        }
+
+        /// <summary>
+        /// The two kinds of dependence, a use (1, a blue icon) and a use by another object (2, a green one)
+        /// </summary>
+        class DependenceLocalizer : ILocalizerWithNameAndIcon<uint>
+        {
+            int m_offset;
+
+            public bool CloneSupported
+            {
+                get { return true; }
+            }
+
+            public ILocalizerWithNameAndIcon<uint> Clone()
+            {
+                return new DependenceLocalizer();
+            }
+
+            public NameAndIconPair Localize(uint type)
+            {
+                return new NameAndIconPair(type == 1 ? "Uses" : "Used by", m_offset + (type == 1 ? 0 : 1));
+            }
+
+            public void FillAppend(ImageList list)
+            {
+                m_offset = list.Images.Count;
+                foreach (var color in new[] { Color.SteelBlue, Color.SeaGreen })
+                {
+                    var icon = new Bitmap(16, 16);
+                    using (var graphics = Graphics.FromImage(icon))
+                    using (var brush = new SolidBrush(color))
+                    {
+                        graphics.FillEllipse(brush, 3, 3, 10, 10);
+                    }
+                    list.Images.Add(icon);
+                }
+            }
         }
 
         public override ActiproSoftware.SyntaxEditor.SyntaxLanguage SyntaxEditorLanguage
