@@ -449,6 +449,9 @@ namespace Quest.Schema.Common.UI.Example
         /// </summary>
         class DependenciesTreeView : ITreeView<string, ModelTreeViewNodeContent, ModelTreeViewNodeOverviewContent>
         {
+            /// <summary>
+            /// An object's node; a node of levels that are no object (a schema, a folder) has nothing under it
+            /// </summary>
             sealed class Node : TreeViewNode<string>
             {
                 public Node(ExampleObject obj, uint dependence)
@@ -456,6 +459,11 @@ namespace Quest.Schema.Common.UI.Example
                 {
                     Object = obj;
                     Dependence = dependence;
+                }
+
+                public Node(SearchLevels<string> levels)
+                    : base(levels, false, false)
+                {
                 }
 
                 public readonly ExampleObject Object;
@@ -478,7 +486,8 @@ namespace Quest.Schema.Common.UI.Example
 
             public TreeViewNode<string> GetNode(SearchLevels<string> levels)
             {
-                return new Node(Find(levels), 0);
+                var obj = Find(levels);
+                return obj == null ? new Node(levels) : new Node(obj, 0);
             }
 
             public TreeViewNode<string> GetNode(byte level)
@@ -496,6 +505,10 @@ namespace Quest.Schema.Common.UI.Example
             public IEnumerable<TreeViewNode<string>> GetItems(TreeViewNode<string> node, bool all)
             {
                 var own = (Node)node;
+                if (own.Object == null)
+                {
+                    return new List<TreeViewNode<string>>();
+                }
                 var items = own.Object.DependsOn.Select(d => new Node(d, 1u)).ToList();
                 if (own.Dependence == 0)
                 {
@@ -507,6 +520,10 @@ namespace Quest.Schema.Common.UI.Example
             public ModelTreeViewNodeContent GetContent(TreeViewNode<string> node, TreeViewNode<string> parent)
             {
                 var own = (Node)node;
+                if (own.Object == null)
+                {
+                    return new ModelTreeViewNodeContent(node.Levels.LastLevel.Name, node.Levels.LastLevelTypeIndex, false);
+                }
                 return new ModelTreeViewNodeContent(own.Object.FullName, own.Object.Type, true)
                 {
                     DependenceType = own.Dependence == 0 ? null : new DependenceType(own.Dependence)
