@@ -379,6 +379,21 @@ namespace Quest.Schema.Common.UI.Tests
         }
 
         [Fact]
+        public void TheCKeyLeavesTheClosedPropertiesPanelClosedAndEnterShowsIt()
+        {
+            var properties = m_viewer.Properties.PanelHolder;
+            properties.Panel.Close();
+            var table = TestHost.All((Control)m_viewer.PlainViewer).OfType<DataGridView>().First();
+            var keyUp = typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            keyUp.Invoke(table, new object[] { new KeyEventArgs(Keys.C) });
+            Assert.True(properties.IsPanelClosed);
+
+            keyUp.Invoke(table, new object[] { new KeyEventArgs(Keys.Enter) });
+            Assert.False(properties.IsPanelClosed);
+        }
+
+        [Fact]
         public void AClosedPanelStaysClosedInTheNextViewer()
         {
             m_viewer.GetPanel(CommonPanels.Infos.SingleModel.Script).Panel.Close();
