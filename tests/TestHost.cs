@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
+using Quest.Common.Forms.Controls.Docking;
 using Quest.Common.Forms.Localization;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.Compare;
@@ -25,8 +26,16 @@ namespace Quest.Schema.Common.UI.Tests
 
         static TestHost()
         {
-            GlobalServices.Register(Platform, new HostSchemaService());
-            GlobalServices.Register(Platform, new HostUIService());
+            RegisterHostServices(Platform);
+        }
+
+        /// <summary>
+        /// Registers the host's schema and user-interface services for the platform
+        /// </summary>
+        internal static void RegisterHostServices(ProviderPlatforms platform)
+        {
+            GlobalServices.Register(platform, new HostSchemaService());
+            GlobalServices.Register(platform, new HostUIService());
         }
 
         internal static T Start<T>(T control) where T : Control
@@ -59,6 +68,46 @@ namespace Quest.Schema.Common.UI.Tests
             {
                 return new Texts();
             }
+
+            public override uint DependTypeAllValues
+            {
+                get { return 0xFFu; }
+            }
+
+            public override ILocalizer<byte, string> TreeLevelsDescriptionLocalizer
+            {
+                get { return new Names<byte>(); }
+            }
+        }
+
+        /// <summary>
+        /// Names values by their text, without icons
+        /// </summary>
+        internal class Names<T> : Localizer<T, string>, ILocalizerWithNameAndIcon<T>
+        {
+            public bool CloneSupported
+            {
+                get { return true; }
+            }
+
+            public ILocalizerWithNameAndIcon<T> Clone()
+            {
+                return this;
+            }
+
+            public override string Localize(T value)
+            {
+                return value.ToString();
+            }
+
+            NameAndIconPair ILocalizer<T, NameAndIconPair>.Localize(T value)
+            {
+                return new NameAndIconPair(value.ToString(), -1);
+            }
+
+            public void FillAppend(ImageList list)
+            {
+            }
         }
 
         /// <summary>
@@ -81,6 +130,41 @@ namespace Quest.Schema.Common.UI.Tests
             public override ILocalizerWithNameAndIcon<CompareStatuses> GetCompareStatusLocalizer()
             {
                 return this;
+            }
+
+            public override ILocalizerWithNameAndIcon<int> GetRawTypeLocalizer()
+            {
+                return new Names<int>();
+            }
+
+            public override ILocalizerWithNameAndIcon<short> GetGroupInfoLocalizer()
+            {
+                return new Names<short>();
+            }
+
+            public override ILocalizerWithNameAndIcon<byte> GetTreeLevelsLocalizer()
+            {
+                return new Names<byte>();
+            }
+
+            public override ILocalizerWithNameAndIcon<uint> GetDependTypeLocalizer()
+            {
+                return new Names<uint>();
+            }
+
+            public override ILocalizerWithNameAndIcon<uint> GetDependModifierLocalizer()
+            {
+                return new Names<uint>();
+            }
+
+            public override ActiproSoftware.SyntaxEditor.SyntaxLanguage SyntaxEditorLanguage
+            {
+                get { return Quest.Schema.Common.UI.TextViewer.Languages.LanguageCollection.SQL_SqlServer; }
+            }
+
+            public override ILocalizer<PanelInfo, string> GetPanelInfoLocalizer()
+            {
+                return new Names<PanelInfo>();
             }
 
             public override PropertyDescControllerSet PropertiesControllerSet

@@ -77,6 +77,8 @@ namespace DevExpress.XtraBars
             Bars = new BarCollection(this);
             DockControls = new ItemCollection<BarDockControl>();
             Items = new ItemCollection<BarItem>();
+            Categories = new ItemCollection<BarManagerCategory>();
+            RepositoryItems = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
         }
 
         public ItemCollection<Bar> Bars { get; private set; }
@@ -87,6 +89,25 @@ namespace DevExpress.XtraBars
         public ItemCollection<BarDockControl> DockControls { get; private set; }
 
         public ItemCollection<BarItem> Items { get; private set; }
+
+        public ItemCollection<BarManagerCategory> Categories { get; private set; }
+
+        public DevExpress.XtraBars.Docking.DockManager DockManager { get; set; }
+
+        public ImageList LargeImages { get; set; }
+
+        public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; private set; }
+
+        /// <summary>
+        /// Kept only: the bars are tool strips that lay themselves out.
+        /// </summary>
+        public void BeginUpdate()
+        {
+        }
+
+        public void EndUpdate()
+        {
+        }
 
         public Control Form { get; set; }
 
@@ -134,6 +155,10 @@ namespace DevExpress.XtraBars
         public void EndInit()
         {
             IsLoading = false;
+            foreach (var item in Items)
+            {
+                item.Manager = this;
+            }
             for (var i = 0; i < DockControls.Count && i < s_docks.Length; i++)
             {
                 DockControls[i].Size = Size.Empty;
@@ -149,6 +174,12 @@ namespace DevExpress.XtraBars
                     continue;
                 }
                 var strip = new ToolStrip { ImageList = Images, GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Fill, Text = bar.Text };
+                if (bar.OptionsBar.MultiLine)
+                {
+                    // The items wrap to more rows; the dock control takes the rows' height at its width.
+                    strip.LayoutStyle = ToolStripLayoutStyle.Flow;
+                    dockControl.Resize += (sender, e) => bar.FitDockControl();
+                }
                 foreach (var link in bar.LinksPersistInfo)
                 {
                     bar.ItemLinks.Add(link.Link);
@@ -246,16 +277,39 @@ namespace DevExpress.XtraBars
 
         public BarItemLink Add(BarItem item, bool beginGroup)
         {
-            var link = new BarItemLink(item, beginGroup);
+            var link = CreateLink(item, beginGroup);
             Add(link);
             return link;
         }
 
         public BarItemLink Insert(int index, BarItem item)
         {
-            var link = new BarItemLink(item, false);
+            var link = CreateLink(item, false);
             Insert(index, link);
             return link;
+        }
+
+        static BarItemLink CreateLink(BarItem item, bool beginGroup)
+        {
+            var checkItem = item as BarCheckItem;
+            return checkItem != null ? new BarCheckItemLink(checkItem, beginGroup) : new BarItemLink(item, beginGroup);
+        }
+
+        /// <summary>
+        /// Fills the menu with the links' items as they are now, separators before the groups.
+        /// </summary>
+        internal void FillMenu(ToolStripItemCollection menu)
+        {
+            menu.Clear();
+            foreach (var link in this)
+            {
+                var item = link.Item.CreateMenuItem();
+                if (link.BeginGroup && menu.Count > 0 && item.Available)
+                {
+                    menu.Add(new ToolStripSeparator());
+                }
+                menu.Add(item);
+            }
         }
 
         internal void Refresh()
@@ -350,11 +404,30 @@ namespace DevExpress.XtraBars
                     m_strip.Items.Add(dropDown);
                 }
             }
+            FitDockControl();
+        }
+
+        /// <summary>
+        /// A top or bottom dock control takes the height of the bar's rows at its width.
+        /// </summary>
+        internal void FitDockControl()
+        {
+            var dockControl = m_strip == null ? null : m_strip.Parent;
+            if (dockControl != null && (dockControl.Dock == System.Windows.Forms.DockStyle.Top || dockControl.Dock == System.Windows.Forms.DockStyle.Bottom))
+            {
+                var height = m_strip.GetPreferredSize(new Size(Math.Max(dockControl.Width, 1), 0)).Height;
+                if (dockControl.Height != height)
+                {
+                    dockControl.Height = height;
+                }
+            }
         }
 
         public string BarName { get; set; }
 
         public int DockCol { get; set; }
+
+        public BarCanDockStyle CanDockStyle { get; set; }
 
         public int DockRow { get; set; }
 
@@ -374,6 +447,8 @@ namespace DevExpress.XtraBars
         public bool DrawDragBorder { get; set; }
 
         public bool UseWholeRow { get; set; }
+
+        public bool MultiLine { get; set; }
 
         public bool DisableClose { get; set; }
 
@@ -428,7 +503,7 @@ namespace DevExpress.XtraBars
         bool m_enabled = true;
         string m_hint;
         SuperToolTip m_superTip;
-        BarItemVisibility m_visibility;
+        BarItemVisibility m_visibility = BarItemVisibility.Always;
 
         public event ItemClickEventHandler ItemClick;
 
@@ -479,6 +554,17 @@ namespace DevExpress.XtraBars
 
         public bool CloseSubMenuOnClick { get; set; }
 
+        public BarItemPaintStyle PaintStyle { get; set; }
+
+        /// <summary>
+        /// The manager of the item, set when the manager's initialization ends or by the item's constructor.
+        /// </summary>
+        public BarManager Manager { get; set; }
+
+        public Image Glyph { get; set; }
+
+        public int LargeImageIndex { get; set; }
+
         /// <summary>
         /// The tool tip text; a super tip, when set, is shown instead
         /// </summary>
@@ -511,18 +597,23 @@ namespace DevExpress.XtraBars
             set
             {
                 m_visibility = value;
-                if (Button != null)
+                if (BarLink != null)
                 {
-                    Button.Visible = value != BarItemVisibility.Never;
+                    BarLink.Available = IsVisible;
                 }
             }
         }
 
+        internal bool IsVisible
+        {
+            get { return m_visibility != BarItemVisibility.Never && m_visibility != BarItemVisibility.OnlyInCustomizing; }
+        }
+
         void UpdateToolTip()
         {
-            if (Button != null)
+            if (BarLink != null)
             {
-                Button.ToolTipText = m_superTip != null ? m_superTip.ToString() : m_hint;
+                BarLink.ToolTipText = m_superTip != null ? m_superTip.ToString() : m_hint;
             }
         }
 
@@ -539,11 +630,30 @@ namespace DevExpress.XtraBars
         /// </summary>
         protected ToolStripButton Button { get; private set; }
 
+        /// <summary>
+        /// The tool strip item that shows the item on its bar (a button, a drop-down, an editor).
+        /// </summary>
+        protected ToolStripItem BarLink { get; private set; }
+
         internal ToolStripItem CreateLink()
         {
-            Button = new ToolStripButton(m_caption) { ImageIndex = m_imageIndex, Name = Name, Enabled = m_enabled, Visible = m_visibility != BarItemVisibility.Never };
-            Button.Click += (sender, e) => OnClick();
+            BarLink = CreateBarLink();
+            BarLink.Available = IsVisible;
             UpdateToolTip();
+            return BarLink;
+        }
+
+        /// <summary>
+        /// A button that raises ItemClick.
+        /// </summary>
+        protected virtual ToolStripItem CreateBarLink()
+        {
+            Button = new ToolStripButton(m_caption) { ImageIndex = m_imageIndex, Name = Name, Enabled = m_enabled };
+            if (Glyph != null)
+            {
+                Button.Image = Glyph;
+            }
+            Button.Click += (sender, e) => OnClick();
             UpdateButton();
             return Button;
         }
@@ -551,9 +661,13 @@ namespace DevExpress.XtraBars
         /// <summary>
         /// A menu item that shows the item in a popup menu.
         /// </summary>
-        internal ToolStripItem CreateMenuItem()
+        internal virtual ToolStripItem CreateMenuItem()
         {
-            var item = new ToolStripMenuItem(m_caption) { ImageIndex = m_imageIndex, Name = Name, Enabled = m_enabled };
+            var item = new ToolStripMenuItem(m_caption) { ImageIndex = m_imageIndex, Name = Name, Enabled = m_enabled, Available = IsVisible };
+            if (Glyph != null)
+            {
+                item.Image = Glyph;
+            }
             item.Click += (sender, e) => PerformClick();
             return item;
         }
@@ -600,8 +714,6 @@ namespace DevExpress.XtraBars
 
         public BarButtonStyle ButtonStyle { get; set; }
 
-        public BarItemPaintStyle PaintStyle { get; set; }
-
         /// <summary>
         /// Whether a check button is pressed; a click toggles it.
         /// </summary>
@@ -624,6 +736,13 @@ namespace DevExpress.XtraBars
             }
         }
 
+        internal override ToolStripItem CreateMenuItem()
+        {
+            var item = (ToolStripMenuItem)base.CreateMenuItem();
+            item.Checked = m_down && ButtonStyle == BarButtonStyle.Check;
+            return item;
+        }
+
         protected override void OnClick()
         {
             if (ButtonStyle == BarButtonStyle.Check)
@@ -631,59 +750,6 @@ namespace DevExpress.XtraBars
                 Down = !m_down;
             }
             base.OnClick();
-        }
-    }
-
-    /// <summary>
-    /// A button that a click checks and unchecks
-    /// </summary>
-    public class BarCheckItem : BarItem
-    {
-        bool m_checked;
-
-        public bool Checked
-        {
-            get { return m_checked; }
-            set
-            {
-                m_checked = value;
-                UpdateButton();
-            }
-        }
-
-        protected override void UpdateButton()
-        {
-            if (Button != null)
-            {
-                Button.Checked = m_checked;
-            }
-        }
-
-        protected override void OnClick()
-        {
-            Checked = !m_checked;
-            base.OnClick();
-        }
-    }
-
-    /// <summary>
-    /// A submenu: the holder of the links of its items
-    /// </summary>
-    public class BarSubItem : BarItem, BarLinksHolder
-    {
-        public BarSubItem()
-        {
-            ItemLinks = new BarItemLinkCollection(() => { });
-        }
-
-        public BarItemLinkCollection ItemLinks { get; private set; }
-
-        public void BeginUpdate()
-        {
-        }
-
-        public void EndUpdate()
-        {
         }
     }
 }

@@ -16,12 +16,21 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public class ImageComboBoxEdit : ComboBox
     {
-        readonly RepositoryItemImageComboBox m_properties = new RepositoryItemImageComboBox();
+        readonly RepositoryItemImageComboBox m_properties;
         object m_editValue;
         readonly System.Collections.Generic.List<Button> m_shown = new System.Collections.Generic.List<Button>();
 
         public ImageComboBoxEdit()
+            : this(new RepositoryItemImageComboBox())
         {
+        }
+
+        /// <summary>
+        /// An editor over the settings of a bar's editor item.
+        /// </summary>
+        internal ImageComboBoxEdit(RepositoryItemImageComboBox properties)
+        {
+            m_properties = properties;
             DropDownStyle = ComboBoxStyle.DropDownList;
             DrawMode = DrawMode.OwnerDrawFixed;
         }
@@ -108,6 +117,24 @@ namespace DevExpress.XtraEditors
             ShowButtons();
         }
 
+        /// <summary>
+        /// The buttons go with the editor to its new parent.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            foreach (var shown in m_shown)
+            {
+                if (shown.Parent != null)
+                {
+                    shown.Parent.Controls.Remove(shown);
+                }
+                Width += shown.Width;
+            }
+            m_shown.Clear();
+            ShowButtons();
+        }
+
         protected override void OnLayout(LayoutEventArgs levent)
         {
             ShowButtons();
@@ -118,7 +145,7 @@ namespace DevExpress.XtraEditors
         /// Puts a small button for each visible button but the drop-down ones right of the editor, in its parent,
         /// narrowing the editor by their width
         /// </summary>
-        void ShowButtons()
+        internal void ShowButtons()
         {
             var buttons = m_properties.Buttons.Where(b => b.Visible && b.Kind != ButtonPredefines.Combo && b.Kind != ButtonPredefines.DropDown).ToList();
             if (Parent == null || buttons.Count == m_shown.Count)

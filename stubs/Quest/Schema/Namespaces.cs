@@ -27,3 +27,45 @@ namespace Quest.Schema.Common.Interfaces.SyncObjects
     {
     }
 }
+
+namespace Quest.Schema.Common.Interfaces.TraceabilityTree.Model
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Activation.Change.ObjectProperties
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Model.Single.Script
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Options
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Dependencies
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Tree.Search.Nodes
+{
+    static class NamespaceMarker
+    {
+    }
+}

@@ -33,3 +33,31 @@ namespace Quest.Common.Forms.Base
     {
     }
 }
+
+namespace Quest.Common.Forms.ComponentModel
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Common.Forms.Data.Grid
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Common.Forms.Forms.Splash
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Common.Forms.Helpers
+{
+    static class NamespaceMarker
+    {
+    }
+}

@@ -50,6 +50,23 @@ namespace Quest.Schema.Common.Interfaces.Viewer
         /// </summary>
         IEnumerable<TreeViewNode<TIndex>> GetItems(TreeViewNode<TIndex> node, bool all);
     }
+
+    /// <summary>
+    /// A tree view that gives what the properties panel shows of a node.
+    /// </summary>
+    public interface IViewWithNodeOverviewContent<TIndex, TOverviewContent> : ITreeView<TIndex>
+    {
+        TOverviewContent GetOverviewContent(TreeViewNode<TIndex> node);
+    }
+
+    /// <summary>
+    /// A tree view that gives its nodes' contents and overview contents.
+    /// </summary>
+    public interface ITreeView<TIndex, TContent, TOverviewContent> : IViewWithNodeContent<TIndex, TContent>,
+        IViewWithNodeOverviewContent<TIndex, TOverviewContent>
+        where TContent : ViewNodeContent
+    {
+    }
 }
 
 namespace Quest.Schema.Common.Interfaces.Viewer.Validators
@@ -87,6 +104,44 @@ namespace Quest.Schema.Common.Interfaces.Model
         }
 
         public uint Flags { get; private set; }
+
+        /// <summary>
+        /// The property the dependence goes through (for a dependence by a property), else 0.
+        /// </summary>
+        public int PropertyIndex { get; set; }
+
+        /// <summary>
+        /// The flags set, of those in <paramref name="allValues"/>, lowest first.
+        /// </summary>
+        public uint[] FlagsToArray(uint allValues)
+        {
+            var result = new List<uint>();
+            for (var bit = 0; bit < 32; bit++)
+            {
+                var flag = 1u << bit;
+                if ((allValues & flag) != 0 && (Flags & flag) != 0)
+                {
+                    result.Add(flag);
+                }
+            }
+            return result.ToArray();
+        }
+    }
+
+    /// <summary>
+    /// What the properties panel shows of an object: its properties and its type.
+    /// </summary>
+    public class ModelTreeViewNodeOverviewContent
+    {
+        public ModelTreeViewNodeOverviewContent(IEnumerable<Viewer.PropertyViewRecord> properties, Types.TypeInfo typeInfo)
+        {
+            Properties = properties;
+            TypeInfo = typeInfo;
+        }
+
+        public IEnumerable<Viewer.PropertyViewRecord> Properties { get; private set; }
+
+        public Types.TypeInfo TypeInfo { get; private set; }
     }
 }
 
@@ -120,5 +175,26 @@ namespace Quest.Schema.Common.Interfaces.Model.Pair
         }
 
         public CompareStatuses Status { get; private set; }
+    }
+}
+
+namespace Quest.Schema.Common.Interfaces.Model.Pair
+{
+    using Quest.Schema.Common.Interfaces.Viewer;
+
+    /// <summary>
+    /// What the properties panel shows of an object of a pair: its properties in both and its type.
+    /// </summary>
+    public class PairModelTreeViewNodeOverviewContent
+    {
+        public PairModelTreeViewNodeOverviewContent(List<SinglePairPropertyViewRecord> properties, Types.TypeInfo typeInfo)
+        {
+            Properties = properties;
+            TypeInfo = typeInfo;
+        }
+
+        public List<SinglePairPropertyViewRecord> Properties { get; private set; }
+
+        public Types.TypeInfo TypeInfo { get; private set; }
     }
 }
