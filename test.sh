@@ -13,4 +13,7 @@ summary=$(grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]
 [ -n "$summary" ] || { echo "0 passed, 1 failed"; exit 1; }
 read -r total errors failed skipped <<< "$(echo "$summary" | tr -dc '0-9 ' | tr -s ' ')"
 echo "$((total - failed - skipped)) passed, $((failed + errors)) failed, ${skipped:-0} skipped"
-exit "$status"
+# The summary decides: Mono's WinForms may crash in a control's finalizer at shutdown, after the summary
+# (XplatUIX11.DestroyOffscreenDrawable), which makes the runner's exit status non-zero with every test passed.
+[ "$status" -eq 0 ] || echo "runner exit status $status after the summary"
+[ "$((failed + errors))" -eq 0 ]
