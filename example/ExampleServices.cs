@@ -88,6 +88,16 @@ namespace Quest.Schema.Common.UI.Example
             return new CompareStatusLocalizer();
         }
 
+        public override ILocalizerWithNameAndIcon<CompareStatuses> GetOverviewCompareStatusLocalizer()
+        {
+            return new CompareStatusLocalizer();
+        }
+
+        public override ILocalizerWithNameAndIcon<Quest.Schema.Common.Interfaces.SyncObjects.SyncStatuses> GetSyncStatusLocalizer()
+        {
+            return new ExampleNames<Quest.Schema.Common.Interfaces.SyncObjects.SyncStatuses>(status => status.ToString());
+        }
+
         public override ILocalizerWithNameAndIcon<int> GetRawTypeLocalizer()
         {
             return new TypeLocalizer(Get<SchemaService>().Types);

@@ -132,6 +132,16 @@ namespace Quest.Schema.Common.UI.Tests
                 return this;
             }
 
+            public override ILocalizerWithNameAndIcon<CompareStatuses> GetOverviewCompareStatusLocalizer()
+            {
+                return this;
+            }
+
+            public override ILocalizerWithNameAndIcon<Quest.Schema.Common.Interfaces.SyncObjects.SyncStatuses> GetSyncStatusLocalizer()
+            {
+                return new Names<Quest.Schema.Common.Interfaces.SyncObjects.SyncStatuses>();
+            }
+
             public override ILocalizerWithNameAndIcon<int> GetRawTypeLocalizer()
             {
                 return new Names<int>();

@@ -28,7 +28,7 @@ namespace Quest.Schema.Common.UI.ModelViewers
                     dictionary.Remove(key);
         }
 
-        public static Dictionary<CompareStatuses, Dictionary<int, int>> GetStatusGroupedOverview(IEnumerable<IPairOverviewItem> items)
+        public static Dictionary<CompareStatuses, Dictionary<int, int>> GetStatusGroupedOverview(this IEnumerable<IPairOverviewItem> items)
         {
             if (ReferenceEquals(items, null))
                 throw new ArgumentNullException("items");
@@ -57,7 +57,7 @@ namespace Quest.Schema.Common.UI.ModelViewers
             return result;
         }
 
-        public static Dictionary<int, Dictionary<CompareStatuses, int>> GetTypeGroupedOverview(IEnumerable<IPairOverviewItem> items)
+        public static Dictionary<int, Dictionary<CompareStatuses, int>> GetTypeGroupedOverview(this IEnumerable<IPairOverviewItem> items)
         {
             if (ReferenceEquals(items, null))
                 throw new ArgumentNullException("items");

@@ -28,6 +28,16 @@ namespace Quest.Schema.Common.UI.Interfaces.DependencyInjection
         public abstract ILocalizerWithNameAndIcon<CompareStatuses> GetCompareStatusLocalizer();
 
         /// <summary>
+        /// Returns a localizer of compare statuses to the names and icons an overview counts objects under
+        /// </summary>
+        public abstract ILocalizerWithNameAndIcon<CompareStatuses> GetOverviewCompareStatusLocalizer();
+
+        /// <summary>
+        /// Returns a localizer of synchronization statuses to their names and icons
+        /// </summary>
+        public abstract ILocalizerWithNameAndIcon<Quest.Schema.Common.Interfaces.SyncObjects.SyncStatuses> GetSyncStatusLocalizer();
+
+        /// <summary>
         /// Returns a localizer of object type indexes to their raw (not localized) names and icons
         /// </summary>
         public abstract ILocalizerWithNameAndIcon<int> GetRawTypeLocalizer();

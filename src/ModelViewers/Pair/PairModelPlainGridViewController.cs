@@ -441,7 +441,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair
                 case PairModelPlainGridViewGroup.None:
                     var typeGrouppedOverview = new SortedList<int, int>();
 
-                    foreach (var record in data.Cast<Multi.MultiPairRecord>())
+                    foreach (var record in data.Cast<PlainViewRecord<TTreeNodeContent>>())
                     {
                         if(!typeGrouppedOverview.ContainsKey(record.StrongTypeIndex))
                         {

@@ -27,6 +27,11 @@ namespace DevExpress.Utils
         public int ImageIndex { get; set; }
     }
 
+    public class ToolTipSeparatorItem : ToolTipItem
+    {
+        public int MaxWidth { get; set; }
+    }
+
     public class ToolTipTitleItem : ToolTipItem
     {
     }
@@ -46,6 +51,16 @@ namespace DevExpress.Utils
             Add(item);
             return item;
         }
+
+        /// <summary>
+        /// Adds an empty line between items.
+        /// </summary>
+        public ToolTipSeparatorItem AddSeparator()
+        {
+            var item = new ToolTipSeparatorItem { Text = string.Empty };
+            Add(item);
+            return item;
+        }
     }
 
     /// <summary>
@@ -59,6 +74,8 @@ namespace DevExpress.Utils
         }
 
         public ToolTipItemCollection Items { get; private set; }
+
+        public int DistanceBetweenItems { get; set; }
 
         internal string Text
         {

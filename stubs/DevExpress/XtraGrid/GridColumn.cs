@@ -61,6 +61,8 @@ namespace DevExpress.XtraGrid.Columns
 
         public ColumnSortMode SortMode { get; set; }
 
+        public ColumnFilterMode FilterMode { get; set; }
+
         /// <summary>
         /// The column's place among those the view groups its rows by; -1 for none.
         /// </summary>
@@ -163,6 +165,10 @@ namespace DevExpress.XtraGrid.Columns
 
         public DefaultBoolean AllowGroup { get; set; }
 
+        public bool AllowIncrementalSearch { get; set; }
+
+        public DefaultBoolean AllowMerge { get; set; }
+
         public bool AllowMove { get; set; }
 
         public bool AllowShowHide { get; set; }
@@ -190,6 +196,8 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowAutoFilter { get; set; }
 
         public bool AllowFilter { get; set; }
+
+        public bool ImmediateUpdateAutoFilter { get; set; }
     }
 
     public class GridColumnSortInfo

@@ -12,6 +12,13 @@ namespace DevExpress.XtraGrid
     {
         Default,
         Value,
+        DisplayText,
+        Custom
+    }
+
+    public enum ColumnFilterMode
+    {
+        Value,
         DisplayText
     }
 

@@ -201,6 +201,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// </summary>
         public int GroupCount { get; set; }
 
+        /// <summary>
+        /// The text of a group row: {0} the column's caption, {1} the group's value, {2} the summaries, [#image] the value's icon.
+        /// </summary>
+        public string GroupFormat { get; set; } = "{0}: [#image]{1} {2}";
+
         public ItemCollection<GridSummaryItem> GroupSummary
         {
             get { return m_groupSummary; }
@@ -440,16 +445,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             var x = sign.Right + 6;
             var combo = column.ColumnEdit as RepositoryItemImageComboBox;
             var item = combo == null ? null : combo.Items.GetItem(group.Value);
-            if (item != null && combo.SmallImages != null && item.ImageIndex >= 0 && item.ImageIndex < combo.SmallImages.Images.Count)
+            if (GroupFormat.Contains("[#image]") && item != null && combo.SmallImages != null && item.ImageIndex >= 0 && item.ImageIndex < combo.SmallImages.Images.Count)
             {
                 e.Graphics.DrawImage(combo.SmallImages.Images[item.ImageIndex], x, bounds.Y + (bounds.Height - 16) / 2, 16, 16);
                 x += 18;
             }
-            var text = column.Caption + ": " + GetDisplayText(m_rows[group.FirstRow], column);
-            foreach (var summary in m_groupSummary.OfType<GridGroupSummaryItem>().Where(s => s.SummaryType == SummaryItemType.Count))
-            {
-                text += " " + string.Format(summary.DisplayFormat, group.Count);
-            }
+            var summaries = string.Join(" ", m_groupSummary.OfType<GridGroupSummaryItem>().Where(s => s.SummaryType == SummaryItemType.Count)
+                .Select(summary => string.Format(summary.DisplayFormat, group.Count)));
+            var text = string.Format(GroupFormat.Replace("[#image]", string.Empty), column.Caption, GetDisplayText(m_rows[group.FirstRow], column), summaries).TrimEnd();
             TextRenderer.DrawText(e.Graphics, text, m_table.Font, new Rectangle(x, bounds.Y, Math.Max(0, bounds.Right - x), bounds.Height), SystemColors.ControlText,
                 TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
             e.Handled = true;

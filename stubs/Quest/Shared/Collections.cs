@@ -30,3 +30,10 @@ namespace Quest.Shared.Extenders
     {
     }
 }
+
+namespace Quest.Shared.Collections.Comparison
+{
+    static class NamespaceMarker
+    {
+    }
+}

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using Quest.Schema.Common.Interfaces.Compare;
 using Quest.Schema.Common.Interfaces.Tree.Search;
 using Quest.Schema.Common.Interfaces.Viewer.Template;
+using Quest.Schema.Common.Interfaces.SyncObjects;
 
 namespace Quest.Schema.Common.Interfaces.Viewer
 {
@@ -174,7 +175,15 @@ namespace Quest.Schema.Common.Interfaces.Model.Pair
             Status = status;
         }
 
+        public PairModelTreeViewNodeContent(string nodeName, int typeIndex, bool canCheck, CompareStatuses status, SyncStatuses syncStatus)
+            : this(nodeName, typeIndex, canCheck, status)
+        {
+            SyncStatus = syncStatus;
+        }
+
         public CompareStatuses Status { get; private set; }
+
+        public SyncStatuses SyncStatus { get; private set; }
     }
 }
 

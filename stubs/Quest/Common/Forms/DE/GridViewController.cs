@@ -43,6 +43,7 @@ namespace Quest.Common.Forms.DE
     public abstract class GridViewController<T> : IGridViewController
     {
         List<T> m_values = new List<T>();
+        IToolTipSupportedControl m_caption;
 
         protected GridView View { get; private set; }
 
@@ -54,9 +55,18 @@ namespace Quest.Common.Forms.DE
             get { return m_values; }
         }
 
+        /// <summary>
+        /// The number of values.
+        /// </summary>
+        public virtual int Count
+        {
+            get { return m_values.Count; }
+        }
+
         public void Initialize(GridView view, ImageList images, IToolTipSupportedControl caption)
         {
             View = view;
+            m_caption = caption;
             InitializeView(view, images, view.GridControl.RepositoryItems);
         }
 
@@ -68,6 +78,7 @@ namespace Quest.Common.Forms.DE
         public void SetDataSource(IEnumerable dataSource)
         {
             View.GridControl.DataSource = GetDataSource(dataSource.Cast<T>());
+            SetOverview();
         }
 
         /// <summary>
@@ -84,13 +95,51 @@ namespace Quest.Common.Forms.DE
         /// </summary>
         public void AppendDataSource(IEnumerable dataSource, out IEnumerable newItems)
         {
+            View.GridControl.DataSource = GetAppendDataSource(dataSource.Cast<T>(), out newItems);
+            SetOverview();
+        }
+
+        /// <summary>
+        /// The grid's data source with the rows of the part after those the view shows, which stay as they are;
+        /// appendData are the added rows.
+        /// </summary>
+        protected virtual object GetAppendDataSource(IEnumerable<T> part, out IEnumerable appendData)
+        {
             var rows = (View.GridControl.DataSource as IEnumerable ?? Enumerable.Empty<object>()).Cast<object>().ToList();
             var values = m_values;
-            var added = ((IEnumerable)GetDataSource(dataSource.Cast<T>())).Cast<object>().ToList();
+            var added = ((IEnumerable)GetDataSource(part)).Cast<object>().ToList();
             m_values = values.Concat(m_values).ToList();
             rows.AddRange(added);
-            View.GridControl.DataSource = rows;
-            newItems = added;
+            appendData = added;
+            return rows;
+        }
+
+        /// <summary>
+        /// Puts the overview of the values on the caption: its hint and super tip.
+        /// </summary>
+        protected void SetOverview()
+        {
+            if (m_caption != null)
+            {
+                m_caption.Hint = GetOverviewHint(Values);
+                m_caption.SuperTip = GetOverviewSuperTip(Values);
+            }
+        }
+
+        /// <summary>
+        /// The caption's hint telling what the data holds; none here.
+        /// </summary>
+        protected virtual string GetOverviewHint(IEnumerable data)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The caption's super tip telling what the data holds; none here.
+        /// </summary>
+        protected virtual SuperToolTip GetOverviewSuperTip(IEnumerable data)
+        {
+            return null;
         }
 
         public virtual void Clear()

@@ -5,8 +5,13 @@ using Quest.Shared.Localization;
 
 namespace Quest.Common.Forms.Localization
 {
-    public struct NameAndIconPair
+    public struct NameAndIconPair : System.IComparable<NameAndIconPair>
     {
+        /// <summary>
+        /// No name and no icon.
+        /// </summary>
+        public static readonly NameAndIconPair Empty = new NameAndIconPair(string.Empty, -1);
+
         public NameAndIconPair(string name, int icoIndex)
             : this()
         {
@@ -20,6 +25,15 @@ namespace Quest.Common.Forms.Localization
         /// The index of the icon in the image list the localizer last appended its icons to.
         /// </summary>
         public int IcoIndex { get; private set; }
+
+        /// <summary>
+        /// Orders by the name, then by the icon.
+        /// </summary>
+        public int CompareTo(NameAndIconPair other)
+        {
+            int result = string.CompareOrdinal(Name, other.Name);
+            return result != 0 ? result : IcoIndex.CompareTo(other.IcoIndex);
+        }
     }
 
     public interface IImageFiller

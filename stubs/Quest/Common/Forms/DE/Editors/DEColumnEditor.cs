@@ -29,6 +29,8 @@ namespace Quest.Common.Forms.DE.Editors
         LocalizeString = 1024,
         BaseInfoWithImages = 2048,
         All_Image = 4096,
+        CloseUpEditBox = 8192,
+        SetImagesToItems = 16384,
         /// <summary>
         /// Only the value's own icon, centred.
         /// </summary>
