@@ -99,7 +99,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Single.Panels {
 						this.dependenceViewer.ChangeOrientation,
 
 						new CheckGroupItem<Orientation>()
-						{ Value = Orientation.Vertical, Name = Resources.OrientationDependencies_HorizontalCaption, Icon = Resources.OrientationDependencies_Vertical.ToBitmap()},
+						{ Value = Orientation.Vertical, Name = Resources.OrientationDependencies_VerticalCaption, Icon = Resources.OrientationDependencies_Vertical.ToBitmap()},
 						new CheckGroupItem<Orientation>()
 						{ Value = Orientation.Horizontal, Name = Resources.OrientationDependencies_HorizontalCaption, Icon = Resources.OrientationDependencies_Horizontal.ToBitmap()}
 					)
