@@ -7,6 +7,7 @@ using Quest.Common.Forms.Localization;
 using Quest.Common.Forms.Settings;
 using Quest.Shared.Settings;
 using Quest.Schema.Common.Interfaces;
+using Quest.Schema.Common.Interfaces.Compare;
 using Quest.Schema.Common.UI.Filters;
 using Quest.Schema.Common.UI.Interfaces.DependencyInjection;
 using Quest.Schema.Common.UI.Interfaces.Filters;
@@ -162,13 +163,22 @@ namespace Quest.Schema.Common.UI.Example
 
         public override ILocalizerWithNameAndIcon<object> GetFilterLocalizer(FilterInfo info)
         {
-            return info is FiltersPage.ObjectTypeFilter ? (ILocalizerWithNameAndIcon<object>)new TypeNames(Get<SchemaUIService>().GetTypeLocalizer()) : new SchemaNames();
+            if (info == CommonFilters.CompareStatus)
+            {
+                return new StatusNames(Get<SchemaUIService>().GetCompareStatusLocalizer());
+            }
+            return info is FiltersPage.ObjectTypeFilter || info == CommonFilters.PairModelTypes
+                ? (ILocalizerWithNameAndIcon<object>)new TypeNames(Get<SchemaUIService>().GetTypeLocalizer()) : new SchemaNames();
         }
 
         public override IList<object> GetFilterValues(FilterInfo info, FilterValuesContext context)
         {
             var objects = context == null ? new List<ExampleObject>() : ((FiltersPage.ModelContext)context).Objects;
-            return info is FiltersPage.ObjectTypeFilter
+            if (info == CommonFilters.CompareStatus)
+            {
+                return new object[] { CompareStatuses.Common, CompareStatuses.Modified, CompareStatuses.LeftLonely, CompareStatuses.RightLonely }.ToList();
+            }
+            return info is FiltersPage.ObjectTypeFilter || info == CommonFilters.PairModelTypes
                 ? objects.Select(o => o.Type).Distinct().OrderBy(t => t).Cast<object>().ToList()
                 : objects.Select(o => o.Schema).Distinct().Cast<object>().ToList();
         }
@@ -192,7 +202,8 @@ namespace Quest.Schema.Common.UI.Example
 
             public NameAndIconPair Localize(FilterInfo info)
             {
-                return new NameAndIconPair(info is FiltersPage.ObjectTypeFilter ? "Object type" : "Schema", -1);
+                return new NameAndIconPair(info is FiltersPage.ObjectTypeFilter || info == CommonFilters.PairModelTypes ? "Object type"
+                    : info == CommonFilters.CompareStatus ? "Compare status" : "Schema", -1);
             }
 
             public void FillAppend(ImageList list)
@@ -230,6 +241,39 @@ namespace Quest.Schema.Common.UI.Example
             public void FillAppend(ImageList list)
             {
                 m_types.FillAppend(list);
+            }
+        }
+
+        /// <summary>
+        /// Compare statuses to their names and icons
+        /// </summary>
+        class StatusNames : ILocalizerWithNameAndIcon<object>
+        {
+            readonly ILocalizerWithNameAndIcon<CompareStatuses> m_statuses;
+
+            public StatusNames(ILocalizerWithNameAndIcon<CompareStatuses> statuses)
+            {
+                m_statuses = statuses;
+            }
+
+            public bool CloneSupported
+            {
+                get { return true; }
+            }
+
+            public ILocalizerWithNameAndIcon<object> Clone()
+            {
+                return new StatusNames(m_statuses.Clone());
+            }
+
+            public NameAndIconPair Localize(object status)
+            {
+                return m_statuses.Localize((CompareStatuses)status);
+            }
+
+            public void FillAppend(ImageList list)
+            {
+                m_statuses.FillAppend(list);
             }
         }
 

@@ -58,6 +58,7 @@ namespace Quest.Schema.Common.UI.Example
         internal static void RegisterServices(ProviderPlatforms platform)
         {
             OptionsWorker<SingleModelViewerOptions>.Instance.Load(Path.Combine(Folder, "options.xml"), () => new SingleModelViewerOptions());
+            PairPage.LoadOptions();
             GlobalServices.Register(platform, new ExampleSchemaViewerService());
             GlobalServices.Register(platform, new ExampleSchemaViewerUIService());
             GlobalServices.Register(platform, new ExampleViewerOptionsService(Folder));
@@ -83,6 +84,7 @@ namespace Quest.Schema.Common.UI.Example
         public ExampleSchemaViewerService()
         {
             TreeViewEditSets.Add(ModelViewerType.Single, new ExampleTreeView().EditSet);
+            TreeViewEditSets.Add(ModelViewerType.SinglePair, new ExampleTreeView().EditSet);
             var shared = new FileStreamExtractor(Path.Combine(ModelPage.Folder, "Templates"), ".tvtx", true);
             if (!shared.Names.Contains("default"))
             {
@@ -92,6 +94,7 @@ namespace Quest.Schema.Common.UI.Example
                 }
             }
             DefaultTemplates.Add(ModelViewerType.Single, shared);
+            DefaultTemplates.Add(ModelViewerType.SinglePair, shared);
         }
 
         public override TreeViewTemplateContext TemplateContext
@@ -114,15 +117,20 @@ namespace Quest.Schema.Common.UI.Example
     }
 
     /// <summary>
-    /// The host's model viewer service: the context of the single model viewer, its plain grid and root levels
+    /// The host's model viewer service: the contexts of the single model and the pair viewers, their plain grids and
+    /// root levels
     /// </summary>
     class ExampleSchemaViewerUIService : SchemaViewerUIService
     {
         public override ModelViewerContext GetViewerContext(ModelViewerType viewer)
         {
+            if (viewer == ModelViewerType.SinglePair)
+            {
+                return new ExamplePairContext(Get<SchemaService>(), Get<SchemaUIService>());
+            }
             if (viewer != ModelViewerType.Single)
             {
-                throw new NotSupportedException("The example shows one model only.");
+                throw new NotSupportedException("The example shows one model and a pair only.");
             }
             return new ExampleModelContext(Get<SchemaService>(), Get<SchemaUIService>());
         }
@@ -141,7 +149,7 @@ namespace Quest.Schema.Common.UI.Example
 
         public override IPlainGridViewerController GetPairModelPlainGridController()
         {
-            throw new NotSupportedException("The example shows one model only.");
+            return new ExamplePairGridController(Program.Platform);
         }
 
         public override IPlainGridViewerController GetMultiPairModelPlainGridController()
@@ -166,7 +174,7 @@ namespace Quest.Schema.Common.UI.Example
 
         public override GridViewController<SelectedObject> GetPairModelSelectedViewer()
         {
-            throw new NotSupportedException("The example shows one model only.");
+            return new ExampleSelectedGridController(Get<SchemaService>(), Get<SchemaUIService>());
         }
     }
 

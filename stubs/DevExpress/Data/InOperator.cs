@@ -27,8 +27,16 @@ namespace DevExpress.Data.Filtering
 
         internal override bool Fit(Func<string, object> field)
         {
-            var value = field(m_propertyName);
-            return m_values.Any(v => Equals(v, value));
+            var value = Plain(field(m_propertyName));
+            return m_values.Any(v => Equals(Plain(v), value));
+        }
+
+        /// <summary>
+        /// An enum value or an integer as a long, so that a value and its enum compare equal.
+        /// </summary>
+        static object Plain(object value)
+        {
+            return value is Enum || value is int || value is short || value is byte || value is long ? (object)Convert.ToInt64(value) : value;
         }
     }
 }

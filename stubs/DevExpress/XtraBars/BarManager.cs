@@ -200,6 +200,13 @@ namespace DevExpress.XtraBars
 
     public class BarDockControl : Panel
     {
+        /// <summary>
+        /// Empty until bars are docked in it: one without a manager takes no room.
+        /// </summary>
+        protected override System.Drawing.Size DefaultSize
+        {
+            get { return System.Drawing.Size.Empty; }
+        }
     }
 
     public class BarCollection : ItemCollection<Bar>
