@@ -29,6 +29,14 @@ namespace DevExpress.LookAndFeel
         public bool UseDefaultLookAndFeel { get; set; }
 
         /// <summary>
+        /// The look and feel the control is drawn with: this one (the stand-in has no default one).
+        /// </summary>
+        public UserLookAndFeel ActiveLookAndFeel
+        {
+            get { return this; }
+        }
+
+        /// <summary>
         /// Kept only: the stand-in draws with the system's colours.
         /// </summary>
         public bool UseWindowsXPTheme { get; set; }

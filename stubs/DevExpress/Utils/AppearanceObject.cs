@@ -48,6 +48,7 @@ namespace DevExpress.Utils
         readonly AppearanceOptions m_options = new AppearanceOptions();
         readonly TextOptions m_textOptions = new TextOptions();
         Color m_backColor;
+        Font m_font;
 
         public Color BackColor
         {
@@ -65,7 +66,18 @@ namespace DevExpress.Utils
 
         public Color BorderColor { get; set; }
 
-        public Font Font { get; set; }
+        /// <summary>
+        /// The control's default font until one is set; setting one makes it used.
+        /// </summary>
+        public Font Font
+        {
+            get { return m_font ?? System.Windows.Forms.Control.DefaultFont; }
+            set
+            {
+                m_font = value;
+                m_options.UseFont = true;
+            }
+        }
 
         public Image Image { get; set; }
 

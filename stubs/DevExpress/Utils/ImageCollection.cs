@@ -84,6 +84,11 @@ namespace DevExpress.Utils
             }
         }
 
+        public void AddImage(Image image)
+        {
+            m_list.Images.Add(image);
+        }
+
         public static implicit operator ImageList(ImageCollection collection)
         {
             return collection == null ? null : collection.m_list;

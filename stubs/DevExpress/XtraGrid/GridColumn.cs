@@ -13,6 +13,7 @@ namespace DevExpress.XtraGrid.Columns
     public class GridColumn
     {
         ColumnFilterInfo m_filterInfo;
+        bool m_visible;
 
         public GridColumn()
         {
@@ -20,6 +21,7 @@ namespace DevExpress.XtraGrid.Columns
             ImageIndex = -1;
             Width = 75;
             AppearanceCell = new AppearanceObject();
+            AppearanceHeader = new AppearanceObject();
             OptionsColumn = new OptionsColumn();
             OptionsFilter = new OptionsColumnFilter();
         }
@@ -35,7 +37,25 @@ namespace DevExpress.XtraGrid.Columns
 
         public string Name { get; set; }
 
-        public bool Visible { get; set; }
+        /// <summary>
+        /// Whether the view shows the column; a change shows or hides it at once.
+        /// </summary>
+        public bool Visible
+        {
+            get { return m_visible; }
+            set
+            {
+                if (m_visible == value)
+                {
+                    return;
+                }
+                m_visible = value;
+                if (View != null)
+                {
+                    View.RefreshData();
+                }
+            }
+        }
 
         public int VisibleIndex { get; set; }
 
@@ -78,6 +98,8 @@ namespace DevExpress.XtraGrid.Columns
         public RepositoryItem ColumnEdit { get; set; }
 
         public AppearanceObject AppearanceCell { get; private set; }
+
+        public AppearanceObject AppearanceHeader { get; private set; }
 
         public OptionsColumn OptionsColumn { get; private set; }
 

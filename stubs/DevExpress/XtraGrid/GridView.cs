@@ -250,14 +250,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             return property == null ? null : property.GetValue(row);
         }
 
-        static string GetDisplayText(object row, GridColumn column)
+        string GetDisplayText(object row, GridColumn column)
         {
             return GetDisplayText(row, column, column.ColumnEdit);
         }
 
-        static string GetDisplayText(object row, GridColumn column, RepositoryItem editor)
+        string GetDisplayText(object row, GridColumn column, RepositoryItem editor)
         {
-            var value = GetValue(row, column.FieldName);
+            var value = GetCellValue(row, column);
             var combo = editor as RepositoryItemImageComboBox;
             if (combo == null)
             {
@@ -349,6 +349,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (e.RowIndex == -1 && e.ColumnIndex >= 0)
             {
+                ApplyHeaderAppearance(e, (GridColumn)m_table.Columns[e.ColumnIndex].Tag);
                 PaintColumnHeader(e, (GridColumn)m_table.Columns[e.ColumnIndex].Tag);
             }
             if (e.RowIndex < 0 || e.ColumnIndex < 0 || RowHandleAt(e.RowIndex) < 0)
@@ -360,10 +361,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             var combo = editor as RepositoryItemImageComboBox;
             if (combo == null)
             {
-                PaintCell(e, editor, GetValue(m_rows[RowHandleAt(e.RowIndex)], column.FieldName));
+                PaintCell(e, editor, GetCellValue(m_rows[RowHandleAt(e.RowIndex)], column));
                 return;
             }
-            combo.PaintCell(e, GetValue(m_rows[RowHandleAt(e.RowIndex)], column.FieldName));
+            combo.PaintCell(e, GetCellValue(m_rows[RowHandleAt(e.RowIndex)], column));
             e.Handled = true;
         }
     }

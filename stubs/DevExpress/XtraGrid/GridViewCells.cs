@@ -109,6 +109,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             }
             var column = (GridColumn)m_table.Columns[e.ColumnIndex].Tag;
+            ApplyCellAppearance(e, column, RowHandleAt(e.RowIndex));
             foreach (var condition in m_formatConditions)
             {
                 if (condition.Column == null || (!condition.ApplyToRow && condition.Column != column) || !condition.Fits(GetValue(m_rows[e.RowIndex], condition.Column.FieldName)))

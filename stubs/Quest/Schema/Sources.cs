@@ -22,9 +22,36 @@ namespace Quest.Schema.Common.Interfaces
         public string Name { get; private set; }
 
         /// <summary>
+        /// A longer description of the source, if any.
+        /// </summary>
+        public string Description { get; set; }
+
+        /// <summary>
         /// The colour the user gave the name, if any.
         /// </summary>
         public FriendlyNameColor Color { get; private set; }
+
+        /// <summary>
+        /// The name's hint: the name.
+        /// </summary>
+        public string GetHint()
+        {
+            return GetHint(HintType.Name);
+        }
+
+        /// <summary>
+        /// The name, or the description (the name where there is none).
+        /// </summary>
+        public string GetHint(HintType type)
+        {
+            return type == HintType.Description ? Description ?? Name : Name;
+        }
+    }
+
+    public enum HintType
+    {
+        Name,
+        Description
     }
 
     public class FriendlyNameColor

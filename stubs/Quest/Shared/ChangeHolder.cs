@@ -28,11 +28,18 @@ namespace Quest.Shared.Changing
         public event EventHandler Changed;
 
         /// <summary>
-        /// Sets the value and raises <see cref="Changed"/> when it differs from the one held.
+        /// Whether <see cref="SetValue"/> raises <see cref="Changed"/> only for a value that differs from the one
+        /// held; by default it raises it for each value set.
+        /// </summary>
+        public bool RaiseOnlyUniqueValue { get; set; }
+
+        /// <summary>
+        /// Sets the value and raises <see cref="Changed"/> (only when it differs from the one held, if
+        /// <see cref="RaiseOnlyUniqueValue"/>).
         /// </summary>
         public void SetValue(T value)
         {
-            if (EqualityComparer<T>.Default.Equals(Value, value))
+            if (RaiseOnlyUniqueValue && EqualityComparer<T>.Default.Equals(Value, value))
             {
                 return;
             }
@@ -62,7 +69,7 @@ namespace Quest.Shared.Changing
     }
 
     /// <summary>
-    /// Follows the value holders added to it: while enabled, hands each new value of one of them to its action;
+    /// Follows the value holders added to it: while enabled, hands each value set in one of them to its action;
     /// on being enabled, and on a holder's adding, it hands over the value held if that is not the one it
     /// handed over last.
     /// </summary>
@@ -118,7 +125,8 @@ namespace Quest.Shared.Changing
             m_last = (IChangeHolder<T>)sender;
             if (m_enabled)
             {
-                Deliver(m_last);
+                m_lastValue = m_last.Value;
+                m_action(m_lastValue);
             }
         }
 

@@ -207,7 +207,8 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Multi
 
     private void targetIndexHolder_Changed(object sender, System.EventArgs e)
     {
-      m_manager.TargetIndex = TargetIndexHolder.Value;
+      if (!ReferenceEquals(m_manager, null))
+        m_manager.TargetIndex = TargetIndexHolder.Value;
       RaiseFocusedObjectChanged();
     }
 

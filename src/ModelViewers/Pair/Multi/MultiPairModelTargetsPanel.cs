@@ -39,7 +39,12 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Multi
                 m_targetRecordsHolder.Changed -= targetRecordsHolder_Changed;
             m_targetRecordsHolder = targetRecordsHolder;
             if (!ReferenceEquals(m_targetRecordsHolder, null))
+            {
                 m_targetRecordsHolder.Changed += targetRecordsHolder_Changed;
+                targetRecordsHolder_Changed(m_targetRecordsHolder, EventArgs.Empty);
+            }
+            if (!ReferenceEquals(m_targetIndexHolder, null))
+                targetIndexHolder_Changed(m_targetIndexHolder, EventArgs.Empty);
         }
 
         /// <summary>

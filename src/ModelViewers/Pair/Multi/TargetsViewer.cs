@@ -74,8 +74,10 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Multi
         public void SetDataSource(List<TargetRecord> records)
         {
             var index = TargetIndex;
+            m_settingIndex = true;
             m_records = records ?? new List<TargetRecord>();
             m_controller.SetDataSource(m_records);
+            m_settingIndex = false;
             TargetIndex = index;
         }
 

@@ -24,11 +24,23 @@ namespace Quest.Schema.Common.Interfaces.Model.Pair.Multi
     using Quest.Schema.Common.Interfaces.Model.Pair;
 
     /// <summary>
-    /// One source compared with many targets; the current target's name.
+    /// One source compared with many targets: the targets, the current one (its index among them) and the names.
+    /// The scripts and the properties are those of the source and the current target.
     /// </summary>
     public interface IMultiPairModelViewManager : IPairModelViewManager
     {
+        FriendlyName SourceFriendlyName { get; }
+
         FriendlyName TargetFriendlyName { get; }
+
+        int TargetIndex { get; set; }
+
+        StorageDescriptor[] GetTargetDescriptors();
+
+        /// <summary>
+        /// The objects of the root levels, as SelectedRowObject&lt;MultiPairModelTreeViewNodeContent&gt; rows.
+        /// </summary>
+        System.Collections.IEnumerable GetObjects(byte[] rootLevels);
     }
 }
 
