@@ -68,3 +68,10 @@ namespace Quest.Schema.Common.UI.Trees
     {
     }
 }
+
+namespace Quest.Schema.Common.UI.ModelViewers.Interfaces.Multi
+{
+    static class NamespaceMarker
+    {
+    }
+}

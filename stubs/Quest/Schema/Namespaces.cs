@@ -1,4 +1,4 @@
-// Stand-in for Quest.Schema.Common.Interfaces (the product's interface library): only namespaces, which
+// Stand-in for Quest.Schema.Common.Interfaces and Quest.Schema.Common.Infrastructure (the product's interface library): only namespaces, which
 // compiled files import.
 namespace Quest.Schema.Common.Interfaces.ExtendedValues
 {
@@ -64,6 +64,13 @@ namespace Quest.Schema.Common.Interfaces.Dependencies
 }
 
 namespace Quest.Schema.Common.Interfaces.Tree.Search.Nodes
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.Infrastructure.Compare
 {
     static class NamespaceMarker
     {

@@ -5,6 +5,7 @@
  * so the two panels work from the same holder.
  */
 using Quest.Common.Forms.Controls.Docking;
+using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.DataGrouping;
 using Quest.Schema.Common.Interfaces.Model;
 using Quest.Schema.Common.Interfaces.Model.Pair.Multi;
