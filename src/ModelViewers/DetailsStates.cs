@@ -8,7 +8,6 @@ using DevExpress.Utils;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList.Custom;
-using Quest.Schema.Common.UI.ModelViewers.Pair.Keys;
 using Quest.Schema.Common.Interfaces.Model.Viewers;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;

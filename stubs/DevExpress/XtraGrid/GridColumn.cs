@@ -38,6 +38,11 @@ namespace DevExpress.XtraGrid.Columns
         public string Name { get; set; }
 
         /// <summary>
+        /// Data of the column's user.
+        /// </summary>
+        public object Tag { get; set; }
+
+        /// <summary>
         /// Whether the view shows the column; a change shows or hides it at once.
         /// </summary>
         public bool Visible
@@ -165,6 +170,16 @@ namespace DevExpress.XtraGrid.Columns
         internal GridColumnCollection(GridView view)
         {
             m_view = view;
+        }
+
+        /// <summary>
+        /// Adds a new, hidden column and gives it.
+        /// </summary>
+        public GridColumn Add()
+        {
+            var column = new GridColumn();
+            Add(column);
+            return column;
         }
 
         protected override void InsertItem(int index, GridColumn item)

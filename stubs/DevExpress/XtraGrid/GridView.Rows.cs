@@ -45,32 +45,53 @@ namespace DevExpress.XtraGrid.Views.Base
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
+    public enum GridHitTest
+    {
+        None,
+        Column,
+        Row,
+        RowCell
+    }
+
     public class GridHitInfo
     {
-        public GridHitInfo(bool inRow, GridColumn column)
+        public GridHitInfo(GridHitTest hitTest, GridColumn column)
         {
-            InRow = inRow;
+            HitTest = hitTest;
             Column = column;
         }
 
         /// <summary>
-        /// Whether the point is over a data or group row.
+        /// What the point is over: a column header, a row's indicator, a row's cell or none of them.
         /// </summary>
-        public bool InRow { get; private set; }
+        public GridHitTest HitTest { get; private set; }
 
         /// <summary>
-        /// The column whose header the point is over; null elsewhere.
+        /// Whether the point is over a data or group row.
+        /// </summary>
+        public bool InRow
+        {
+            get { return HitTest == GridHitTest.Row || HitTest == GridHitTest.RowCell; }
+        }
+
+        public bool InRowCell
+        {
+            get { return HitTest == GridHitTest.RowCell; }
+        }
+
+        /// <summary>
+        /// The column whose header or cell the point is over; null elsewhere.
         /// </summary>
         public GridColumn Column { get; private set; }
 
         public bool InColumn
         {
-            get { return Column != null; }
+            get { return HitTest == GridHitTest.Column; }
         }
 
         public bool InColumnPanel
         {
-            get { return Column != null; }
+            get { return HitTest == GridHitTest.Column; }
         }
     }
 }
@@ -285,8 +306,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridHitInfo CalcHitInfo(Point point)
         {
             var hit = m_table == null ? DataGridView.HitTestInfo.Nowhere : m_table.HitTest(point.X, point.Y);
-            var column = hit.Type == DataGridViewHitTestType.ColumnHeader && hit.ColumnIndex >= 0 ? (GridColumn)m_table.Columns[hit.ColumnIndex].Tag : null;
-            return new GridHitInfo(hit.RowIndex >= 0 && (hit.Type == DataGridViewHitTestType.Cell || hit.Type == DataGridViewHitTestType.RowHeader), column);
+            var test = hit.Type == DataGridViewHitTestType.ColumnHeader && hit.ColumnIndex >= 0 ? GridHitTest.Column
+                : hit.RowIndex < 0 ? GridHitTest.None
+                : hit.Type == DataGridViewHitTestType.Cell ? GridHitTest.RowCell : hit.Type == DataGridViewHitTestType.RowHeader ? GridHitTest.Row : GridHitTest.None;
+            var column = (test == GridHitTest.Column || test == GridHitTest.RowCell) ? (GridColumn)m_table.Columns[hit.ColumnIndex].Tag : null;
+            return new GridHitInfo(test, column);
         }
 
         int RowHandleAt(int index)

@@ -40,7 +40,7 @@ namespace Quest.Schema.Common.Interfaces.Model.Pair.Multi
         /// <summary>
         /// The objects of the root levels, as SelectedRowObject&lt;MultiPairModelTreeViewNodeContent&gt; rows.
         /// </summary>
-        System.Collections.IEnumerable GetObjects(byte[] rootLevels);
+        System.Collections.Generic.IEnumerable<ISearchLevelsDecorator<string>> GetObjects(byte[] rootLevels);
     }
 }
 
