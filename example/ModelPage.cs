@@ -83,6 +83,7 @@ namespace Quest.Schema.Common.UI.Example
         public ExampleSchemaViewerService()
         {
             TreeViewEditSets.Add(ModelViewerType.Single, new ExampleTreeView().EditSet);
+            TreeViewEditSets.Add(ModelViewerType.MultiPair, new ExampleTreeView().EditSet);
             var shared = new FileStreamExtractor(Path.Combine(ModelPage.Folder, "Templates"), ".tvtx", true);
             if (!shared.Names.Contains("default"))
             {
@@ -92,6 +93,7 @@ namespace Quest.Schema.Common.UI.Example
                 }
             }
             DefaultTemplates.Add(ModelViewerType.Single, shared);
+            DefaultTemplates.Add(ModelViewerType.MultiPair, shared);
         }
 
         public override TreeViewTemplateContext TemplateContext
@@ -120,6 +122,10 @@ namespace Quest.Schema.Common.UI.Example
     {
         public override ModelViewerContext GetViewerContext(ModelViewerType viewer)
         {
+            if (viewer == ModelViewerType.MultiPair)
+            {
+                return new ExampleMultiPairContext(Get<SchemaService>(), Get<SchemaUIService>());
+            }
             if (viewer != ModelViewerType.Single)
             {
                 throw new NotSupportedException("The example shows one model only.");
@@ -146,7 +152,7 @@ namespace Quest.Schema.Common.UI.Example
 
         public override IPlainGridViewerController GetMultiPairModelPlainGridController()
         {
-            throw new NotSupportedException("The example shows one model only.");
+            return new ExampleMultiPairGridController(Program.Platform);
         }
 
         public override List<byte> SingleModelViewDefaultRootLevels

@@ -25,6 +25,7 @@ namespace Quest.Schema.Common.UI.Example
             GlobalServices.Register(Platform, new ExampleSchemaUIService());
             GlobalServices.Register(Platform, new ExampleMappingUIService());
             GlobalServices.Register(Platform, new ExampleFilterUIService());
+            GlobalServices.Register(Platform, new ScriptViewerService());
             ModelPage.RegisterServices(Platform);
 
             var form = new MainForm();
@@ -40,6 +41,7 @@ namespace Quest.Schema.Common.UI.Example
             form.AddPage("Tree", new TreePage());
             form.AddPage("Search", new SearchPage());
             form.AddPage("Model", new ModelPage());
+            form.AddPage("Multi", new MultiPage());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }

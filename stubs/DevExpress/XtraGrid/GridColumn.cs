@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.XtraGrid.Columns (DevExpress WinForms): grid columns, their options, sort
 // and filter.
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
@@ -43,7 +44,8 @@ namespace DevExpress.XtraGrid.Columns
         public object Tag { get; set; }
 
         /// <summary>
-        /// Whether the view shows the column; a change shows or hides it at once.
+        /// Whether the view shows the column; a change shows or hides it at once, a column shown without a place
+        /// after the others.
         /// </summary>
         public bool Visible
         {
@@ -57,6 +59,10 @@ namespace DevExpress.XtraGrid.Columns
                 m_visible = value;
                 if (View != null)
                 {
+                    if (value && VisibleIndex < 0)
+                    {
+                        VisibleIndex = View.Columns.Where(c => c.Visible && c != this).Select(c => c.VisibleIndex).DefaultIfEmpty(-1).Max() + 1;
+                    }
                     View.RefreshData();
                 }
             }

@@ -9,7 +9,8 @@ namespace Quest.Schema.Common.Interfaces
     {
         None,
         SqlServer,
-        Oracle
+        Oracle,
+        MySql
     }
 
     public interface IProviderPlatformHolder

@@ -27,7 +27,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Multi
             m_view.OptionsBehavior.Editable = true;
             m_view.FocusedRowChanged += (sender, e) =>
             {
-                if (!m_settingIndex)
+                if (!m_settingIndex && TargetIndex >= 0)
                 {
                     OnTargetIndexChanged();
                 }
