@@ -260,5 +260,32 @@ namespace Quest.Schema.Common.UI.Tests
                 Assert.Equal(names.Select(n => s_statuses[Array.IndexOf(s_names, n)][target].ToString()), Column(table, (target + 1).ToString()));
             }
         }
+
+        [Fact]
+        public void UncheckingATargetInThePanelHidesItsColumnAndDropsItFromTheSelectedTargets()
+        {
+            var targets = Table(m_viewer.GetPanel(CommonPanels.Infos.MultiPairModel.Targets).UserControl);
+            var click = new DataGridViewCellMouseEventArgs(0, 1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(targets, new object[] { click });
+
+            var headers = Table((Control)m_viewer.PlainViewer).Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToList();
+            Assert.Contains("1", headers);
+            Assert.DoesNotContain("2", headers);
+            Assert.Equal(new[] { 0, 2 }, m_viewer.GetSelectedTargets().Select(t => t.Index));
+        }
+
+        [Fact]
+        public void MovingTheCurrentTargetChangesTheScriptsShown()
+        {
+            ((ObjectsPlainViewer)m_viewer.PlainViewer).FocusedObject = Levels(0);
+            var target = TestHost.All(m_viewer.GetPanel(CommonPanels.Infos.MultiPairModel.Script).UserControl).OfType<SyntaxEditorAdv>().Single(e => e.Name == "m_rightEditor");
+            Assert.Equal("CREATE Orders -- target 0", target.Document.Text);
+
+            var keyUp = typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic);
+            keyUp.Invoke(Table((Control)m_viewer.PlainViewer), new object[] { new KeyEventArgs(Keys.Right) });
+
+            Assert.Equal(1, m_manager.TargetIndex);
+            Assert.Equal("CREATE Orders -- target 1", target.Document.Text);
+        }
     }
 }
