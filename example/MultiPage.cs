@@ -172,12 +172,17 @@ namespace Quest.Schema.Common.UI.Example
         }
 
         /// <summary>
-        /// The status of the object against the target: only in the source, only in the target, equal or changed
+        /// The status of the object against the target: only in the source, only in the target, equal or changed;
+        /// not compared where neither has it
         /// </summary>
         internal CompareStatuses Status(SearchLevels<string> levels, int target)
         {
             string sourceScript, targetScript;
             Scripts(levels, target, out sourceScript, out targetScript);
+            if (sourceScript == null && targetScript == null)
+            {
+                return CompareStatuses.NotCompared;
+            }
             if (targetScript == null)
             {
                 return CompareStatuses.LeftLonely;

@@ -198,8 +198,15 @@ namespace DevExpress.XtraBars
         }
     }
 
+    /// <summary>
+    /// The strip along a side where bars dock; of no size until a designer sizes it.
+    /// </summary>
     public class BarDockControl : Panel
     {
+        protected override System.Drawing.Size DefaultSize
+        {
+            get { return System.Drawing.Size.Empty; }
+        }
     }
 
     public class BarCollection : ItemCollection<Bar>
