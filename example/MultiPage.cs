@@ -102,7 +102,7 @@ namespace Quest.Schema.Common.UI.Example
 
     /// <summary>
     /// The in-memory model (the source) against three targets: "Test" has a column more in dbo.Customers and lacks
-    /// dbo.AddOrder, "Staging" has sales.ProductSales changed and a table sales.Discounts more, "Production" has
+    /// dbo.AddOrder, "Staging" has sales.ProductSales changed and lacks sales.TopProducts, "Production" has
     /// hr.Managers changed and lacks hr.ListStaff
     /// </summary>
     class ExampleMultiPairManager : IMultiPairModelViewManager
@@ -114,24 +114,13 @@ namespace Quest.Schema.Common.UI.Example
         /// </summary>
         internal readonly List<Dictionary<SearchLevels<string>, string>> Targets = new List<Dictionary<SearchLevels<string>, string>>();
 
-        /// <summary>
-        /// The source's objects and those only in a target
-        /// </summary>
-        readonly List<ExampleObject> m_objects;
         TreeViewTemplate m_template;
 
         public ExampleMultiPairManager()
         {
-            var discounts = new ExampleObject(ExampleSchemaService.Table, "sales", "Discounts")
-            {
-                Script = "CREATE TABLE sales.Discounts (\r\n    ProductId int,\r\n    Percent decimal(5,2)\r\n)"
-            };
-            m_objects = ExampleModel.Objects.Concat(new[] { discounts }).ToList();
             var source = ExampleModel.Objects.ToDictionary(ExampleModelManager.LevelsOf, o => o.Script);
             Targets.Add(Change(source, "dbo.Customers", s => s.Replace("City nvarchar(50)", "City nvarchar(50),\r\n    Email nvarchar(200)"), "dbo.AddOrder"));
-            var staging = Change(source, "sales.ProductSales", s => s.Replace("SUM(l.Quantity)", "COUNT(*)"));
-            staging.Add(ExampleModelManager.LevelsOf(discounts), discounts.Script);
-            Targets.Add(staging);
+            Targets.Add(Change(source, "sales.ProductSales", s => s.Replace("SUM(l.Quantity)", "COUNT(*)"), "sales.TopProducts"));
             Targets.Add(Change(source, "hr.Managers", s => s.Replace("DISTINCT m.Id, m.Name", "m.Id, m.Name"), "hr.ListStaff"));
         }
 
@@ -172,24 +161,15 @@ namespace Quest.Schema.Common.UI.Example
         }
 
         /// <summary>
-        /// The status of the object against the target: only in the source, only in the target, equal or changed;
-        /// not compared where neither has it
+        /// The status of the object of the source against the target: only in the source, equal or changed
         /// </summary>
         internal CompareStatuses Status(SearchLevels<string> levels, int target)
         {
             string sourceScript, targetScript;
             Scripts(levels, target, out sourceScript, out targetScript);
-            if (sourceScript == null && targetScript == null)
-            {
-                return CompareStatuses.NotCompared;
-            }
             if (targetScript == null)
             {
                 return CompareStatuses.LeftLonely;
-            }
-            if (sourceScript == null)
-            {
-                return CompareStatuses.RightLonely;
             }
             return sourceScript == targetScript ? CompareStatuses.Common : CompareStatuses.Modified;
         }
@@ -212,7 +192,7 @@ namespace Quest.Schema.Common.UI.Example
 
         public IEnumerable<ISearchLevelsDecorator<string>> GetObjects(byte[] rootLevels)
         {
-            return m_objects.Select(o =>
+            return ExampleModel.Objects.Select(o =>
             {
                 var levels = ExampleModelManager.LevelsOf(o);
                 var statuses = Enumerable.Range(0, Targets.Count).Select(t => Status(levels, t)).ToList();
@@ -237,7 +217,7 @@ namespace Quest.Schema.Common.UI.Example
 
         public bool TryGetNode(SearchLevels<string> levels, out TreeViewNode<string> node)
         {
-            node = m_objects.Any(o => ExampleModelManager.LevelsOf(o).Equals(levels)) ? new TreeViewNode<string>(levels, false, false) : null;
+            node = ExampleModel.Objects.Any(o => ExampleModelManager.LevelsOf(o).Equals(levels)) ? new TreeViewNode<string>(levels, false, false) : null;
             return node != null;
         }
 
