@@ -58,6 +58,7 @@ namespace Quest.Schema.Common.UI.Example
         internal static void RegisterServices(ProviderPlatforms platform)
         {
             OptionsWorker<SingleModelViewerOptions>.Instance.Load(Path.Combine(Folder, "options.xml"), () => new SingleModelViewerOptions());
+            PairPage.LoadOptions();
             GlobalServices.Register(platform, new ExampleSchemaViewerService());
             GlobalServices.Register(platform, new ExampleSchemaViewerUIService());
             GlobalServices.Register(platform, new ExampleViewerOptionsService(Folder));
@@ -84,6 +85,7 @@ namespace Quest.Schema.Common.UI.Example
         {
             TreeViewEditSets.Add(ModelViewerType.Single, new ExampleTreeView().EditSet);
             TreeViewEditSets.Add(ModelViewerType.MultiPair, new ExampleTreeView().EditSet);
+            TreeViewEditSets.Add(ModelViewerType.SinglePair, new ExampleTreeView().EditSet);
             var shared = new FileStreamExtractor(Path.Combine(ModelPage.Folder, "Templates"), ".tvtx", true);
             if (!shared.Names.Contains("default"))
             {
@@ -94,6 +96,7 @@ namespace Quest.Schema.Common.UI.Example
             }
             DefaultTemplates.Add(ModelViewerType.Single, shared);
             DefaultTemplates.Add(ModelViewerType.MultiPair, shared);
+            DefaultTemplates.Add(ModelViewerType.SinglePair, shared);
         }
 
         public override TreeViewTemplateContext TemplateContext
@@ -116,7 +119,8 @@ namespace Quest.Schema.Common.UI.Example
     }
 
     /// <summary>
-    /// The host's model viewer service: the context of the single model viewer, its plain grid and root levels
+    /// The host's model viewer service: the contexts of the single model and the pair viewers, their plain grids and
+    /// root levels
     /// </summary>
     class ExampleSchemaViewerUIService : SchemaViewerUIService
     {
@@ -126,9 +130,13 @@ namespace Quest.Schema.Common.UI.Example
             {
                 return new ExampleMultiPairContext(Get<SchemaService>(), Get<SchemaUIService>());
             }
+            if (viewer == ModelViewerType.SinglePair)
+            {
+                return new ExamplePairContext(Get<SchemaService>(), Get<SchemaUIService>());
+            }
             if (viewer != ModelViewerType.Single)
             {
-                throw new NotSupportedException("The example shows one model only.");
+                throw new NotSupportedException("The example shows one model, a pair and one source against many targets only.");
             }
             return new ExampleModelContext(Get<SchemaService>(), Get<SchemaUIService>());
         }
@@ -147,7 +155,7 @@ namespace Quest.Schema.Common.UI.Example
 
         public override IPlainGridViewerController GetPairModelPlainGridController()
         {
-            throw new NotSupportedException("The example shows one model only.");
+            return new ExamplePairGridController(Program.Platform);
         }
 
         public override IPlainGridViewerController GetMultiPairModelPlainGridController()
@@ -172,7 +180,7 @@ namespace Quest.Schema.Common.UI.Example
 
         public override GridViewController<SelectedObject> GetPairModelSelectedViewer()
         {
-            throw new NotSupportedException("The example shows one model only.");
+            return new ExampleSelectedGridController(Get<SchemaService>(), Get<SchemaUIService>());
         }
     }
 

@@ -45,7 +45,8 @@ namespace Quest.Schema.Common.UI.Example
     }
 
     /// <summary>
-    /// The host's context of the multi-pair viewer: no filters, the whole database as the root level
+    /// The host's context of the multi-pair viewer: the filters by compare status (against the target current when
+    /// the objects were read) and by type, the whole database as the root level
     /// </summary>
     class ExampleMultiPairContext : MultiPairModelViewerContext
     {
@@ -60,7 +61,7 @@ namespace Quest.Schema.Common.UI.Example
 
         public override IEnumerable<FilterInfo> Filters
         {
-            get { return new FilterInfo[0]; }
+            get { return new[] { CommonFilters.CompareStatus, CommonFilters.PairModelTypes }; }
         }
 
         public override List<byte> DefaultRootLevels

@@ -41,6 +41,8 @@ namespace Quest.Schema.Common.UI.Example
             form.AddPage("Tree", new TreePage());
             form.AddPage("Search", new SearchPage());
             form.AddPage("Model", new ModelPage());
+            form.AddPage("Compare", new ComparePage());
+            form.AddPage("Pair", new PairPage());
             form.AddPage("Multi", new MultiPage());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);

@@ -198,11 +198,11 @@ namespace DevExpress.XtraBars
         }
     }
 
-    /// <summary>
-    /// The strip along a side where bars dock; of no size until a designer sizes it.
-    /// </summary>
     public class BarDockControl : Panel
     {
+        /// <summary>
+        /// Empty until bars are docked in it: one without a manager takes no room.
+        /// </summary>
         protected override System.Drawing.Size DefaultSize
         {
             get { return System.Drawing.Size.Empty; }
