@@ -84,6 +84,7 @@ namespace Quest.Schema.Common.UI.Example
         public ExampleSchemaViewerService()
         {
             TreeViewEditSets.Add(ModelViewerType.Single, new ExampleTreeView().EditSet);
+            TreeViewEditSets.Add(ModelViewerType.MultiPair, new ExampleTreeView().EditSet);
             TreeViewEditSets.Add(ModelViewerType.SinglePair, new ExampleTreeView().EditSet);
             var shared = new FileStreamExtractor(Path.Combine(ModelPage.Folder, "Templates"), ".tvtx", true);
             if (!shared.Names.Contains("default"))
@@ -94,6 +95,7 @@ namespace Quest.Schema.Common.UI.Example
                 }
             }
             DefaultTemplates.Add(ModelViewerType.Single, shared);
+            DefaultTemplates.Add(ModelViewerType.MultiPair, shared);
             DefaultTemplates.Add(ModelViewerType.SinglePair, shared);
         }
 
@@ -124,13 +126,17 @@ namespace Quest.Schema.Common.UI.Example
     {
         public override ModelViewerContext GetViewerContext(ModelViewerType viewer)
         {
+            if (viewer == ModelViewerType.MultiPair)
+            {
+                return new ExampleMultiPairContext(Get<SchemaService>(), Get<SchemaUIService>());
+            }
             if (viewer == ModelViewerType.SinglePair)
             {
                 return new ExamplePairContext(Get<SchemaService>(), Get<SchemaUIService>());
             }
             if (viewer != ModelViewerType.Single)
             {
-                throw new NotSupportedException("The example shows one model and a pair only.");
+                throw new NotSupportedException("The example shows one model, a pair and one source against many targets only.");
             }
             return new ExampleModelContext(Get<SchemaService>(), Get<SchemaUIService>());
         }
@@ -154,7 +160,7 @@ namespace Quest.Schema.Common.UI.Example
 
         public override IPlainGridViewerController GetMultiPairModelPlainGridController()
         {
-            throw new NotSupportedException("The example shows one model only.");
+            return new ExampleMultiPairGridController(Program.Platform);
         }
 
         public override List<byte> SingleModelViewDefaultRootLevels

@@ -43,6 +43,7 @@ namespace Quest.Schema.Common.UI.Example
             form.AddPage("Model", new ModelPage());
             form.AddPage("Compare", new ComparePage());
             form.AddPage("Pair", new PairPage());
+            form.AddPage("Multi", new MultiPage());
             SchemaBaseControl.Activate(Platform, form);
             Application.Run(form);
         }

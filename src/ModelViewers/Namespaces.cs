@@ -1,11 +1,4 @@
 // Namespaces which the model viewers' files import and which hold no type yet.
-namespace Quest.Schema.Common.UI.ModelViewers.Pair.Keys
-{
-    static class NamespaceMarker
-    {
-    }
-}
-
 namespace Quest.Schema.Common.UI.Viewers.Pair.PlainGrid
 {
     static class NamespaceMarker
@@ -63,6 +56,13 @@ namespace Quest.Schema.Common.UI.Interfaces.Tree.Search
 }
 
 namespace Quest.Schema.Common.UI.Trees
+{
+    static class NamespaceMarker
+    {
+    }
+}
+
+namespace Quest.Schema.Common.UI.ModelViewers.Interfaces.Multi
 {
     static class NamespaceMarker
     {

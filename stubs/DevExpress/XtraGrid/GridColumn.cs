@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.XtraGrid.Columns (DevExpress WinForms): grid columns, their options, sort
 // and filter.
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
@@ -13,6 +14,7 @@ namespace DevExpress.XtraGrid.Columns
     public class GridColumn
     {
         ColumnFilterInfo m_filterInfo;
+        bool m_visible;
 
         public GridColumn()
         {
@@ -20,6 +22,7 @@ namespace DevExpress.XtraGrid.Columns
             ImageIndex = -1;
             Width = 75;
             AppearanceCell = new AppearanceObject();
+            AppearanceHeader = new AppearanceObject();
             OptionsColumn = new OptionsColumn();
             OptionsFilter = new OptionsColumnFilter();
         }
@@ -35,7 +38,35 @@ namespace DevExpress.XtraGrid.Columns
 
         public string Name { get; set; }
 
-        public bool Visible { get; set; }
+        /// <summary>
+        /// Data of the column's user.
+        /// </summary>
+        public object Tag { get; set; }
+
+        /// <summary>
+        /// Whether the view shows the column; a change shows or hides it at once, a column shown without a place
+        /// after the others.
+        /// </summary>
+        public bool Visible
+        {
+            get { return m_visible; }
+            set
+            {
+                if (m_visible == value)
+                {
+                    return;
+                }
+                m_visible = value;
+                if (View != null)
+                {
+                    if (value && VisibleIndex < 0)
+                    {
+                        VisibleIndex = View.Columns.Where(c => c.Visible && c != this).Select(c => c.VisibleIndex).DefaultIfEmpty(-1).Max() + 1;
+                    }
+                    View.RefreshData();
+                }
+            }
+        }
 
         public int VisibleIndex { get; set; }
 
@@ -80,6 +111,8 @@ namespace DevExpress.XtraGrid.Columns
         public RepositoryItem ColumnEdit { get; set; }
 
         public AppearanceObject AppearanceCell { get; private set; }
+
+        public AppearanceObject AppearanceHeader { get; private set; }
 
         public OptionsColumn OptionsColumn { get; private set; }
 
@@ -143,6 +176,16 @@ namespace DevExpress.XtraGrid.Columns
         internal GridColumnCollection(GridView view)
         {
             m_view = view;
+        }
+
+        /// <summary>
+        /// Adds a new, hidden column and gives it.
+        /// </summary>
+        public GridColumn Add()
+        {
+            var column = new GridColumn();
+            Add(column);
+            return column;
         }
 
         protected override void InsertItem(int index, GridColumn item)

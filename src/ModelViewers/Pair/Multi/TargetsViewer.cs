@@ -27,7 +27,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Multi
             m_view.OptionsBehavior.Editable = true;
             m_view.FocusedRowChanged += (sender, e) =>
             {
-                if (!m_settingIndex)
+                if (!m_settingIndex && TargetIndex >= 0)
                 {
                     OnTargetIndexChanged();
                 }
@@ -74,8 +74,10 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Multi
         public void SetDataSource(List<TargetRecord> records)
         {
             var index = TargetIndex;
+            m_settingIndex = true;
             m_records = records ?? new List<TargetRecord>();
             m_controller.SetDataSource(m_records);
+            m_settingIndex = false;
             TargetIndex = index;
         }
 
