@@ -532,21 +532,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         void ShowComboEditor(int rowHandle, GridColumn column, RepositoryItemImageComboBox combo, Rectangle bounds)
         {
             CloseComboEditor();
-            var box = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Bounds = bounds };
-            box.Items.AddRange(combo.Items.Select(i => (object)i.Description).ToArray());
-            var current = combo.Items.GetItem(GetValue(GetRow(rowHandle), column.FieldName));
-            box.SelectedIndex = current == null ? -1 : combo.Items.IndexOf(current);
-            box.SelectionChangeCommitted += (sender, e) =>
+            m_comboEditor = combo.ShowList(m_table, bounds, GetValue(GetRow(rowHandle), column.FieldName), value =>
             {
-                var value = combo.Items[box.SelectedIndex].Value;
                 CloseComboEditor();
                 SetRowCellValue(rowHandle, column, value);
-            };
-            box.Leave += (sender, e) => CloseComboEditor();
-            m_comboEditor = box;
-            m_table.Controls.Add(box);
-            box.Focus();
-            box.DroppedDown = true;
+            });
         }
 
         void CloseComboEditor()
