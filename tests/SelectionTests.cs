@@ -115,17 +115,24 @@ namespace Quest.Schema.Common.UI.Tests
         }
 
         [Fact]
-        public void DeleteRemovesTheSelectedEntryFromTheCollection()
+        public void DeleteRemovesTheSelectedEntryAndMovesBothSlotsBeforeEitherChangeIsRaised()
         {
             var sources = new SourceInfoCollection();
             var viewer = CreateSourcePicker(sources);
             var table = Table(viewer);
-            table.CurrentCell = table[0, 1];
+            sources.SourceSlotNumber = 1;
+            sources.TargetSlotNumber = 2;
+            Func<int?, string> slot = i => i == null ? "(none)" : sources[i.Value].FriendlyName.Name;
+            var seen = new List<string>();
+            sources.SourceIndexChanged += (sender, e) => seen.Add(slot(sources.SourceSlotNumber) + "/" + slot(sources.TargetSlotNumber));
+            table.CurrentCell = table[0, 0];
 
             typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(table, new object[] { new KeyEventArgs(Keys.Delete) });
 
-            Assert.Equal(new[] { "Production", "Nightly" }, sources.Select(s => s.FriendlyName.Name));
+            Assert.Equal(new[] { "Staging", "Nightly" }, sources.Select(s => s.FriendlyName.Name));
             Assert.Equal(2, table.RowCount);
+            Assert.Equal(new[] { "Staging/Nightly" }, seen);
+            Assert.Equal(new int?[] { 0, 1 }, new[] { sources.SourceSlotNumber, sources.TargetSlotNumber });
         }
     }
 }

@@ -124,17 +124,28 @@ namespace Quest.Schema.Common.Interfaces.Sources
             }
             var old = slot;
             slot = value;
-            if (changed != null)
+            Raise(changed, old, value);
+        }
+
+        void Raise(EventHandler<ValueChangedEventArgs<int?>> changed, int? old, int? value)
+        {
+            if (changed != null && old != value)
             {
                 changed(this, new ValueChangedEventArgs<int?>(old, value));
             }
         }
 
+        /// <summary>
+        /// Moves both slot numbers before raising either change, so that a handler finds both in the list
+        /// </summary>
         protected override void RemoveItem(int index)
         {
             base.RemoveItem(index);
-            SourceSlotNumber = SlotAfterRemove(m_sourceSlotNumber, index);
-            TargetSlotNumber = SlotAfterRemove(m_targetSlotNumber, index);
+            int? source = m_sourceSlotNumber, target = m_targetSlotNumber;
+            m_sourceSlotNumber = SlotAfterRemove(source, index);
+            m_targetSlotNumber = SlotAfterRemove(target, index);
+            Raise(SourceIndexChanged, source, m_sourceSlotNumber);
+            Raise(TargetIndexChanged, target, m_targetSlotNumber);
         }
 
         static int? SlotAfterRemove(int? slot, int index)
