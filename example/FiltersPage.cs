@@ -52,6 +52,20 @@ namespace Quest.Schema.Common.UI.Example
                 new LayoutSettingsInfo("Default", true));
             m_filters.FillFilters(new ModelContext());
             ShowRows();
+            VisibleChanged += RestoreProfile;
+        }
+
+        /// <summary>
+        /// The panel applies no profile before it is shown: the first time the page is shown, apply its current
+        /// profile (as its RestoreCurrentProfile does)
+        /// </summary>
+        void RestoreProfile(object sender, EventArgs e)
+        {
+            if (Visible)
+            {
+                VisibleChanged -= RestoreProfile;
+                m_filters.SettingsController.RaiseSettingsChanged();
+            }
         }
 
         /// <summary>

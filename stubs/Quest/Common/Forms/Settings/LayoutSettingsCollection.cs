@@ -105,7 +105,8 @@ namespace Quest.Common.Forms.Settings
         internal Stream GetStream(LayoutSettingsInfo info)
         {
             var extractor = info == null ? null : GetExtractor(info.Type);
-            return extractor != null && extractor.Names.Contains(info.Name) ? extractor.GetStream(info.Name) : null;
+            var name = StoredName(extractor, info);
+            return name != null ? extractor.GetStream(name) : null;
         }
 
         /// <summary>
@@ -119,7 +120,8 @@ namespace Quest.Common.Forms.Settings
             {
                 return false;
             }
-            var holder = new ThreadSafeObjectHolder<Stream>(() => extractor.GenerateStream(info.Name));
+            var name = StoredName(extractor, info) ?? info.Name;
+            var holder = new ThreadSafeObjectHolder<Stream>(() => extractor.GenerateStream(name));
             var saved = m_save(holder, new SaveSettingsContext(info, saveNew));
             if (holder.IsInitialized)
             {
@@ -135,9 +137,10 @@ namespace Quest.Common.Forms.Settings
         internal void Delete(LayoutSettingsInfo info)
         {
             var extractor = GetExtractor(info.Type);
-            if (extractor != null && extractor.Names.Contains(info.Name))
+            var name = StoredName(extractor, info);
+            if (name != null)
             {
-                extractor.Delete(info.Name);
+                extractor.Delete(name);
                 OnListChanged();
             }
         }
@@ -148,6 +151,15 @@ namespace Quest.Common.Forms.Settings
         internal bool NewSettingsArePublic
         {
             get { return m_private == null; }
+        }
+
+        /// <summary>
+        /// The name the settings are stored under, found as settings are equal (the name in any case); null when
+        /// they are not stored
+        /// </summary>
+        static string StoredName(INamedStreamExtractor extractor, LayoutSettingsInfo info)
+        {
+            return extractor == null ? null : extractor.Names.FirstOrDefault(n => string.Equals(n, info.Name, StringComparison.OrdinalIgnoreCase));
         }
 
         INamedStreamExtractor GetExtractor(LayoutSettingsTypes type)
