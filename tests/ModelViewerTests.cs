@@ -7,12 +7,14 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using Quest.Common.Forms.Controls.Docking;
 using Quest.Common.Forms.DE;
 using Quest.Common.Forms.Localization;
+using Quest.Common.Forms.Settings;
 using Quest.Schema.Common.Interfaces;
 using Quest.Schema.Common.Interfaces.DataGrouping;
 using Quest.Schema.Common.Interfaces.Model;
@@ -409,6 +411,24 @@ namespace Quest.Schema.Common.UI.Tests
                 Assert.False(next.GetPanel(CommonPanels.Infos.SingleModel.Dependencies).IsPanelClosed);
                 next.GetPanel(CommonPanels.Infos.SingleModel.Script).ShowPanel();
             }
+        }
+
+        [Fact]
+        public void TheBarsFilterProfileFollowsTheProfileSavedAsInTheFiltersPanel()
+        {
+            EventHandler name = null;
+            name = (sender, e) =>
+            {
+                Application.Idle -= name;
+                var dialog = Application.OpenForms.OfType<Quest.Common.Forms.Dialogs.BaseDialogForm>().Single();
+                TestHost.All(dialog).OfType<TextBox>().Single().Text = "TablesOnly";
+                dialog.AcceptButton.PerformClick();
+            };
+            Application.Idle += name;
+            TestHost.All(m_viewer.Filters).OfType<Button>().Single(b => b.Tag is EditorButton && Equals(((EditorButton)b.Tag).Tag, SettingsControllerButtons.SaveAs)).PerformClick();
+
+            var bar = (BarEditItem)typeof(ModelViewer).GetField("barComboBoxFilters", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_viewer);
+            Assert.Equal("TablesOnly", bar.Editor.EditValue.ToString());
         }
     }
 }

@@ -273,7 +273,8 @@ namespace Quest.Common.Forms.Settings
                     }
                     break;
                 case SettingsControllerButtons.SaveAs:
-                    if (SaveAs() && m_notEditable)
+                    var chosen = m_current;
+                    if (SaveAs() && (m_notEditable || !Equals(chosen, m_current)))
                     {
                         RaiseSettingsChanged();
                     }
