@@ -179,6 +179,10 @@ namespace DevExpress.XtraEditors
             }
         }
 
+        /// <summary>
+        /// Closes the popup and gives the focus back to the form it opened from, to this editor in it (the form
+        /// has no focused control once the popup window is gone).
+        /// </summary>
         public void ClosePopup()
         {
             var popup = m_popup;
@@ -190,6 +194,7 @@ namespace DevExpress.XtraEditors
                 control.Visible = false;
                 popup.Close();
                 popup.Dispose();
+                Focus();
             }
         }
     }
