@@ -49,7 +49,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     }
 
     /// <summary>
-    /// Editable false keeps the cells' editors closed; the other settings are kept only.
+    /// Editable false keeps the cells' editors closed; AutoExpandAllGroups builds the groups expanded each time the
+    /// rows are read again (data, filters, grouping); the other settings are kept only.
     /// </summary>
     public class GridOptionsBehavior
     {
@@ -136,17 +137,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         public ScrollStyleFlags ScrollStyle { get; set; }
 
         /// <summary>
-        /// The handle of the focused row; setting it focuses and selects that row (expanding its group), an unknown
-        /// handle none.
+        /// The handle of the focused row; setting it focuses and selects that row (expanding the groups it is in), an
+        /// unknown handle none.
         /// </summary>
         public int FocusedRowHandle
         {
             get { return m_focusedRowHandle; }
             set
             {
-                if (value >= 0)
+                for (var group = GetParentRowHandle(value); group != InvalidRowHandle; group = GetParentRowHandle(group))
                 {
-                    SetGroupExpanded(GetParentRowHandle(value), true);
+                    SetGroupExpanded(group, true);
                 }
                 var index = DisplayIndexOf(value);
                 if (m_table != null && index >= 0 && m_table.ColumnCount > 0)
@@ -222,28 +223,28 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 return;
             }
-            var value = m_groups[-rowHandle - 1].Value;
-            if (expanded ? m_expandedGroups.Add(value) : m_expandedGroups.Remove(value))
+            var key = m_groups[-rowHandle - 1].Key;
+            if (expanded ? m_expandedGroups.Add(key) : m_expandedGroups.Remove(key))
             {
-                RefreshData();
+                FillTable(GetSelectedRows().Select(GetRow).ToList(), false);
             }
         }
 
         /// <summary>
-        /// The handle of the group row a data row is in; the invalid handle for a row outside groups.
+        /// The handle of the group row a data row or group row is in; the invalid handle for a row outside groups.
         /// </summary>
         public int GetParentRowHandle(int rowHandle)
         {
-            if (rowHandle < 0)
+            if (rowHandle == InvalidRowHandle || -rowHandle > m_groups.Count)
             {
                 return InvalidRowHandle;
             }
-            var group = m_groups.FindIndex(g => rowHandle >= g.FirstRow && rowHandle < g.FirstRow + g.Count);
+            var group = rowHandle < 0 ? m_groups.IndexOf(m_groups[-rowHandle - 1].Parent) : m_groups.FindLastIndex(g => rowHandle >= g.FirstRow && rowHandle < g.FirstRow + g.Count);
             return group < 0 ? InvalidRowHandle : -group - 1;
         }
 
         /// <summary>
-        /// The number of data rows in a group row; none for a data row.
+        /// The number of data rows in a group row, those of its inner groups too; none for a data row.
         /// </summary>
         public int GetChildRowCount(int rowHandle)
         {

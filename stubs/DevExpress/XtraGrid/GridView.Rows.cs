@@ -99,9 +99,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 namespace DevExpress.XtraGrid
 {
     /// <summary>
-    /// The table of a grid control; a right click keeps the selected rows, for the menu it opens.
-    /// </summary>
-    /// <summary>
     /// The read-only table in virtual mode that the grid and the tree list show their rows in, a whole row selected.
     /// </summary>
     class VirtualTable : DataGridView
@@ -120,11 +117,17 @@ namespace DevExpress.XtraGrid
         }
     }
 
+    /// <summary>
+    /// The table of a grid control; a right click keeps the selected rows, for the menu it opens, and a plain left
+    /// click on a group row the focused row, as the group opens or closes.
+    /// </summary>
     class GridTable : VirtualTable
     {
+        internal Predicate<int> IsGroupRow = index => false;
+
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            if (e.Button != MouseButtons.Right)
+            if (e.Button != MouseButtons.Right && (e.Button != MouseButtons.Left || ModifierKeys != Keys.None || !IsGroupRow(HitTest(e.X, e.Y).RowIndex)))
             {
                 base.OnMouseDown(e);
             }
@@ -181,13 +184,17 @@ namespace DevExpress.XtraGrid.Views.Grid
     public partial class GridView
     {
         /// <summary>
-        /// The rows of a group: its value, its first row and its number of rows.
+        /// The rows of a group: its value, its first row and its number of rows; its level, the group it is in and
+        /// its key, the values of its group and its own.
         /// </summary>
         class Group
         {
             public object Value;
             public int FirstRow;
             public int Count;
+            public int Level;
+            public Group Parent;
+            public object Key;
         }
 
         readonly GridOptionsSelection m_optionsSelection = new GridOptionsSelection();
@@ -218,7 +225,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event EventHandler Click;
 
         /// <summary>
-        /// Greater than 0: the rows are grouped by the first sort column, which is then not shown as a column.
+        /// Greater than 0: the rows are grouped by the first GroupCount sort columns, a level of groups each, which are
+        /// then not shown as columns.
         /// </summary>
         public int GroupCount { get; set; }
 
@@ -237,16 +245,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             get { return m_optionsSelection; }
         }
 
-        GridColumn GroupColumn
+        List<GridColumn> GroupColumns
         {
-            get { return GroupCount > 0 && m_sortInfo.Count > 0 ? m_sortInfo[0].Column : null; }
+            get { return m_sortInfo.Take(GroupCount).Select(i => i.Column).ToList(); }
         }
 
         public void ExpandAllGroups()
         {
             foreach (var group in m_groups)
             {
-                m_expandedGroups.Add(group.Value);
+                m_expandedGroups.Add(group.Key);
             }
             RefreshData();
         }
@@ -325,30 +333,42 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         /// <summary>
         /// Lays out the shown rows: without grouping the sorted rows; grouped, a group row (handle -1, -2, ...)
-        /// before each run of equal values of the group column, followed by its rows if it is expanded.
+        /// before each run of equal values of a group column within the group of the column before, followed by its
+        /// groups or rows if it is expanded (and expanded first where expand says so).
         /// </summary>
-        int BuildDisplayRows()
+        int BuildDisplayRows(bool expand)
         {
             m_displayRows.Clear();
             m_groups.Clear();
-            var column = GroupColumn;
+            var columns = GroupColumns;
+            var open = new Group[columns.Count];
             for (var handle = 0; handle < m_rows.Count; handle++)
             {
-                if (column != null)
+                var shown = true;
+                for (var level = 0; level < columns.Count; level++)
                 {
-                    var value = GetValue(m_rows[handle], column.FieldName);
-                    if (m_groups.Count == 0 || !Equals(m_groups[m_groups.Count - 1].Value, value))
+                    var value = GetValue(m_rows[handle], columns[level].FieldName);
+                    var parent = level == 0 ? null : open[level - 1];
+                    if (open[level] == null || open[level].Parent != parent || !Equals(open[level].Value, value))
                     {
-                        m_groups.Add(new Group { Value = value, FirstRow = handle });
-                        m_displayRows.Add(-m_groups.Count);
+                        open[level] = new Group { Value = value, FirstRow = handle, Level = level, Parent = parent, Key = Tuple.Create(parent == null ? null : parent.Key, value) };
+                        m_groups.Add(open[level]);
+                        if (expand)
+                        {
+                            m_expandedGroups.Add(open[level].Key);
+                        }
+                        if (shown)
+                        {
+                            m_displayRows.Add(-m_groups.Count);
+                        }
                     }
-                    m_groups[m_groups.Count - 1].Count++;
-                    if (!m_expandedGroups.Contains(value))
-                    {
-                        continue;
-                    }
+                    open[level].Count++;
+                    shown = shown && m_expandedGroups.Contains(open[level].Key);
                 }
-                m_displayRows.Add(handle);
+                if (shown)
+                {
+                    m_displayRows.Add(handle);
+                }
             }
             return m_displayRows.Count;
         }
@@ -388,6 +408,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_table.RowPrePaint += table_RowPrePaint;
             m_table.CellMouseClick += table_CellMouseClick;
             m_table.Scroll += (sender, e) => CloseComboEditor();
+            ((GridTable)m_table).IsGroupRow = index => index >= 0 && RowHandleAt(index) < 0;
         }
 
         /// <summary>
@@ -445,8 +466,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>
-        /// Paints a group row across the table: expand sign, the group column's caption, the icon and text of the
-        /// group's value, and the group summaries.
+        /// Paints a group row across the table, indented by its level: expand sign, the group column's caption, the
+        /// icon and text of the group's value, and the group summaries.
         /// </summary>
         void table_RowPrePaint(object sender, DataGridViewRowPrePaintEventArgs e)
         {
@@ -456,13 +477,13 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             }
             var group = m_groups[-handle - 1];
-            var column = GroupColumn;
+            var column = GroupColumns[group.Level];
             var bounds = e.RowBounds;
             e.Graphics.FillRectangle(SystemBrushes.Control, bounds);
-            var sign = new Rectangle(bounds.X + 4, bounds.Y + (bounds.Height - 9) / 2, 9, 9);
+            var sign = new Rectangle(bounds.X + 4 + group.Level * 16, bounds.Y + (bounds.Height - 9) / 2, 9, 9);
             e.Graphics.DrawRectangle(SystemPens.ControlDark, sign);
             e.Graphics.DrawLine(SystemPens.ControlText, sign.X + 2, sign.Y + 4, sign.Right - 2, sign.Y + 4);
-            if (!m_expandedGroups.Contains(group.Value))
+            if (!m_expandedGroups.Contains(group.Key))
             {
                 e.Graphics.DrawLine(SystemPens.ControlText, sign.X + 4, sign.Y + 2, sign.X + 4, sign.Bottom - 2);
             }
@@ -496,12 +517,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             if (handle < 0)
             {
-                var value = m_groups[-handle - 1].Value;
-                if (!m_expandedGroups.Remove(value))
-                {
-                    m_expandedGroups.Add(value);
-                }
-                RefreshData();
+                SetGroupExpanded(handle, !m_expandedGroups.Contains(m_groups[-handle - 1].Key));
                 return;
             }
             var column = e.ColumnIndex < 0 ? null : (GridColumn)m_table.Columns[e.ColumnIndex].Tag;

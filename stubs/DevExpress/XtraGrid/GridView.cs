@@ -233,7 +233,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             var selection = GetSelectedRows().Select(GetRow).ToList();
             m_rows = (sorted ?? rows).ToList();
-            FillTable(selection);
+            FillTable(selection, OptionsBehavior.AutoExpandAllGroups);
         }
 
         bool Fits(object row)
@@ -266,7 +266,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             return combo.GetDisplayText(value);
         }
 
-        void FillTable(List<object> selection)
+        /// <summary>
+        /// Shows the rows in the table, the groups built expanded where expand says so; the focused row stays, shown
+        /// by its group row while a closed group hides it.
+        /// </summary>
+        void FillTable(List<object> selection, bool expand)
         {
             if (m_table == null)
             {
@@ -279,7 +283,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             m_filling = true;
             m_table.Columns.Clear();
-            foreach (var column in m_columns.Where(c => c.Visible && c != GroupColumn).OrderBy(c => c.VisibleIndex))
+            var groupColumns = GroupColumns;
+            foreach (var column in m_columns.Where(c => c.Visible && !groupColumns.Contains(c)).OrderBy(c => c.VisibleIndex))
             {
                 m_table.Columns.Add(column.CreateTableColumn());
             }
@@ -290,16 +295,25 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_table.MultiSelect = OptionsSelection.MultiSelect;
             if (m_table.ColumnCount > 0)
             {
-                m_table.RowCount = BuildDisplayRows();
+                m_table.RowCount = BuildDisplayRows(expand);
             }
             m_table.Invalidate();
 
             var handle = m_rows.IndexOf(m_focusedRow);
-            if (handle < 0)
+            if (m_focusedRow == null && GetChildRowCount(m_focusedRowHandle) > 0)
+            {
+                handle = m_focusedRowHandle;
+            }
+            else if (handle < 0)
             {
                 handle = m_rows.Count == 0 ? InvalidRowHandle : Math.Max(0, Math.Min(m_focusedRowHandle, m_rows.Count - 1));
             }
-            if (DisplayIndexOf(handle) >= 0 && m_table.ColumnCount > 0)
+            for (var group = GetParentRowHandle(handle); DisplayIndexOf(handle) < 0 && group != InvalidRowHandle; group = GetParentRowHandle(group))
+            {
+                handle = group;
+            }
+            // Mono's table, scrolling to a row below its first while it has no room for one, runs past its rows.
+            if (DisplayIndexOf(handle) >= 0 && m_table.ColumnCount > 0 && (DisplayIndexOf(handle) == 0 || m_table.DisplayedRowCount(false) > 0))
             {
                 m_table.CurrentCell = m_table[0, DisplayIndexOf(handle)];
             }
