@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
 using Quest.Common.Forms.Controls.Docking;
 using Quest.Common.Forms.DE;
 using Quest.Common.Forms.Localization;
@@ -272,6 +274,35 @@ namespace Quest.Schema.Common.UI.Tests
             Assert.Contains("1", headers);
             Assert.DoesNotContain("2", headers);
             Assert.Equal(new[] { 0, 2 }, m_viewer.GetSelectedTargets().Select(t => t.Index));
+        }
+
+        [Fact]
+        public void GroupingByTypeAndStatusNestsOpenGroupsAndOpeningOrClosingAnotherKeepsTheFocusedObject()
+        {
+            var plain = (ObjectsPlainViewer)m_viewer.PlainViewer;
+            plain.ApplyGrouping(new List<DataGroupInfo> { CommonDataGroups.Infos.Type, CommonDataGroups.Infos.CompareStatus });
+            var table = Table((Control)plain);
+            var view = (GridView)TestHost.All((Control)plain).OfType<GridControl>().Single().MainView;
+
+            // type 2 (3) holding Common (1) Orders, Modified (1) Sales, RightLonely (1) Report, all open
+            Assert.Equal(7, table.RowCount);
+            Assert.Equal(new[] { 3, 1, 1, 1 }, new[] { -1, -2, -3, -4 }.Select(view.GetChildRowCount));
+            Assert.Equal(new[] { -1, -1, -1 }, new[] { -2, -3, -4 }.Select(view.GetParentRowHandle));
+
+            plain.FocusedObject = Levels(1);
+            var changes = 0;
+            view.FocusedRowChanged += (sender, e) => changes++;
+            var click = typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.Instance | BindingFlags.NonPublic);
+            Action<int> clickRow = row => click.Invoke(table, new object[] { new DataGridViewCellMouseEventArgs(0, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+            clickRow(1);
+            Assert.Equal(6, table.RowCount);
+            clickRow(1);
+            Assert.Equal(Levels(1), m_viewer.FocusedObject);
+            Assert.Equal(0, changes);
+
+            clickRow(3);
+            Assert.Equal(-3, view.FocusedRowHandle);
+            Assert.Null(m_viewer.FocusedObject);
         }
 
         [Fact]
