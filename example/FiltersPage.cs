@@ -52,20 +52,25 @@ namespace Quest.Schema.Common.UI.Example
                 new LayoutSettingsInfo("Default", true));
             m_filters.FillFilters(new ModelContext());
             ShowRows();
-            VisibleChanged += RestoreProfile;
+            RestoreProfileWhenShown(this, m_filters);
         }
 
         /// <summary>
-        /// The panel applies no profile before it is shown: the first time the page is shown, apply its current
-        /// profile (as its RestoreCurrentProfile does)
+        /// A filters panel applies no profile before it is shown: the first time its page is shown, apply the
+        /// panel's current profile (as its RestoreCurrentProfile does)
         /// </summary>
-        void RestoreProfile(object sender, EventArgs e)
+        internal static void RestoreProfileWhenShown(Control page, FiltersPanel filters)
         {
-            if (Visible)
+            EventHandler restore = null;
+            restore = (sender, e) =>
             {
-                VisibleChanged -= RestoreProfile;
-                m_filters.SettingsController.RaiseSettingsChanged();
-            }
+                if (page.Visible)
+                {
+                    page.VisibleChanged -= restore;
+                    filters.SettingsController.RaiseSettingsChanged();
+                }
+            };
+            page.VisibleChanged += restore;
         }
 
         /// <summary>

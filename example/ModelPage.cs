@@ -72,6 +72,7 @@ namespace Quest.Schema.Common.UI.Example
         {
             base.OnDIContainerActivated();
             m_viewer.Initialize(new ExampleModelManager());
+            FiltersPage.RestoreProfileWhenShown(this, m_viewer.Filters);
         }
     }
 

@@ -41,6 +41,7 @@ namespace Quest.Schema.Common.UI.Example
         {
             base.OnDIContainerActivated();
             m_viewer.Initialize(new ExampleMultiPairManager(), MultiTargetController.Default);
+            FiltersPage.RestoreProfileWhenShown(this, m_viewer.Filters);
         }
     }
 

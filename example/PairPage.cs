@@ -49,6 +49,7 @@ namespace Quest.Schema.Common.UI.Example
         {
             base.OnDIContainerActivated();
             m_viewer.Initialize(new ExamplePairManager());
+            FiltersPage.RestoreProfileWhenShown(this, m_viewer.Filters);
         }
     }
 
