@@ -118,10 +118,6 @@ namespace Quest.Schema.Common.Interfaces.Sources
 
         void SetSlot(ref int? slot, int? value, EventHandler<ValueChangedEventArgs<int?>> changed)
         {
-            if (slot == value)
-            {
-                return;
-            }
             var old = slot;
             slot = value;
             Raise(changed, old, value);
