@@ -293,6 +293,9 @@ namespace Quest.Schema.Common.UI.Actions
             if( disposing && !ReferenceEquals( components, null ) ) {
                 components.Dispose();
             }
+            if( disposing && !ReferenceEquals( m_groupPen, null ) ) {
+                m_groupPen.Dispose();
+            }
             base.Dispose( disposing );
         }
 
