@@ -42,6 +42,13 @@ namespace Quest.Schema.Common.UI.Common
             InitializeComponent();
         }
 
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+
+            applyMode();
+        }
+
         public ShowCaptionMode Mode
         {
             get
