@@ -50,6 +50,9 @@ namespace Quest.Schema.Common.UI.Filters.Legacy
 
     protected override int? GetAnchorIndex(BarItem anchor)
     {
+      if (!Holder.IsLoading)
+        return base.GetAnchorIndex(anchor);
+
       for (int i = 0; i < Holder.LinksPersistInfo.Count; ++i)
         if (ReferenceEquals(Holder.LinksPersistInfo[i].Item, anchor))
           return i;
