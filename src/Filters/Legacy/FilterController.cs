@@ -35,7 +35,7 @@ namespace Quest.Schema.Common.UI.Filters.Legacy
         /// <summary>Дескрипторы, дополнительной информации сопровождающей фильтры.</summary>
         private readonly List<FilterPlaceDescriptor> m_descriptors;
         /// <summary>Локализатор пунктов фильтра.</summary>
-        private readonly ILocalizerWithNameAndIcon<T> m_localizer;
+        private ILocalizerWithNameAndIcon<T> m_localizer;
         /// <summary>Список иконок пунктов фильтра.</summary>
         private readonly ImageList m_images;
         /// <summary>Локализатор описания пункта фильтра.
@@ -283,9 +283,14 @@ namespace Quest.Schema.Common.UI.Filters.Legacy
             if (IsStatic)
                 return;
             if (clearList)
+            {
                 localizer.Fill(m_images);
+                if (!ReferenceEquals(m_allCheckLocalizer, null))
+                    m_allCheckLocalizer.FillAppend(m_images);
+            }
             else
                 localizer.FillAppend(m_images);
+            m_localizer = localizer;
             BeginUpdate();
             foreach (var item in m_items)
             {
@@ -293,6 +298,7 @@ namespace Quest.Schema.Common.UI.Filters.Legacy
                 item.Value.ImageIndex = value.IcoIndex;
                 item.Value.Caption = value.Name;
             }
+            SetAllCheckButtonState();
             EndUpdate();
         }
 
@@ -307,6 +313,8 @@ namespace Quest.Schema.Common.UI.Filters.Legacy
                 Visible = false;
                 return;
             }
+            if (IsStatic)
+                return;
             foreach (var item in m_items)
                 item.Value.Visibility = visibleValues.Contains(item.Key)
                     ? BarItemVisibility.Always
@@ -322,6 +330,8 @@ namespace Quest.Schema.Common.UI.Filters.Legacy
         /// <param name="item">Добавляемое значение.</param> 
         public void AddIfNotPresent(T item)
         {
+            if (IsStatic)
+                return;
             if (!m_items.ContainsKey(item))
             {
                 var mi = new BarCheckItem();
