@@ -200,7 +200,10 @@ namespace Quest.Schema.Common.UI.Filters
             this.m_layoutName = layoutName;
             if (!ReferenceEquals(this.m_layoutExtractor, null) && this.m_layoutExtractor.Names.Contains(this.m_layoutName))
             {
-                this.m_layout = Quest.Shared.Serialization.Formatters.GetFormatter<TreeFiltersLayout>().DeserializeFrom(this.m_layoutExtractor.GetStream(this.m_layoutName));
+                using (Stream stream = this.m_layoutExtractor.GetStream(this.m_layoutName))
+                {
+                    this.m_layout = Quest.Shared.Serialization.Formatters.GetFormatter<TreeFiltersLayout>().DeserializeFrom(stream);
+                }
             }
             else
             {
