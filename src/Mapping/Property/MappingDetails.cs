@@ -162,6 +162,8 @@ namespace Quest.Schema.Common.UI.Mapping.Property
 				}
 			}
 
+			RemoveEditors(m_sourceEditors);
+			RemoveEditors(m_targetEditors);
 			m_sourceEditors = GetEditors(mt.SourcePropertyValues, grid.RepositoryItems);
 			m_targetEditors = GetEditors(mt.TargetPropertyValues, grid.RepositoryItems);
 
@@ -194,6 +196,19 @@ namespace Quest.Schema.Common.UI.Mapping.Property
 				m_toolBar.ModifySelected -= ToolBar_ModifySelected;
 			}
 			m_toolBar = null;
+		}
+
+		private void RemoveEditors(Dictionary<MappingPropertyInfo, RepositoryItem> editors)
+		{
+			if (ReferenceEquals(editors, null))
+			{
+				return;
+			}
+
+			foreach (RepositoryItem _item in editors.Values)
+			{
+				grid.RepositoryItems.Remove(_item);
+			}
 		}
 
 		private Dictionary<MappingPropertyInfo, RepositoryItem> GetEditors(IEnumerable<KeyValuePair<MappingPropertyInfo, MappingValues>> values, DevExpress.XtraEditors.Repository.RepositoryItemCollection collection)
@@ -298,16 +313,18 @@ namespace Quest.Schema.Common.UI.Mapping.Property
 			}
 
 
-			ModifySelectedDialog _dialog = new ModifySelectedDialog(m_service, m_targetEditors, _dictionary);
-			if (_dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+			using (ModifySelectedDialog _dialog = new ModifySelectedDialog(m_service, m_targetEditors, _dictionary))
 			{
-				foreach (MappingGridRow _row in SelectedRows)
+				if (_dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 				{
-					_row.Active = true;
-					_row.MappingValue = _dialog.Items[_row.Info].Value;
-				}
+					foreach (MappingGridRow _row in SelectedRows)
+					{
+						_row.Active = true;
+						_row.MappingValue = _dialog.Items[_row.Info].Value;
+					}
 
-				grid.RefreshDataSource();
+					grid.RefreshDataSource();
+				}
 			}
 		}
 
