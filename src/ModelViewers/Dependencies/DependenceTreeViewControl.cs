@@ -4,6 +4,7 @@
  * and an image list. The constructor creates the column and the image list, container activation
  * fills the list, and CustomNodeCellEdit supplies the editors.
  */
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -22,6 +23,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Dependencies
       private readonly TreeListColumn m_columnDesc;
       private ILocalizerWithNameAndIcon<uint> m_modifierLocalizer;
       private readonly ImageList m_dependenceImageList;
+      private readonly Dictionary<object, DependenceStatusEditor> m_editors = new Dictionary<object, DependenceStatusEditor>();
 
       public DependenceTreeViewControl()
       {
@@ -84,8 +86,13 @@ namespace Quest.Schema.Common.UI.ModelViewers.Dependencies
             var uiNode = (TreeViewUINode<ModelTreeViewNodeContent>)e.Node.Tag;
             if(!ReferenceEquals(uiNode, null) && !uiNode.Node.IsFolder)
             {
-               var editor = new DependenceStatusEditor(DIContainer, m_modifierLocalizer, m_dependenceImageList, uiNode.Content);
-               treeUI.RepositoryItems.Add(editor);
+               DependenceStatusEditor editor;
+               if(!m_editors.TryGetValue(uiNode.Content, out editor))
+               {
+                  editor = new DependenceStatusEditor(DIContainer, m_modifierLocalizer, m_dependenceImageList, uiNode.Content);
+                  treeUI.RepositoryItems.Add(editor);
+                  m_editors.Add(uiNode.Content, editor);
+               }
                e.RepositoryItem = editor;
             }
          }
