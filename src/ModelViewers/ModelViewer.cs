@@ -116,6 +116,8 @@ namespace Quest.Schema.Common.UI.ModelViewers
 
       if (ModelViewerType == ModelViewerType.None)
       {
+        m_barManager.EndUpdate();
+        ResumeLayout(false);
         if (DesignModeUtils.InDesignMode)
         {
           return;
@@ -962,6 +964,7 @@ namespace Quest.Schema.Common.UI.ModelViewers
               }
               else
               {
+                m_templateChanging = false;
                 m_templatesSettingsController.SetCurrentSettings(defaultInfo);
               }
             }
