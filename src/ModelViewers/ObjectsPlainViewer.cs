@@ -55,25 +55,26 @@ namespace Quest.Schema.Common.UI.ModelViewers
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ObjectsPlainViewer));
             this.gridControl = new Quest.Common.Forms.DE.DEGridControl();
             this.gridView = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.clmnChecked = new DevExpress.XtraGrid.Columns.GridColumn();
             this.editorCheck = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
-            this.imageCollectionBarManager = new DevExpress.Utils.ImageCollection();
-            this.popupMenu = new DevExpress.XtraBars.PopupMenu();
+            this.imageCollectionBarManager = new DevExpress.Utils.ImageCollection(this.components);
+            this.popupMenu = new DevExpress.XtraBars.PopupMenu(this.components);
             this.barButtonCheckSelected = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonClearSelected = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonCheckAll = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonClearAll = new DevExpress.XtraBars.BarButtonItem();
-            this.barManager = new DevExpress.XtraBars.BarManager();
+            this.barManager = new DevExpress.XtraBars.BarManager(this.components);
             this.barDockControlTop = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
-            this.m_images = new System.Windows.Forms.ImageList();
+            this.m_images = new System.Windows.Forms.ImageList(this.components);
             this.caption = new Quest.Schema.Common.UI.Common.CaptionWithCheckButtons();
-            this.imageCollectionViewHeaders = new DevExpress.Utils.ImageCollection();
+            this.imageCollectionViewHeaders = new DevExpress.Utils.ImageCollection(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.gridControl)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.gridView)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.editorCheck)).BeginInit();
@@ -633,6 +634,8 @@ namespace Quest.Schema.Common.UI.ModelViewers
             gridView.CloseEditor();
 			if (allItems)
 			{
+				if (ReferenceEquals(gridControl.DataSource, null))
+					return false;
 				foreach (ObjRecord r in (IEnumerable)gridControl.DataSource)
 					if (r.CanCheck && r.Checked)
 						return true;

@@ -48,10 +48,6 @@ namespace DevExpress.Utils
     {
         readonly ImageList m_list = new ImageList { ColorDepth = ColorDepth.Depth32Bit };
 
-        public ImageCollection()
-        {
-        }
-
         public ImageCollection(IContainer container)
         {
             container.Add(this);
