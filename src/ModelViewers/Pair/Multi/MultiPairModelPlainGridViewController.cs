@@ -212,7 +212,10 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Multi
                 {
                     for (int i = 0; i < m_targetDescriptors.Length; i++)
                     {
-                        SetTargetColor(m_targetColumns[i], m_targetDescriptors[i]);
+                        if (m_targetColumns[i] != m_highlightColumn)
+                        {
+                            SetTargetColor(m_targetColumns[i], m_targetDescriptors[i]);
+                        }
                     }
                 }
             }
@@ -384,10 +387,9 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Multi
                 return;
             }
 
-            // A negative index is moved to the first column once targets exist; an index already
-            // set is kept and must be below the new column count, since HighlightTarget indexes
-            // m_targetColumns with it.
-            if (TargetViewIndex < 0)
+            // A negative index, or one not below the new column count, is moved to the first
+            // column once targets exist, since HighlightTarget indexes m_targetColumns with it.
+            if (TargetViewIndex < 0 || TargetViewIndex >= m_targetColumns.Length)
             {
                 TargetViewIndex = 0;
             }
