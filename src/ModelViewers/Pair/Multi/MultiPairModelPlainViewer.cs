@@ -186,7 +186,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Multi
       switch (e.KeyCode)
       {
         case Keys.Left:
-          if (TargetIndex != 0)
+          if (TargetIndex > 0)
           {
             GridViewController.TargetIndexHolder.SetValue(TargetIndex - 1);
           }
