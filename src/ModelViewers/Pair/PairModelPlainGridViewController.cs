@@ -508,7 +508,10 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair
 
                         foreach (var typeStatusItem in pair.Value)
                         {
-                            preparedTypeStatusOverview.Add(m_overviewStatusLocalizer.Localize(typeStatusItem.Key), typeStatusItem.Value);
+                            var status = m_overviewStatusLocalizer.Localize(typeStatusItem.Key);
+                            int count;
+                            preparedTypeStatusOverview.TryGetValue(status, out count);
+                            preparedTypeStatusOverview[status] = count + typeStatusItem.Value;
                         }
                     }
 
