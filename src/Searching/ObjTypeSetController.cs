@@ -94,12 +94,14 @@ namespace Quest.Schema.Common.UI.Searching
 		public void CustomizeSet(IObjTypeVisibilityController controller)
 		{
 			SearchObjTypeFilterSet clone = this.m_currentTypeSet.Clone();
+			var hidden = new List<KeyValuePair<int, SearchObjTypeFilter>>();
 			if(!ReferenceEquals(controller, null))
 			{
 				for(int i = 0; i < clone.Types.Count; i++)
 				{
 					if(controller.GetTypeVisibility(clone.Types[i].Type) == SearchObjTypeVisibility.Hidden)
 					{
+						hidden.Add(new KeyValuePair<int, SearchObjTypeFilter>(i + hidden.Count, clone.Types[i]));
 						clone.Types.RemoveAt(i);
 						i--;
 					}
@@ -110,6 +112,14 @@ namespace Quest.Schema.Common.UI.Searching
 										{
 											if(changed)
 											{
+												if(!ReferenceEquals(set, null))
+												{
+													set = set.Clone();
+													foreach(var entry in hidden)
+													{
+														set.Types.Insert(Math.Min(entry.Key, set.Types.Count), entry.Value);
+													}
+												}
 												this.m_currentTypeSet = this.normalize(set);
 												this.saveToFile();
 												this.OnCurrentSetChanged();
