@@ -30,7 +30,7 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer.Repository
 		  public static int UInt64Size = sizeof(UInt64);
 		  public static int DoubleSize = sizeof(Double);
 					
-		  public static int DecimalSize = 12;
+		  public static int DecimalSize = sizeof(Decimal);
 		}
 		
 		public static Type GetType(string sTypeName)
@@ -235,9 +235,10 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer.Repository
   	public static string	StringCollectionToString(System.Collections.Specialized.StringCollection strings)
   	{
 	  	string sText = string.Empty;
+	  	int nCount = 0;
       foreach (string s in strings)
 		  {
-		    if (sText != string.Empty)
+		    if (nCount++ > 0)
 		      sText += System.Environment.NewLine;
 
 		    sText += s;
@@ -249,9 +250,10 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer.Repository
 	  public static string	StringArrayToString(string[] strings)
   	{
 	  	string sText = String.Empty;
+	  	int nCount = 0;
       foreach (string s in strings)
 		  {
-		    if (sText != string.Empty)
+		    if (nCount++ > 0)
 		      sText += System.Environment.NewLine;
 
 		    sText += s;
