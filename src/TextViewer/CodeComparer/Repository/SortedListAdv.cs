@@ -25,7 +25,7 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer.Repository
 				int nCount = 0;
 				if (nIndexTmp >= 0)
 				{
-					for (; nIndexTmp < this.Count && nCount < nOrderNumber; nIndexTmp++)
+					for (; nCount < nOrderNumber && ++nIndexTmp < this.Count; )
 					{
 						if (oValue.Equals(this.GetByIndex(nIndexTmp)))
 						{
@@ -89,7 +89,7 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer.Repository
 			if (isortedlistadv.Contains(oKey))
 			{
 				int nTmp = isortedlistadv.IndexOfKey(oKey);
-				if (nTmp >= nIndexStart && nTmp <= nIndexStart + nLength)
+				if (nTmp >= nIndexStart && nTmp < nIndexStart + nLength)
 				{
 					return nTmp;
 				}
