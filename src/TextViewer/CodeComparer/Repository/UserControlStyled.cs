@@ -26,6 +26,10 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer.Repository
       {
         components.Dispose();
       }
+      if (disposing)
+      {
+        LookAndFeelEx.Instance.StyleChanged -= new EventHandler(Instance_StyleChanged);
+      }
       base.Dispose(disposing);
     }
 
