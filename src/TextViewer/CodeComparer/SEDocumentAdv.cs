@@ -412,7 +412,7 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
                     if (!ts.IsWhitespace)
                         break;
                 }
-                if (i < 0 || ts.EndOffset <= nStart)  // it's important suppose EndOffset is maximal
+                if (ts == null || ts.IsWhitespace || ts.EndOffset <= nStart)  // it's important suppose EndOffset is maximal
                 {   // at all tokens (<= not <)
                     nTrimmedStart = nTrimmedEnd = nStart;
                     return 0; // empty block
@@ -835,10 +835,7 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
             this.m_nUpdateLockCount--;
             if (this.UpdateLockCount <= 0)
             {
-                if (m_bSetText)
-                    SetText(m_sbuilderCashe.ToString());
-                else
-                    AddText(m_sbuilderCashe.ToString());
+                SetText(m_sbuilderCashe.ToString());
                 m_sbuilderCashe = null;
             }
             return this.UpdateLockCount;
