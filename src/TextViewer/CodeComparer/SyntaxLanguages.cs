@@ -229,6 +229,7 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
                     language = Language.Plain;
                     break;
                 case "SQL":
+                case "SQL (General)":
                     language = Language.SQL;
                     break;
                 case "XML (General)":
@@ -252,11 +253,20 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
                 case "SQL (SQLServer)":
                     language = Language.SQL_MS;
                     break;
+                case "SQL Common (MySQL)":
+                    language = Language.SQL_My_General;
+                    break;
                 case "SQL (MySQL)":
                     language = Language.SQL_My;
                     break;
+                case "SQL Common (DB2)":
+                    language = Language.SQL_DB2_General;
+                    break;
                 case "SQL (DB2)":
                     language = Language.SQL_DB2;
+                    break;
+                case "SQL Common (Oracle)":
+                    language = Language.SQL_ORACLE_General;
                     break;
                 case "SQL (ORACLE)":
                     language = Language.SQL_ORACLE;
