@@ -24,7 +24,7 @@ namespace Quest.Schema.Common.UI.TextViewer
 
         // The shared highlighting style used by all spans of this type.
         private static readonly HighlightingStyle m_hs =
-            new HighlightingStyle("ErrorStyle", "ErrorStyleName", m_s_DefaultForeground, m_s_DefaultForeground);
+            new HighlightingStyle("ErrorStyle", "ErrorStyleName", m_s_DefaultForeground, m_s_DefaultBackground);
 
         /// <summary>
         /// Never negative, because the constructor turns values below 1 into 0; m_EndLine is kept
