@@ -346,6 +346,10 @@ namespace Quest.Schema.Common.UI.TextViewer
                 {
                     Instance.Close();
                 }
+                else
+                {
+                    Instance.Dispose();
+                }
             }
 
             // A new form is built on every call, so its control state comes from the shared
