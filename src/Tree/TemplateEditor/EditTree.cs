@@ -311,6 +311,8 @@ namespace Quest.Schema.Common.UI.Tree.TemplateEditor
 			// also skips empty labels, so the model keeps its old name in those cases.
 			if (curNode.IsFolder && !string.IsNullOrEmpty(e.Label))
 				curNode.FolderName = e.Label;
+			else if (e.Label != null)
+				e.CancelEdit = true;
 		}
 	}
 }
