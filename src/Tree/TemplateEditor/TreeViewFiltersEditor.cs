@@ -76,8 +76,8 @@ namespace Quest.Schema.Common.UI.Tree.TemplateEditor
 
             m_filters = new Dictionary<TreeViewFilterInfo, FilterItem>();
 
-            repositoryItemCheckEdit1.EditValueChanging += checkChanged;
-            repositoryItemCheckEdit2.EditValueChanging += checkChanged;
+            repositoryItemCheckEdit1.EditValueChanged += checkChanged;
+            repositoryItemCheckEdit2.EditValueChanged += checkChanged;
         }
 
         /// <summary>
@@ -224,11 +224,12 @@ namespace Quest.Schema.Common.UI.Tree.TemplateEditor
         }
 
         /// <summary>
-        /// Hooked to EditValueChanging, so it runs while a check box value is changing rather than
-        /// after the row holds the new value.
+        /// Hooked to EditValueChanged; posts the new mark into the row before raising Changed.
         /// </summary>
-        private void checkChanged(object sender, ChangingEventArgs e)
+        private void checkChanged(object sender, EventArgs e)
         {
+            gridViewFilters.PostEditor();
+            gridViewValues.PostEditor();
             OnChanged();
         }
 
