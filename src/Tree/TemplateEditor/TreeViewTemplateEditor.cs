@@ -93,6 +93,8 @@ namespace Quest.Schema.Common.UI.Tree.TemplateEditor
 
       private void toolStripButtonLoadTemplate_Click(object sender, EventArgs e)
       {
+         if(!CheckChanged())
+            return;
          if(openFileDialog.ShowDialog(this.FindForm())!=DialogResult.OK)
             return;
          m_editor.OpenTemplate(openFileDialog.FileName);
@@ -111,6 +113,7 @@ namespace Quest.Schema.Common.UI.Tree.TemplateEditor
          if(saveFileDialog.ShowDialog(this.FindForm())!=DialogResult.OK)
             return;
          m_editor.SaveAs(saveFileDialog.FileName, treeViewFiltersEditor.GetFilters());
+         m_isChanged = false;
       }
 
       private void toolStripButtonAddFolder_Click(object sender, EventArgs e)
