@@ -305,12 +305,14 @@ namespace Quest.Schema.Common.UI.Tree.TreeView
                         if (treeUI.FocusedNode.Expanded)
                         {
                             treeUI.FocusedNode.Expanded = false;
+                            e.Handled = true;
                             return;
                         }
 
                         if (!ReferenceEquals(treeUI.FocusedNode.ParentNode, null))
                         {
                             treeUI.FocusedNode = treeUI.FocusedNode.ParentNode;
+                            e.Handled = true;
                             return;
                         }
                     }
@@ -327,6 +329,7 @@ namespace Quest.Schema.Common.UI.Tree.TreeView
                             {
                                 treeUI.FocusedNode = treeUI.FocusedNode.Nodes[0];
                             }
+                            e.Handled = true;
                             return;
                         }
                     }
