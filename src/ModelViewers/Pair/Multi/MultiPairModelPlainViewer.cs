@@ -138,6 +138,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Multi
     {
       if (ReferenceEquals(manager, null))
       {
+        m_manager = null;
         GridViewController.Clear();
         return;
       }

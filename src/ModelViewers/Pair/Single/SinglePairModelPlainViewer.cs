@@ -35,6 +35,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Single {
 
       protected override void InternalInitialize(IModelViewManager manager, params object[] args) {
          if (ReferenceEquals(manager, null)) {
+            m_manager = null;
             GridViewController.Clear();
             return;
          }
