@@ -41,7 +41,7 @@ namespace Quest.Schema.Common.UI.Messages
 			this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
 			this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
 			this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
-			this.imageCollectionMenu = new System.Windows.Forms.ImageList();
+			this.imageCollectionMenu = new System.Windows.Forms.ImageList(this.components);
 			this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
 			((System.ComponentModel.ISupportInitialize)this.barManager).BeginInit();
 			((System.ComponentModel.ISupportInitialize)this.panelControl1).BeginInit();
