@@ -288,6 +288,10 @@ namespace Quest.Schema.Common.UI.Tests
             var view = TestHost.All(editor).OfType<System.Windows.Forms.TreeView>().Single();
             view.Controls.OfType<TextBox>().Single().Text = "Procedures";
             view.SelectedNode.EndEdit(false);
+            view.SelectedNode.BeginEdit();
+            view.Controls.OfType<TextBox>().Single().Text = string.Empty;
+            view.SelectedNode.EndEdit(false);
+            Assert.Equal("Procedures", view.SelectedNode.Text);
             var properties = Field<EditTemplateItemProperties>(editor, "templateItemProperties");
             Field<SimpleButton>(properties, "buttonAddItemsIndex").PerformClick();
             PickInCell(Field<TreeList>(properties, "gridItemsIndexes"), 1, "Procedure");
