@@ -138,6 +138,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Multi
     {
       if (ReferenceEquals(manager, null))
       {
+        m_manager = null;
         GridViewController.Clear();
         return;
       }
@@ -186,7 +187,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Multi
       switch (e.KeyCode)
       {
         case Keys.Left:
-          if (TargetIndex != 0)
+          if (TargetIndex > 0)
           {
             GridViewController.TargetIndexHolder.SetValue(TargetIndex - 1);
           }
