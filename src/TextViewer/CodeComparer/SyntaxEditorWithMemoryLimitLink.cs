@@ -55,7 +55,7 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
     {
       if (this.m_triggerViewTypeChanged == null)
         return;
-      this.m_triggerViewTypeChanged((object) this, EventArgs.Empty);
+      this.m_triggerViewTypeChanged(this, EventArgs.Empty);
     }
 
     protected override void Dispose(bool disposing)
@@ -78,29 +78,29 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
       this.containerView.SuspendLayout();
       this.viewer.BeginInit();
       this.SuspendLayout();
-      componentResourceManager.ApplyResources((object) this.linkShowScript, "linkShowScript");
+      componentResourceManager.ApplyResources(this.linkShowScript, "linkShowScript");
       this.linkShowScript.Name = "linkShowScript";
       this.linkShowScript.TabStop = true;
       this.linkShowScript.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLblShowScript_LinkClicked);
       this.lblShowScript.Appearance.TextOptions.HAlignment = HorzAlignment.Center;
       this.lblShowScript.Appearance.TextOptions.VAlignment = VertAlignment.Bottom;
-      componentResourceManager.ApplyResources((object) this.lblShowScript, "lblShowScript");
+      componentResourceManager.ApplyResources(this.lblShowScript, "lblShowScript");
       this.lblShowScript.Name = "lblShowScript";
       this.containerView.Appearance.BackColor = (Color) componentResourceManager.GetObject("containerView.Appearance.BackColor");
       this.containerView.Appearance.Options.UseBackColor = true;
-      componentResourceManager.ApplyResources((object) this.containerView, "containerView");
+      componentResourceManager.ApplyResources(this.containerView, "containerView");
       this.containerView.Name = "containerView";
       this.containerView.Orientation = System.Windows.Forms.Orientation.Vertical;
-      this.containerView.Panel1.Controls.Add((Control) this.viewer);
+      this.containerView.Panel1.Controls.Add(this.viewer);
       this.containerView.Panel1Hidden = false;
-      this.containerView.Panel2.Controls.Add((Control) this.linkShowScript);
-      this.containerView.Panel2.Controls.Add((Control) this.lblShowScript);
+      this.containerView.Panel2.Controls.Add(this.linkShowScript);
+      this.containerView.Panel2.Controls.Add(this.lblShowScript);
       this.containerView.Panel2Hidden = false;
       this.containerView.Ratio = 0.4253112f;
       this.containerView.SaveLayoutMode = Quest.Common.Forms.Layouts.SaveModes.Context;
       this.containerView.SaveLayoutVersion = 0;
       this.containerView.SplitterPosition = 205;
-      componentResourceManager.ApplyResources((object) this.viewer, "viewer");
+      componentResourceManager.ApplyResources(this.viewer, "viewer");
       sedocumentAdv.ComparedDocs = null;
       this.viewer.Document = sedocumentAdv;
       this.viewer.HighlightBackColor = SystemColors.WindowText;
@@ -108,18 +108,18 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
       this.viewer.HighlightModificationBackColor = SystemColors.WindowText;
       this.viewer.HighlightModificationForeColor = SystemColors.Window;
       this.viewer.Name = "viewer";
-      editorRenderer.IndicatorMarginBackgroundFill = (BackgroundFill) new SolidColorBackgroundFill(Color.WhiteSmoke);
-      editorRenderer.LineNumberMarginBackgroundFill = (BackgroundFill) new SolidColorBackgroundFill(Color.WhiteSmoke);
+      editorRenderer.IndicatorMarginBackgroundFill = new SolidColorBackgroundFill(Color.WhiteSmoke);
+      editorRenderer.LineNumberMarginBackgroundFill = new SolidColorBackgroundFill(Color.WhiteSmoke);
       editorRenderer.ResetAllPropertiesOnSystemColorChange = false;
-      editorRenderer.ScrollBarBlockBackgroundFill = (BackgroundFill) new SolidColorBackgroundFill(Color.WhiteSmoke);
-      editorRenderer.SelectionMarginBackgroundFill = (BackgroundFill) new SolidColorBackgroundFill(Color.WhiteSmoke);
-      editorRenderer.SplitterBackgroundFill = (BackgroundFill) new SolidColorBackgroundFill(Color.WhiteSmoke);
-      editorRenderer.TextAreaBackgroundFill = (BackgroundFill) new SolidColorBackgroundFill(Color.WhiteSmoke);
-      this.viewer.Renderer = (ISyntaxEditorRenderer) editorRenderer;
+      editorRenderer.ScrollBarBlockBackgroundFill = new SolidColorBackgroundFill(Color.WhiteSmoke);
+      editorRenderer.SelectionMarginBackgroundFill = new SolidColorBackgroundFill(Color.WhiteSmoke);
+      editorRenderer.SplitterBackgroundFill = new SolidColorBackgroundFill(Color.WhiteSmoke);
+      editorRenderer.TextAreaBackgroundFill = new SolidColorBackgroundFill(Color.WhiteSmoke);
+      this.viewer.Renderer = editorRenderer;
       this.viewer.TextBackgroundColor = Color.WhiteSmoke;
-      componentResourceManager.ApplyResources((object) this, "$this");
+      componentResourceManager.ApplyResources(this, "$this");
       this.AutoScaleMode = AutoScaleMode.Font;
-      this.Controls.Add((Control) this.containerView);
+      this.Controls.Add(this.containerView);
       this.Name = nameof (SyntaxEditorWithMemoryLimitLink);
       this.containerView.EndInit();
       this.containerView.ResumeLayout(false);
