@@ -188,8 +188,7 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
 
     private void linkLblShowScript_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
     {
-      string str = this.CreateScriptFile();
-      PathHelper.OpenFile(str);
+      PathHelper.OpenFile(this.CreateScriptFile());
     }
 
     private void ChangeView(SyntaxEditorWithMemoryLimitLink.ScriptViewTypes viewType)
@@ -211,18 +210,18 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
 
     private string CreateScriptFile()
     {
-      string str;
+      string fileName;
       do
       {
-        str = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString().Replace("-", "") + ".sql");
+        fileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString().Replace("-", "") + ".sql");
       }
-      while (File.Exists(str));
-      using (FileStream fileStream = new FileStream(str, FileMode.Create, FileAccess.Write))
+      while (File.Exists(fileName));
+      using (FileStream fileStream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
       {
-        using (StreamWriter streamWriter = new StreamWriter((Stream) fileStream))
+        using (StreamWriter streamWriter = new StreamWriter(fileStream))
           streamWriter.Write(this.m_scriptText);
       }
-      return str;
+      return fileName;
     }
   }
 }
