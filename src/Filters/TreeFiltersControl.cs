@@ -330,13 +330,13 @@ namespace Quest.Schema.Common.UI.Filters
                 while (enumerator.MoveNext())
                 {
                     TreeListNode node = (TreeListNode)enumerator.Current;
-                    bool flag = !filters.Contains(GetRecord(node).Info) ? (!status) : status;
-                    node.Checked = flag;
-                    foreach (TreeListNode node2 in node.Nodes)
+                    bool check = !filters.Contains(GetRecord(node).Info) ? (!status) : status;
+                    node.Checked = check;
+                    foreach (TreeListNode child in node.Nodes)
                     {
-                        if (node2.Visible)
+                        if (child.Visible)
                         {
-                            node2.Checked = flag;
+                            child.Checked = check;
                         }
                     }
                 }
@@ -382,18 +382,18 @@ namespace Quest.Schema.Common.UI.Filters
                         List<object> list;
                         if (collection.TryGetValue(info, out list))
                         {
-                            foreach (TreeListNode node2 in node.Nodes)
+                            foreach (TreeListNode child in node.Nodes)
                             {
-                                node2.Checked = ((list.Contains(GetItemRecord(node2).Item)) ? status : (!status));
+                                child.Checked = ((list.Contains(GetItemRecord(child).Item)) ? status : (!status));
                             }
                             RefreshCheckStatus(node);
                         }
                         else
                         {
                             node.Checked = !status;
-                            foreach (TreeListNode node3 in node.Nodes)
+                            foreach (TreeListNode child in node.Nodes)
                             {
-                                node3.Checked = !status;
+                                child.Checked = !status;
                             }
                         }
                     }
@@ -441,11 +441,11 @@ namespace Quest.Schema.Common.UI.Filters
                     if (node.Visible && (node.CheckState == CheckState.Indeterminate || (node.Checked == status && returnItemsForWholeFilter)))
                     {
                         List<object> list = new List<object>();
-                        foreach (TreeListNode node2 in node.Nodes)
+                        foreach (TreeListNode child in node.Nodes)
                         {
-                            if (node2.Visible && node2.Checked == status)
+                            if (child.Visible && child.Checked == status)
                             {
-                                list.Add(GetItemRecord(node2).Item);
+                                list.Add(GetItemRecord(child).Item);
                             }
                         }
                         filtersCollection.Add(GetRecord(node).Info, list);
@@ -540,9 +540,9 @@ namespace Quest.Schema.Common.UI.Filters
                             List<object> list;
                             layout.HiddenItems.TryGetValue(info, out list);
                             {
-                                foreach (TreeListNode node2 in node.Nodes)
+                                foreach (TreeListNode child in node.Nodes)
                                 {
-                                    node2.Visible = (list == null || !list.Contains(GetItemRecord(node2).Item));
+                                    child.Visible = (list == null || !list.Contains(GetItemRecord(child).Item));
                                 }
                             }
                         }

@@ -368,13 +368,13 @@ namespace Quest.Schema.Common.UI.Filters
 			{
 				var count = reader.ReadInt32();
 				var dictionary = new Dictionary<FilterInfo, List<Object>>(count);
-				for (var index1 = 0; index1 < count; index1++)
+				for (var filterIndex = 0; filterIndex < count; filterIndex++)
 				{
 					var filterInfo = m_infoFormatter.DeserializeFrom(reader);
 					var childCount = reader.ReadInt32();
 
 					var childList = new List<Object>(childCount);
-					for (var index2 = 0; index2 < childCount; index2++)
+					for (var childIndex = 0; childIndex < childCount; childIndex++)
 					{
 						childList.Add(filterInfo.Deserialize(reader));
 					}

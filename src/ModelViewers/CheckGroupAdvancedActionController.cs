@@ -54,16 +54,16 @@ namespace Quest.Schema.Common.UI.ModelViewers
 
         public override void Initialize(DevExpress.XtraBars.BarSubItem item)
         {
-            bool flag = true;
+            bool first = true;
             foreach (Quest.Schema.Common.UI.ModelViewers.CheckGroupItem<T> current in this.m_items)
             {
-                current.Item = new DevExpress.XtraBars.BarCheckItem(item.Manager, flag);
+                current.Item = new DevExpress.XtraBars.BarCheckItem(item.Manager, first);
                 current.Item.Caption = current.Name;
                 current.Item.Glyph = current.Icon;
                 current.Item.Tag = current;
-                current.ItemLink = (DevExpress.XtraBars.BarCheckItemLink)item.ItemLinks.Add(current.Item, flag);
+                current.ItemLink = (DevExpress.XtraBars.BarCheckItemLink)item.ItemLinks.Add(current.Item, first);
                 current.Item.ItemClick += this.item_ItemClick;
-                flag = false;
+                first = false;
             }
         }
 
