@@ -444,17 +444,17 @@ namespace Quest.Schema.Common.UI.Selection
                     this.gridControl.GridView.FocusedRowHandle = -1;
                     return;
                 }
-                int num = 0;
+                int rowIndex = 0;
                 foreach (SelectGridViewRecord selectGridViewRecord in (IEnumerable)this.gridControl.DataSource)
                 {
                     if (object.Equals(selectGridViewRecord, value))
                     {
-                        this.gridView.FocusedRowHandle = this.gridView.GetRowHandle(num);
+                        this.gridView.FocusedRowHandle = this.gridView.GetRowHandle(rowIndex);
                         this.gridView.ClearSelection();
                         this.gridView.SelectRow(this.gridView.FocusedRowHandle);
                         break;
                     }
-                    num++;
+                    rowIndex++;
                 }
             }
         }

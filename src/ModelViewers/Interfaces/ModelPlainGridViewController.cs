@@ -60,11 +60,11 @@ namespace Quest.Schema.Common.UI.ModelViewers.Interfaces
       try
       {
         this.ClearGrouping();
-        int num = 0;
+        int groupIndex = 0;
         foreach (DataGroupInfo info in grouping)
         {
           GridColumn groupingColumn = this.GetGroupingColumn(info);
-          groupingColumn.GroupIndex = num++;
+          groupingColumn.GroupIndex = groupIndex++;
         }
       }
       finally

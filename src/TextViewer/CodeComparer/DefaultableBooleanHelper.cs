@@ -13,13 +13,13 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
         /// </summary>
         public static bool ConvertToBoolean(ActiproSoftware.ComponentModel.DefaultableBoolean defaultableBoolean)
         {
-            var temp = false;
+            var result = false;
             if (defaultableBoolean == ActiproSoftware.ComponentModel.DefaultableBoolean.True)
             {
-                temp = true;
+                result = true;
             }
 
-            return temp;
+            return result;
         }
 
         /// <summary>
