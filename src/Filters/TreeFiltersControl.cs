@@ -268,8 +268,7 @@ namespace Quest.Schema.Common.UI.Filters
                         if (record is FilterRecord)
                         {
                             FilterInfo info = ((FilterRecord)record).Info;
-                            KeyValuePair<FilterInfo, List<object>> keyValuePair = _filterPair;
-                            return info == keyValuePair.Key;
+                            return info == _filterPair.Key;
                         }
                         return false;
                     };
@@ -277,8 +276,7 @@ namespace Quest.Schema.Common.UI.Filters
                     if (!ReferenceEquals(filterRecord, null))
                     {
                         List<object> missingValues = new List<object>();
-                        KeyValuePair<FilterInfo, List<object>> keyValuePair2 = _filterPair;
-                        using (List<object>.Enumerator enumerator2 = keyValuePair2.Value.GetEnumerator())
+                        using (List<object>.Enumerator enumerator2 = _filterPair.Value.GetEnumerator())
                         {
                             while (enumerator2.MoveNext())
                             {

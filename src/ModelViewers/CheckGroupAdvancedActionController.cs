@@ -8,7 +8,7 @@ namespace Quest.Schema.Common.UI.ModelViewers
         public CheckGroupAdvancedActionController(System.Guid guid, System.Action<T> changeAction, params Quest.Schema.Common.UI.ModelViewers.CheckGroupItem<T>[] items)
             : base(guid)
         {
-            if (object.ReferenceEquals(changeAction, (object)null))
+            if (object.ReferenceEquals(changeAction, null))
             {
                 throw new System.ArgumentNullException("changeAction");
             }

@@ -116,10 +116,10 @@ namespace Quest.Schema.Common.UI.ModelViewers.Dependencies
         /// <exception cref="ArgumentNullException"><paramref name="view"/> is null.</exception>
         public void Initialize(ITreeView<string> view)
         {
-            // Casting through object lets any ITreeView<string> be passed. A null view stays null
+            // The cast lets any ITreeView<string> be passed. A null view stays null
             // and fails the check in the other overload with ArgumentNullException. A view that
             // lacks the three-argument interface throws InvalidCastException here.
-            this.Initialize((ITreeView<string, ModelTreeViewNodeContent, ModelTreeViewNodeOverviewContent>)(object)view);
+            this.Initialize((ITreeView<string, ModelTreeViewNodeContent, ModelTreeViewNodeOverviewContent>)view);
         }
 
         /// <summary>

@@ -378,9 +378,9 @@ namespace Quest.Schema.Common.UI.ModelViewers.Single
         /// <param name="context">Property viewer context.</param>
         public void Initialize(global::Quest.Schema.Common.UI.Interfaces.ObjectProperties.PropertyViewerContext context)
         {
-            // The context is cast through object to SinglePropertyViewerContext, so any other
-            // context type raises InvalidCastException here.
-            this.propertyViewer.Initialize((SinglePropertyViewerContext)(object)context);
+            // The context is cast to SinglePropertyViewerContext, so any other context type raises
+            // InvalidCastException here.
+            this.propertyViewer.Initialize((SinglePropertyViewerContext)context);
         }
 
         /// <summary>

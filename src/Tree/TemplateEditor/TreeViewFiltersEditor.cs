@@ -152,8 +152,7 @@ namespace Quest.Schema.Common.UI.Tree.TemplateEditor
                         // B, C with stored B, D leave only B checked.
                         foreach (object item in filter.GetItems())
                         {
-                            object _item1 = item;
-                            sub = dst.Items.Find(item1 => Equals(item1.Value, _item1));
+                            sub = dst.Items.Find(item1 => Equals(item1.Value, item));
 
                             if (!ReferenceEquals(sub, null))
                             {

@@ -304,7 +304,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair.Multi
 
             // View.Images must really be an ImageCollection, otherwise this cast throws
             // InvalidCastException.
-            ImageCollection images = (ImageCollection)(object)View.Images;
+            ImageCollection images = (ImageCollection)View.Images;
 
             // Old columns are removed from last to first because each column's image was appended
             // at the end of the collection; with three targets holding images 5, 6 and 7, removing
