@@ -38,7 +38,7 @@ namespace Quest.Schema.Common.UI
 			{
 				m_singleModelViewerOptions = new OptionsWorker<ModelViewerOptions>
 				{
-					Subscriber = OptionsWorker<SingleModelViewerOptions>.Instance.GetOptionsSubscriber("ModelViewerContainerOptions")
+					Subscriber = OptionsWorker<SingleModelViewerOptions>.Instance.GetOptionsSubscriber(ModelViewerOptions.OptionsName)
 				};
 			}
 			else
@@ -53,7 +53,7 @@ namespace Quest.Schema.Common.UI
 			{
 				m_singlePairModelViewerOptions = new OptionsWorker<ModelViewerOptions>
 				{
-					Subscriber = OptionsWorker<SinglePairModelViewerOptions>.Instance.GetOptionsSubscriber("ModelViewerContainerOptions")
+					Subscriber = OptionsWorker<SinglePairModelViewerOptions>.Instance.GetOptionsSubscriber(ModelViewerOptions.OptionsName)
 				};
 			}
 			else

@@ -541,7 +541,7 @@ namespace Quest.Schema.Common.UI.Selection
                 case Keys.Left:
                     {
                         int parentRowHandle = this.gridView.GetParentRowHandle(gridView.FocusedRowHandle);
-                        if (parentRowHandle != int.MinValue)
+                        if (parentRowHandle != GridControl.InvalidRowHandle)
                         {
                             this.gridView.CollapseGroupRow(parentRowHandle);
                             this.gridView.FocusedRowHandle = parentRowHandle;

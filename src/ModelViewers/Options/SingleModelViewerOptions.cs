@@ -41,11 +41,11 @@ namespace Quest.Schema.Common.UI.ModelViewers.Options
         {
             get
             {
-                return (ModelViewerOptions)ChildOptions["ModelViewerContainerOptions"];
+                return (ModelViewerOptions)ChildOptions[ModelViewerOptions.OptionsName];
             }
             set
             {
-                ChangeChildOptions("ModelViewerContainerOptions", value, true);
+                ChangeChildOptions(ModelViewerOptions.OptionsName, value, true);
             }
         }
         #endregion

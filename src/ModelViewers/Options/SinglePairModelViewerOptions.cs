@@ -81,10 +81,10 @@ namespace Quest.Schema.Common.UI.ModelViewers.Options {
 
       public ModelViewerOptions ViewerOptions {
          get {
-            return (ModelViewerOptions)base.ChildOptions["ModelViewerContainerOptions"];
+            return (ModelViewerOptions)base.ChildOptions[ModelViewerOptions.OptionsName];
          }
          set {
-            base.ChangeChildOptions<ModelViewerOptions>("ModelViewerContainerOptions", value, true);
+            base.ChangeChildOptions<ModelViewerOptions>(ModelViewerOptions.OptionsName, value, true);
          }
       }
 

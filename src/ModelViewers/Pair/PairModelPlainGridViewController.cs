@@ -282,7 +282,7 @@ namespace Quest.Schema.Common.UI.ModelViewers.Pair
             view.Columns[0].VisibleIndex = 1;
             m_clmnName.VisibleIndex = 2;
             m_clmnName.Width = 311;
-            m_clmnType.VisibleIndex = 3;
+            m_clmnType.VisibleIndex = LastColumnVisibleIndex;
             m_clmnType.Width = 104;
 
             #endregion
