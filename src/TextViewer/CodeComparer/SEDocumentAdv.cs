@@ -29,7 +29,6 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
 
         private System.Text.StringBuilder m_sbuilderCashe = null;
         private int m_nInitCashLength = 0;
-        private bool m_bSetText = false;
 
         private int m_nUpdateLockCount = 0;
 
@@ -745,8 +744,6 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
             }
             else
             {
-                m_bSetText = true; // Ready to save
-
                 int nLength = base.Length;
                 int nNewCap = m_sbuilderCashe.Capacity > nLength ?
                               (m_sbuilderCashe.Capacity > m_nInitCashLength ? m_sbuilderCashe.Capacity : m_nInitCashLength) :
@@ -809,8 +806,6 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
         {
             if (this.m_nUpdateLockCount == 0)
             {
-                m_bSetText = false;
-
                 int nLength = GetTextLength();
                 int nNewCap = nLength > m_nInitCashLength ? nLength : m_nInitCashLength;
 

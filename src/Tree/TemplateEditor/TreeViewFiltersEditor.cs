@@ -14,7 +14,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using DevExpress.Utils;
-using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
