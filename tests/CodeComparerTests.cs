@@ -98,6 +98,22 @@ namespace Quest.Schema.Common.UI.Tests
             Assert.Equal(new[] { 2, 4 }, MarkedLines(compare.RightEditor, mark));
         }
 
+        [Fact]
+        public void EditorKeepsItsTextAndTellsItsSettingsAndLineNumbers()
+        {
+            var editor = new SyntaxEditorAdv();
+            editor.Document = new ActiproSoftware.SyntaxEditor.Document { Text = "SELECT 1" };
+            Assert.Equal("SELECT 1", editor.Document.Text);
+
+            editor.LineNumberMarginVisible = true;
+            Assert.True(editor.LineNumberMarginVisible);
+            editor.LineNumberMarginVisible = false;
+            Assert.False(editor.LineNumberMarginVisible);
+
+            Assert.Equal(SyntaxEditorAdv.Settings.ReadOnly, editor.SetSettings(SyntaxEditorAdv.Settings.ReadOnly));
+            Assert.Equal(SyntaxEditorAdv.Settings.None, editor.SetSettings(SyntaxEditorAdv.Settings.None));
+        }
+
         static int[] MarkedLines(SyntaxEditorAdv editor, Color mark)
         {
             var lines = editor.Document.Lines;

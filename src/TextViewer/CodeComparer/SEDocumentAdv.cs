@@ -60,6 +60,8 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
         public SEDocumentAdv(Document doc, int nInitLength)
         {
             m_nInitCashLength = nInitLength;
+            if (doc != null)
+                Text = doc.Text;
         }
 
         /// <summary>

@@ -210,7 +210,10 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
 			}
 			set
 			{
-				AddParameter(value ? Parameters.LineNumberMargin : Parameters.None, false, null, null);
+				if (value)
+					AddParameter(Parameters.LineNumberMargin, false, null, null);
+				else
+					RemoveParameter(Parameters.LineNumberMargin, false, this.LineNumberMarginWidth, null);
 			}
 		}
 		#endregion
@@ -381,6 +384,8 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
 				bSuccess &= SetSplitType(Settings.SplitFourWay);
 			if ((settings & Settings.IndicatorMarginOff) != 0)
 				bSuccess &= SetIndicatorMargin(false);
+			if (bSuccess)
+				m_nSettingsMask |= settings;
 			return bSuccess;
 		}
 		/// <summary>
@@ -401,6 +406,8 @@ namespace Quest.Schema.Common.UI.TextViewer.CodeComparer
 				bSuccess &= SetSplitType(Settings.None);
 			if ((settings & Settings.IndicatorMarginOff) != 0)
 				bSuccess &= SetIndicatorMargin(true);
+			if (bSuccess)
+				m_nSettingsMask &= ~settings;
 			return bSuccess;
 		}
 		#endregion
